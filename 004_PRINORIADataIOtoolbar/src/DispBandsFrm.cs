@@ -1,0 +1,81 @@
+using System;
+using System.Windows.Forms;
+
+namespace PRINORIA.DataIOtoolbar
+{
+    /// <summary>
+    /// Set 3 bands display order.
+    /// </summary>
+    public partial class DispBandsFrm : Form
+    {
+        private int __bandsCount;
+        /// <summary>
+        /// Carries the band numbers chosen for blue, green and red, in that order. They are
+        /// 1-based, as listed in the combo boxes.
+        /// </summary>
+        public class bandsEventArgs : EventArgs
+        {
+            private int[] __dispBands;          
+
+            public bandsEventArgs(int[] dispBands)
+            {
+                // Copies the first three entries, so the caller's array can change afterwards. A
+                // shorter array throws.
+                __dispBands = new int[3];
+                for (int i = 0; i < 3; i++)
+                {
+                    __dispBands[i] = dispBands[i];
+                }
+            }
+
+            public bandsEventArgs(int blue, int green, int red)
+            {
+                int[] bands = new int[3] { blue, green, red };
+
+                this.__dispBands = bands;
+            }
+
+            public int[] DisplayBands { get { return __dispBands; } }
+        }
+
+        public delegate void DispBandsEvent(object sender, bandsEventArgs e);
+        public DispBandsEvent ChangeDisplay;
+
+        public DispBandsFrm()
+        {
+            InitializeComponent();
+        }
+
+        public DispBandsFrm(int bandsCount)
+        {
+            InitializeComponent();
+
+            __bandsCount = bandsCount;
+
+            // Bands are listed from 1 to bandsCount, matching GDAL's 1-based band numbers.
+            for (int i = 1; i <= __bandsCount; i++)
+            {
+                cboxblue.Items.Add(i);
+                cboxgreen.Items.Add(i);
+                cboxred.Items.Add(i);
+            }
+        }
+
+        public void On_Change(bandsEventArgs e)
+        {
+            // The event is raised only when a handler is attached.
+            if (ChangeDisplay != null)
+            {
+                ChangeDisplay(this, e);
+            }
+        }
+
+        private void btnchange_Click(object sender, EventArgs e)
+        {
+            // int.Parse throws if any box is empty or holds non-numeric text.
+            bandsEventArgs args = new bandsEventArgs(int.Parse(cboxblue.Text), int.Parse(cboxgreen.Text), int.Parse(cboxred.Text));
+
+            this.On_Change(args);
+        }
+    }
+}

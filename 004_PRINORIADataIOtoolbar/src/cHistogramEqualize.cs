@@ -1,0 +1,107 @@
+using System;
+using PRINORIA.PluginEngine;
+
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
+
+namespace PRINORIA.DataIOtoolbar
+{
+    public class cHistogramEqualize : ICommand
+    {
+        private IApplication hk;
+        private System.Drawing.Bitmap m_hBitmap;
+
+        public cHistogramEqualize()
+        {
+            m_hBitmap = new System.Drawing.Bitmap(this.GetType().Assembly.GetManifestResourceStream("PRINORIA.DataIOtoolbar.HistogramEqualization.jpg")); 
+        }
+
+        public System.Drawing.Bitmap BitMap { get { return m_hBitmap; } }
+        public string Category { get { return "DataIOtoolbar"; } }
+        public string Caption { get { return "Histogram Equalization"; } }        
+        public bool Checked { get { return false; } }
+        public bool Enabled { get { return true; } }
+        public string Message { get { return "Add Remote Sensing Image"; } }
+        public string Name { get { return "AddIMG"; } }
+        public string Tooltip { get { return "Histogram Equalize Display"; } }
+
+        public void OnClick()
+        {
+            if (hk.imgControl.GeoDataset != null)
+            {  
+                Bitmap bitmap = hk.imgControl.DispBitMap;
+
+                // The bitmap is changed in place. Reassigning it and invalidating makes the
+                // control redraw it.
+                HistogramEqualize(ref bitmap);
+                hk.imgControl.DispBitMap = bitmap;
+                hk.imgControl.Invalidate();
+            }
+        }
+
+        private void HistogramEqualize(ref Bitmap currentBitMap)
+        {
+            // A null bitmap is left as it is.
+            if (currentBitMap != null)
+            {
+                Rectangle rect = new Rectangle(0, 0, currentBitMap.Width, currentBitMap.Height);
+                // LockBits gives direct access to the pixel bytes, and UnlockBits must follow
+                // before the bitmap is drawn again.
+                BitmapData bitmapdata = currentBitMap.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, currentBitMap.PixelFormat);
+                IntPtr ptr = bitmapdata.Scan0;
+                // The buffer is Width * Height * 3 bytes. Every byte counts as a sample, so all
+                // three channels share one histogram and one mapping.
+                int length = currentBitMap.Width * currentBitMap.Height * 3;
+
+                byte[] levels = new byte[length];
+
+                Marshal.Copy(ptr, levels, 0, length);
+
+                int[] z = new int[256];
+                int[] histogram = new int[256];
+                byte[] equalizedHistogram = new byte[256];
+
+                byte level;
+
+                for (int i = 0; i < length; i++)
+                {
+                    level = levels[i];
+                    histogram[level]++;
+                }
+
+                // z is the cumulative count, so z[255] equals length.
+                for (int i = 0; i < 256; i++)
+                {
+                    if (i != 0)
+                        z[i] = z[i - 1] + histogram[i];
+                    else
+                        z[0] = histogram[0];
+
+                    // Maps each level to its cumulative share of 255, rounded. For example, with
+                    // 1200 samples and z = 600, 255 * 600 / 1200 + 0.5 gives 128. The top level
+                    // always maps to 255.
+                    equalizedHistogram[i] = (byte)(255.0 * z[i] / length + 0.5);
+                }
+
+                for (int i = 0; i < length; i++)
+                {
+                    level = levels[i];
+                    levels[i] = equalizedHistogram[level];
+                }
+
+                // The bytes must be copied back before unlocking, or the change is lost.
+                Marshal.Copy(levels, 0, ptr, length);
+                currentBitMap.UnlockBits(bitmapdata);
+            }
+        }
+
+        public void OnCreate(IApplication hook)
+        {
+            if (hook != null)
+            {
+                hk = hook;
+            }
+        }        
+    }
+}
