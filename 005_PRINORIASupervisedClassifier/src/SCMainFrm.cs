@@ -1028,6 +1028,11 @@ namespace PRINORIA.SupervisedClassifier
              imp.Show();
         }
 
+        private void eXITToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
         private void curveToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
