@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Data.Common;
 using OSGeo.GDAL;
-using OSGeo.OGR;
 
 namespace PRINORIA.DataIO
 {

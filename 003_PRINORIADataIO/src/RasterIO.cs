@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Diagnostics;
 using OSGeo.GDAL;
-using OSGeo.OGR;
 
 
 namespace PRINORIA.DataIO
