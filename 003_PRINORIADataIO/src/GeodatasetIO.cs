@@ -536,11 +536,12 @@ namespace PRINORIA.DataIO
                 // The extension test is case-sensitive, so ".IMG" still produces a GeoTIFF.
                 if (Path.GetExtension(fileName) == ".img")
                     GDAL_Driver = Gdal.GetDriverByName("HFA");
-                // The new dataset is never disposed here, so whether the file is flushed and
-                // closed depends on when the wrapper is finalized.
                 Dataset newinm = GDAL_Driver.Create(fileName, width, height, band, dataType, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
+                // Closed here so the file is on disk and can be opened for update by
+                // WriteData2File.
+                newinm.Dispose();
 
                 return true;
             }

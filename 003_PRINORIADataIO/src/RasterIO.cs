@@ -558,8 +558,9 @@ namespace PRINORIA.DataIO
                 Dataset ds = driver.Create(fileName, width, height, band, dataType, null);
                 ds.SetProjection(Projection);
                 ds.SetGeoTransform(geotrans);
-                // The new dataset is never disposed, so its contents and header may not be flushed
-                // until it is collected.
+                // Closed here so the file is on disk and can be opened for update by
+                // WriteData2File.
+                ds.Dispose();
                 return true;
             }
             catch
