@@ -7,10 +7,10 @@ namespace SVM
     public class Parameter
     {
         // libsvm's defaults; a Gamma of 0 means 1 / number of features when a model is trained.
-        public KernelType KernelType = KernelType.RBF;
-        public int Degree = 3;
-        public double Coefficient0 = 0;
-        public double C = 1;
-        public double Gamma = 0;
+        public KernelType KernelType { get; set; } = KernelType.RBF;
+        public int Degree { get; set; } = 3;
+        public double Coefficient0 { get; set; } = 0;
+        public double C { get; set; } = 1;
+        public double Gamma { get; set; } = 0;
     }
 }

@@ -1,5 +1,6 @@
 // Stands in for the SVM library (libsvm's C# port API) the classifiers call: a grid search of C
-// and Gamma by 5-fold cross-validated accuracy.
+// and Gamma (powers of two, C from 2^-3 to 2^9, Gamma from 2^-7 to 2^3) by 5-fold cross-validated
+// accuracy.
 using System;
 using System.Globalization;
 using System.IO;
@@ -26,8 +27,8 @@ namespace SVM
             double best = -1;
             using (var writer = new StreamWriter(outputFile))
             {
-                for (int ci = -5; ci <= 15; ci += 2)
-                    for (int gi = -15; gi <= 3; gi += 2)
+                for (int ci = -3; ci <= 9; ci += 2)
+                    for (int gi = -7; gi <= 3; gi += 2)
                     {
                         var p = new Parameter
                         {
