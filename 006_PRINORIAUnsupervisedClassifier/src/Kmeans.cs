@@ -201,6 +201,11 @@ namespace PRINORIA.UnsupervisedClassifier
                 //汇聚终中心
                 clusterCenters0[i] = center;
                 clusterCenters0[i].Initialize();
+
+                // clusterCenters1 starts as a copy of the random centre, tmpCenters as a zero
+                // centre that sums the members of each pass.
+                clusterCenters1[i] = new ClusterCenter((double[])center.CenterValue.Clone());
+                tmpCenters[i] = new ClusterCenter(bands);
             }
             for (; ; )
             {
@@ -209,12 +214,14 @@ namespace PRINORIA.UnsupervisedClassifier
                 int p = 0;
 
                 //对每一类初始化
+                // Band values are copied, so each pass starts from the last pass's centres and the
+                // convergence test below compares two separate centres.
                 for (int i = 0; i < this.__Classes; i++)
                 {
                     wsizeOfcenters[i] = 0;
                     for (int k = 0; k < bands; k++)
                     {
-                        clusterCenters0[i] = clusterCenters1[i];
+                        clusterCenters0[i].CenterValue[k] = clusterCenters1[i].CenterValue[k];
                         tmpCenters[i].CenterValue[k] = 0;
                     }
                 }

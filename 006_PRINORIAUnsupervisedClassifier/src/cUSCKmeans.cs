@@ -56,7 +56,7 @@ namespace PRINORIA.UnsupervisedClassifier
 
         public void OnClick()
         {
-            UnsupervisedFrm a = new UnsupervisedFrm(UnsupervisedFrm.UnsupervisedClassifier.ISODATA);
+            UnsupervisedFrm a = new UnsupervisedFrm(hk, UnsupervisedFrm.UnsupervisedClassifier.KMeans);
             a.Show();
         }
 
