@@ -483,8 +483,10 @@ namespace PRINORIA.UnsupervisedClassifier
 
                     double minDistance = 0;
                     // The first centre seeds the minimum. A later centre replaces it only when
-                    // strictly closer, so ties go to the lower index.
-                    for (int j = 0; j < __Classes; j++)
+                    // strictly closer, so ties go to the lower index. Training can end with fewer
+                    // centres than Classes after dropping empty clusters, so the loop runs over the
+                    // centres it has.
+                    for (int j = 0; j < clusterCenters.Count; j++)
                     {
                         ClusterCenter tmpCluster = new ClusterCenter(pixelVal);
 
