@@ -30,13 +30,14 @@ namespace PRINORIA.Tests
         }
 
         /// <summary>
-        /// Writes a GeoTIFF whose band b (1-based) holds value(b, x, y), and opens it read-only.
+        /// Writes a GeoTIFF (or an Erdas .img, whose bands carry no colour) whose band b (1-based)
+        /// holds value(b, x, y), and opens it read-only.
         /// </summary>
         internal static Dataset WriteImage(string file, int bands, Func<int, int, int, byte> value)
         {
             const int w = 60, h = 40;
             Gdal.AllRegister();
-            using (Dataset ds = Gdal.GetDriverByName("GTiff").Create(file, w, h, bands, DataType.GDT_Byte, null))
+            using (Dataset ds = Gdal.GetDriverByName(file.EndsWith(".img") ? "HFA" : "GTiff").Create(file, w, h, bands, DataType.GDT_Byte, null))
             {
                 for (int b = 1; b <= bands; b++)
                 {
@@ -65,9 +66,9 @@ namespace PRINORIA.Tests
             return bitmap.GetPixel(bitmap.Width / 2, bitmap.Height / 2);
         }
 
-        private Dataset ShowRGB()
+        private Dataset ShowRGB(string name = "rgb.tif")
         {
-            Dataset ds = WriteImage(Path.Combine(__dir, "rgb.tif"), 3, (b, x, y) => (byte)(b * 60 + x));
+            Dataset ds = WriteImage(Path.Combine(__dir, name), 3, (b, x, y) => (byte)(b * 60 + x));
             __frm.imgControl.GeoDataset = ds;
             return ds;
         }
@@ -123,7 +124,7 @@ namespace PRINORIA.Tests
         [Fact]
         public void BandDisplayOrder_RedrawsWithTheChosenBands()
         {
-            ShowRGB();
+            ShowRGB("bands.img");
             Color rgb = Centre();
             Strip("IOtoolstrip").Items[1].PerformClick();
             Form bandsFrm = Application.OpenForms.Cast<Form>().Last(f => f.Name == "DispBandsFrm");
