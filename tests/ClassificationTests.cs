@@ -30,6 +30,7 @@ public class ClassificationTests
     // (x0, y0, x1, y1) hold -32768 in every band (Int16 images only).
     static Dataset Image(int w, int h, DataType type, int[] noData = null)
     {
+        Gdal.AllRegister();
         string path = Temp("in.tif");
         Dataset ds = Gdal.GetDriverByName("GTiff").Create(path, w, h, 3, type, null);
         for (int b = 0; b < 3; b++)
