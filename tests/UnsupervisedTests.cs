@@ -11,12 +11,6 @@ using Xunit;
 
 public class UnsupervisedTests
 {
-    class View : IApplication
-    {
-        RSIMGControl.control.IMGControl __ctl = new RSIMGControl.control.IMGControl();
-        public RSIMGControl.control.IMGControl imgControl { get { return __ctl; } }
-    }
-
     static string NewDir()
     {
         string dir = Path.Combine(Path.GetTempPath(), "unsup_" + Guid.NewGuid().ToString("N"));
@@ -62,21 +56,32 @@ public class UnsupervisedTests
         return said;
     }
 
-    // Runs the form as the toolbar command opens it on the view showing the three regions; true
-    // when the class map is shown and gives each region one label of its own.
-    static bool ClassifyThreeRegions(UnsupervisedFrm.UnsupervisedClassifier method)
+    // Clicks the unsupervised toolbar's button at pos (0 K-means, 1 ISODATA) in the main window
+    // and returns the form it opens.
+    static UnsupervisedFrm Open(MainFrm main, int pos)
+    {
+        ToolStrip strip = main.Controls.OfType<ToolStrip>().Single(s => s.Name == "USCtoolstrip");
+        ((ICommand)strip.Items[pos].Tag).OnClick();
+        return Application.OpenForms.OfType<UnsupervisedFrm>().Last();
+    }
+
+    // From the start with the three regions shown, runs the toolbar's job at pos; true when the
+    // class map is shown and gives each region one label of its own.
+    static bool ClassifyThreeRegions(int pos, string title)
     {
         string dir = NewDir();
-        View view = new View();
-        view.imgControl.GeoDataset = Gdal.Open(ThreeRegions(dir), Access.GA_ReadOnly);
-        UnsupervisedFrm frm = new UnsupervisedFrm(view, method);
-        frm.Show();
+        MainFrm main = new MainFrm();
+        main.Show();
+        main.imgControl.GeoDataset = Gdal.Open(ThreeRegions(dir), Access.GA_ReadOnly);
+        UnsupervisedFrm frm = Open(main, pos);
+        Assert.Equal(title, frm.Text);
         ((NumericUpDown)frm.Controls["numclasses"]).Value = 8;
         frm.Controls["txtoutput"].Text = Path.Combine(dir, "classes.tif");
         Assert.Null(Click(frm));
         frm.Close();
 
-        Dataset map = view.imgControl.GeoDataset;
+        Dataset map = main.imgControl.GeoDataset;
+        main.Close();
         Assert.Equal(1, map.RasterCount);
         byte[] labels = new byte[90 * 60];
         map.GetRasterBand(1).ReadRaster(0, 0, 90, 60, labels, 90, 60, 0, 0);
@@ -92,27 +97,28 @@ public class UnsupervisedTests
     [Fact]
     public void KmeansJob_ClassMapSeparatesRegions()
     {
-        Assert.True(Enumerable.Range(0, 3).Any(i => ClassifyThreeRegions(UnsupervisedFrm.UnsupervisedClassifier.KMeans)));
+        Assert.True(Enumerable.Range(0, 3).Any(i => ClassifyThreeRegions(0, "Kmeans Classification")));
     }
 
     [Fact]
     public void IsodataJob_ClassMapSeparatesRegions()
     {
-        Assert.True(Enumerable.Range(0, 3).Any(i => ClassifyThreeRegions(UnsupervisedFrm.UnsupervisedClassifier.ISODATA)));
+        Assert.True(Enumerable.Range(0, 3).Any(i => ClassifyThreeRegions(1, "ISODATA Classification")));
     }
 
     [Fact]
     public void Form_WithNoImageShown_SaysSoAndWritesNothing()
     {
         string output = Path.Combine(NewDir(), "classes.tif");
-        View view = new View();
-        UnsupervisedFrm frm = new UnsupervisedFrm(view, UnsupervisedFrm.UnsupervisedClassifier.KMeans);
-        frm.Show();
+        MainFrm main = new MainFrm();
+        main.Show();
+        UnsupervisedFrm frm = Open(main, 0);
         frm.Controls["txtoutput"].Text = output;
         Assert.Contains("No image", Click(frm));
         frm.Close();
+        Assert.Null(main.imgControl.GeoDataset);
+        main.Close();
         Assert.False(File.Exists(output));
-        Assert.Null(view.imgControl.GeoDataset);
     }
 
     [Fact]
