@@ -8,6 +8,9 @@ using PRINORIA.PluginEngine;
 using RSIMGControl.control;
 using Xunit;
 
+// Mono's forms share one X connection: tests that build forms run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace PRINORIA.Tests
 {
     /// <summary>
