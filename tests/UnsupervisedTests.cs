@@ -43,7 +43,7 @@ public class UnsupervisedTests
         Timer timer = new Timer { Interval = 100 };
         timer.Tick += (s, e) =>
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != frm).ToList())
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is MainFrm || f is UnsupervisedFrm)).ToList())
             {
                 FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 said = text == null ? f.Text : (string)text.GetValue(f);
