@@ -75,6 +75,8 @@ namespace PRINORIA.PluginEngine
                     toolStrip.Items.Add(button);
                 }
                 this.Controls.Add(toolStrip);
+                // Brought to the front so that it docks below the toolbars added before it.
+                toolStrip.BringToFront();
             }
         }
 
