@@ -179,32 +179,9 @@ namespace PRINORIA.SupervisedClassifier
 
         private void Report(StringBuilder sb, string title, IList<int> classes, Accuracy accuracy)
         {
-            sb.Append("******************************************\n");
             sb.Append(title + "\n");
-            sb.Append("Numbers of classes: " + classes.Count + "\n");
-            sb.Append("\n");
-            sb.Append("************CONFUSION MATRIX***********\n");
             sb.Append("(rows: assigned classes, columns: reference classes)\n");
-            sb.Append("          ");
-            foreach (var item in classes)
-                sb.Append("class" + item + "     ");
-            sb.Append("\n");
-            for (int n = 0; n < classes.Count; n++)
-            {
-                sb.Append("class" + classes[n] + "    ");
-                for (int j = 0; j < classes.Count; j++)
-                    sb.Append(" " + accuracy.ConfusionMatrix[n, j] + "      ");
-                sb.Append("\n");
-            }
-            sb.Append("*********Producer & User Accuracy***********\n");
-            sb.Append("           Producer's Accuracy     User's Accuracy\n");
-            double[] producersAccuracy = accuracy.ProducerAccuracy;
-            double[] usersAccuracy = accuracy.UserAccuracy;
-            for (int a = 0; a < classes.Count; a++)
-                sb.Append("class" + classes[a] + ":      " + producersAccuracy[a].ToString("F2") + "                 " + usersAccuracy[a].ToString("F2") + "\n");
-            sb.Append("*****************Final********************\n");
-            sb.Append("Overall Accuracy (%): " + accuracy.OverallAccuracy.ToString("F4") + "\n");
-            sb.Append("Kappa: " + accuracy.Kappa.ToString("F4") + "\n");
+            sb.Append(SCMainFrm.AccuracyReport(classes, accuracy));
         }
     }
 }

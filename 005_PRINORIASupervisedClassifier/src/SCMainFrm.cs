@@ -601,13 +601,21 @@ namespace PRINORIA.SupervisedClassifier
 
         private void DocumentFinalAccuracy(PRINORIA.AINet.AINet ain)
         {
-            IList<int> classList = ain.TrainingClassList;
-            IList<int> classTotalSamples = ain.TrainingClassSamplesList;
-            int[,] confusionMatrix = ain.FinalAccuracy.ConfusionMatrix;
-            double[] producersAccuracy = ain.FinalAccuracy.ProducerAccuracy;
-            double[] usersAccuracy = ain.FinalAccuracy.UserAccuracy;
-            double overallAccuracy = ain.FinalAccuracy.OverallAccuracy;
-            double kappa = ain.FinalAccuracy.Kappa;
+            // The report replaces any earlier text rather than appending to it.
+            this.rtBoxAccuracy.Text = AccuracyReport(ain.TrainingClassList, ain.FinalAccuracy);
+        }
+
+        /// <summary>
+        /// The confusion matrix, producer's and user's accuracy, overall accuracy and kappa as
+        /// text; AccuracyAssessmentFrm reports with it too.
+        /// </summary>
+        internal static string AccuracyReport(IList<int> classList, Accuracy accuracy)
+        {
+            int[,] confusionMatrix = accuracy.ConfusionMatrix;
+            double[] producersAccuracy = accuracy.ProducerAccuracy;
+            double[] usersAccuracy = accuracy.UserAccuracy;
+            double overallAccuracy = accuracy.OverallAccuracy;
+            double kappa = accuracy.Kappa;
            
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             sb.Append("******************************************\n");
@@ -644,8 +652,7 @@ namespace PRINORIA.SupervisedClassifier
             sb.Append("Overall Accuracy (%): " + overallAccuracy.ToString("F4") + "\n");
             sb.Append("Kappa: " + kappa.ToString("F4") + "\n");
 
-            // The report replaces any earlier text rather than appending to it.
-            this.rtBoxAccuracy.Text = (sb.ToString());
+            return sb.ToString();
         }
 
         private DataTable TablePreprocessing()
