@@ -117,7 +117,7 @@ namespace PRINORIA.Tests
             raise("OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 140, 120, 0));
             Rectangle panned = (Rectangle)drawRect.GetValue(view);
             Assert.Equal(before.Size, panned.Size);
-            Assert.True(panned.X > before.X && panned.Y > before.Y);
+            Assert.Equal(new Point(before.X + 40, before.Y + 20), panned.Location);
 
             raise("OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, view.Width / 2, view.Height / 2, 120));
             Rectangle zoomed = (Rectangle)drawRect.GetValue(view);

@@ -146,10 +146,10 @@ namespace RSIMGControl.control
         {
             if (__Draging)
             {
-                // The mouse delta is divided by __Zoom before it moves the centre. At __Zoom 2 a
-                // 10 px drag moves the picture 5 px.
-                __DispRectCenter = new PointF(__DispRectCenter.X - (__LastMouse.X - e.X) / __Zoom,
-                __DispRectCenter.Y - (__LastMouse.Y - e.Y) / __Zoom);
+                // The centre is in screen pixels, so it moves by the mouse delta itself and the
+                // picture stays under the mouse.
+                __DispRectCenter = new PointF(__DispRectCenter.X - (__LastMouse.X - e.X),
+                __DispRectCenter.Y - (__LastMouse.Y - e.Y));
                 if (__BitMap != null)
                 {
                     // __BitMap being non-null is used here as the sign that __Geodataset is set,
@@ -243,7 +243,7 @@ namespace RSIMGControl.control
                     __DrawRect = new Rectangle((int)ox, (int)oy, (int)BuffWidth, (int)BuffHeight);
                     Rectangle BuffRect = new Rectangle(0, 0, (int)BuffWidth, (int)BuffHeight);
                     __DispRectCenter = new PointF((float)(ox + BuffWidth / 2), (float)(oy + BuffHeight / 2));
-                    // __Zoom starts as this same image-to-screen ratio. Pan and wheel code divide
+                    // __Zoom starts as this same image-to-screen ratio. Wheel and draw code divide
                     // by it, so it must never be 0.
                     __Zoom = (float)reverseValue;
 
