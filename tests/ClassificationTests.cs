@@ -27,8 +27,8 @@ public class ClassificationTests
     }
 
     // Writes a 3-band GeoTIFF of the three stripes with a little texture; pixels in noData
-    // (x0, y0, x1, y1) hold -32768 in every band (Int16 images only).
-    static Dataset Image(int w, int h, DataType type, int[] noData = null)
+    // (x0, y0, x1, y1) hold -32768 in the first noDataBands bands (Int16 images only).
+    static Dataset Image(int w, int h, DataType type, int[] noData = null, int noDataBands = 3)
     {
         Gdal.AllRegister();
         string path = Temp("in.tif");
@@ -39,7 +39,7 @@ public class ClassificationTests
             for (int y = 0; y < h; y++)
                 for (int x = 0; x < w; x++)
                 {
-                    bool nd = noData != null && x >= noData[0] && y >= noData[1] && x < noData[2] && y < noData[3];
+                    bool nd = noData != null && b < noDataBands && x >= noData[0] && y >= noData[1] && x < noData[2] && y < noData[3];
                     data[y * w + x] = nd ? -32768 : Spectra[Region(x, w) - 1][b] + (x * 7 + y * 3) % 11 - 5;
                 }
             ds.WriteRaster(0, 0, w, h, data, w, h, b + 1, 0, 0, 0);
@@ -63,14 +63,14 @@ public class ClassificationTests
         return dt;
     }
 
-    static AINetParameters Parameters()
+    static AINetParameters Parameters(int numberOfAB)
     {
-        return new AINetParameters { Generation = 10, NumberofAB = 10, NumberofCloneAB = 20, selectionRatio = 0.4, mutationRatio = 0.8, FixMutationRate = true, EDratio = 0.8, DivisionPercentage = 0.7 };
+        return new AINetParameters { Generation = 10, NumberofAB = numberOfAB, NumberofCloneAB = 20, selectionRatio = 0.4, mutationRatio = 0.8, FixMutationRate = true, EDratio = 0.8, DivisionPercentage = 0.7 };
     }
 
-    static AINetModel TrainAINet(DataTable dt, double[,] ranges, bool optinc)
+    static AINetModel TrainAINet(DataTable dt, double[,] ranges, bool optinc, int numberOfAB = 10)
     {
-        var ain = new AINet(dt, Parameters());
+        var ain = new AINet(dt, Parameters(numberOfAB));
         ain.NonSplit();
         if (optinc) { double ed, sa; ain.OPTINCprocess(out ed, out sa); }
         else ain.Process();
@@ -113,10 +113,12 @@ public class ClassificationTests
             }
     }
 
+    // Two antibodies at selection ratio 0.4 leave one to clone, which then takes every clone.
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void AINetTrainsAccurateModelAndSavesIt(bool optinc)
+    [InlineData(false, 10)]
+    [InlineData(true, 10)]
+    [InlineData(false, 2)]
+    public void AINetTrainsAccurateModelAndSavesIt(bool optinc, int numberOfAB)
     {
         var r = new Random(1);
         var dt = new DataTable();
@@ -125,7 +127,7 @@ public class ClassificationTests
         for (int k = 0; k < 3; k++)
             for (int i = 0; i < 20; i++)
                 dt.Rows.Add(Spectra[k][0] / 255.0 + r.NextDouble() * 0.1, Spectra[k][1] / 255.0 + r.NextDouble() * 0.1, Spectra[k][2] / 255.0 + r.NextDouble() * 0.1, k + 1);
-        AINetModel model = TrainAINet(dt, new double[,] { { 0, 255 }, { 0, 255 }, { 0, 255 } }, optinc);
+        AINetModel model = TrainAINet(dt, new double[,] { { 0, 255 }, { 0, 255 }, { 0, 255 } }, optinc, numberOfAB);
 
         double[,] matrix = new double[3, dt.Rows.Count];
         for (int i = 0; i < dt.Rows.Count; i++)
@@ -161,15 +163,39 @@ public class ClassificationTests
         AssertRegions(ClassMap(ds, false), 300, 150);
     }
 
-    // Pixels beyond the no-data magnitude (9999) in every band get class 0 from both classifiers.
+    // Pixels beyond the no-data magnitude (9999) in every band, or in the first band only, get
+    // class 0 from both classifiers.
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void NoDataPixelsGetClassZero(bool svm)
+    [InlineData(false, 3)]
+    [InlineData(true, 3)]
+    [InlineData(false, 1)]
+    [InlineData(true, 1)]
+    public void NoDataPixelsGetClassZero(bool svm, int noDataBands)
     {
         int[] noData = { 10, 5, 40, 25 };
-        Dataset ds = Image(90, 60, DataType.GDT_Int16, noData);
+        Dataset ds = Image(90, 60, DataType.GDT_Int16, noData, noDataBands);
         AssertRegions(ClassMap(ds, svm), 90, 60, noData);
+    }
+
+    // Mutants of equal antibodies each draw their own factor, SuppressV2 drops only the unit near
+    // another, a unit is at angle 0 to itself (where rounding puts the cosine above 1), and the
+    // kappa variance term a2A pairs cell (i, j) with row j and column i.
+    [Fact]
+    public void ImmuneOperationsAndKappaTermsOnKnownUnits()
+    {
+        Type ops = typeof(AINet).Assembly.GetType("PRINORIA.AINet.AIoperations");
+        object op = Activator.CreateInstance(ops);
+        IList<ImmuneUnit> abs = Enumerable.Range(0, 100).Select(i => (ImmuneUnit)new Antibody(new[] { 0.0, 0.0, 0.0 })).ToList();
+        var mutants = (IList<ImmuneUnit>)ops.GetMethod("Mutate").Invoke(op, new object[] { new Antigen(new[] { 1.0, 1.0, 1.0 }, 1), abs, 0.5 });
+        Assert.Equal(100, mutants.Select(m => m.Attributes[0]).Distinct().Count());
+
+        IList<ImmuneUnit> pool = new double[][] { new[] { 0.0, 0, 0 }, new[] { 1.0, 1, 1 }, new[] { 0.0, 1, 0 }, new[] { 0.01, 0, 0 } }
+            .Select(a => (ImmuneUnit)new Antibody(a)).ToList();
+        ops.GetMethod("SuppressV2").Invoke(op, new object[] { pool });
+        Assert.Equal(new[] { 0.0, 1.0, 0.0 }, pool.Select(u => u.Attributes[0]));
+
+        Assert.Equal(0, new Antibody(new[] { 1.0, 1.0, 1.0 }) ^ new Antibody(new[] { 1.0, 1.0, 1.0 }));
+        Assert.Equal(68 / 64.0, new Accuracy(new[,] { { 1, 1 }, { 0, 2 } }).a2A, 12);
     }
 
     [Fact]

@@ -241,7 +241,7 @@ namespace PRINORIA.AINet
                 if (arrNum[i] == temp) //如果随机数已经存在 
                 {
                     temp = ra.Next(minValue, maxValue);
-                    getNum(arrNum, temp, minValue, maxValue, ra);
+                    temp = getNum(arrNum, temp, minValue, maxValue, ra);
                 }
 
             }
@@ -250,10 +250,12 @@ namespace PRINORIA.AINet
         private int[] getRandomNum(int num, int minValue, int MaxValue)   //num是要获取的随机数的个数，minValue最小值，MaxValue最大值 
         {
             int[] arrResultNum = new int[num];
+            // Slots not drawn yet hold a value below the range, so they match no draw.
+            for (int i = 0; i < num; i++) arrResultNum[i] = minValue - 1;
             // Seeded from the clock, so splits differ between runs.
             Random ra = new Random(unchecked((int)DateTime.Now.Ticks));
             int temp = 0;
-            for (int i = 0; i < num - 1; i++)
+            for (int i = 0; i < num; i++)
             {
                 temp = ra.Next(minValue, MaxValue);
                 arrResultNum[i] = getNum(arrResultNum, temp, minValue, MaxValue, ra);
@@ -539,7 +541,8 @@ namespace PRINORIA.AINet
         private void MemoryCells2Antibodies()
         {
             IList<ImmuneUnit> IUTemp = new List<ImmuneUnit>();
-            int tempSamples = calibAGs.Count + validAGs.Count;
+            // Shares are taken over the reference rows, which NonSplit puts into both lists.
+            int tempSamples = __reference.Rows.Count;
             int[] tempnumbers = new int[classNumbers.Count];
             AIoperations op = new AIoperations();
             double p = 0;

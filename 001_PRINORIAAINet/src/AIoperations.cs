@@ -101,8 +101,7 @@ namespace PRINORIA.AINet
             for (int i = 0; i < antibodies.Count; i++)
             {
                 // This sum equals (n-1) times sumED. With one antibody, or with every affinity
-                // zero, it is 0, and the NaN quotient makes Convert.ToInt16 throw an
-                // OverflowException.
+                // zero, it is 0, and the clones are then shared equally.
                 sumSAM += sumED - antibodies[i].Affinity;
             }
 
@@ -110,7 +109,7 @@ namespace PRINORIA.AINet
             {
                 // Closer units get more clones. For affinities 1 and 3, sumED is 4 and sumSAM is
                 // 4, so 8 clones split as 6 and 2.
-                numOfClonedAB[i] = Convert.ToInt16(NumberofCloneAB * ((sumED - antibodies[i].Affinity) / sumSAM));
+                numOfClonedAB[i] = sumSAM == 0 ? NumberofCloneAB / antibodies.Count : Convert.ToInt16(NumberofCloneAB * ((sumED - antibodies[i].Affinity) / sumSAM));
 
                 for (int j = 0; j < numOfClonedAB[i]; j++)
                 {
@@ -133,14 +132,11 @@ namespace PRINORIA.AINet
 
             for (int i = 0; i < antibodies.Count; i++)
             {
-                long time = DateTime.Now.Ticks;
-                Random rnd = new Random((int)(time & 0xffffffffL) | (int)(time >> 32));
-               
-
                 double[] abFeatures = antibodies[i].Attributes;
                 double[] muabFeatures = new double[abFeatures.Length];
 
-                double R = rnd.NextDouble();
+                // Guid-seeded, so antibodies mutated within one clock tick draw different factors.
+                double R = ProduceDblRandom();
 
                 for (int j = 0; j < abFeatures.Length; j++)
                 {
@@ -259,12 +255,12 @@ namespace PRINORIA.AINet
                 {
                     AbsimArray[i, j] = (antibodies[i] - antibodies[j]) * __EDratio + (antibodies[i] ^ antibodies[j]) * __SAMratio;
 
-                    // Unlike Suppress, this marks the later index of each pair that is farther
-                    // apart than the threshold. The list is not sorted first.
-                    if (AbsimArray[i, j] > threshold && i > j)
+                    // Like Suppress, this marks the later index of each pair that is within the
+                    // threshold. The list is not sorted first.
+                    if (AbsimArray[i, j] <= threshold && i > j)
                         indexList.Add(i);
 
-                    else if (AbsimArray[i, j] > threshold && i < j)
+                    else if (AbsimArray[i, j] <= threshold && i < j)
                         indexList.Add(j);
                 }
             }

@@ -326,9 +326,9 @@ namespace PRINORIA.AINet
             {
                 for (int j = 0; j < level; j++)
                 {
-                    // Uses row i with column j for every cell, not just the diagonal, and the
-                    // result is divided by N³.
-                    double marginal = Convert.ToDouble(combine_row[i] + combine_col[j]);
+                    // Pairs every cell (i, j), not just the diagonal, with row j's and column i's
+                    // totals, and the result is divided by N³.
+                    double marginal = Convert.ToDouble(combine_row[j] + combine_col[i]);
                     result1 += Convert.ToDouble(matrix[i, j]) * marginal * marginal;
                 }
                 result2 += Convert.ToDouble(combine_row[i]);

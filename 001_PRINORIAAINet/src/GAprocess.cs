@@ -63,6 +63,9 @@ namespace PRINORIA.AINet
             __CrossOverRate = crRate;
             __SelectionRate = sRate;
             __previousEDratio = 0;
+
+            __Antibodies = new List<ImmuneUnit>();
+            __unknownAntigens = new List<ImmuneUnit>();
         }
         public GAprocess(IList<ImmuneUnit> antibodies, IList<ImmuneUnit> unknownantigens)
         {

@@ -79,7 +79,9 @@ namespace PRINORIA.AINet
         public static bool operator ==(ImmuneUnit IU1, ImmuneUnit IU2)
         { 
             int identical=0;
-            // Exact double comparison of every attribute. A null operand throws.
+            // Exact double comparison of every attribute. A null operand equals only null.
+            if ((object)IU1 == null || (object)IU2 == null)
+                return (object)IU1 == (object)IU2;
             for (int i = 0; i < IU1.Attributes.Length; i++)
             {
                 if (IU1.Attributes[i] == IU2.Attributes[i])
@@ -93,6 +95,8 @@ namespace PRINORIA.AINet
         public static bool operator !=(ImmuneUnit IU1, ImmuneUnit IU2)
         {
             int identical = 0;
+            if ((object)IU1 == null || (object)IU2 == null)
+                return (object)IU1 != (object)IU2;
             for (int i = 0; i < IU1.Attributes.Length; i++)
             {
                 if (IU1.Attributes[i] == IU2.Attributes[i])
@@ -108,8 +112,8 @@ namespace PRINORIA.AINet
         /// </summary>
         public override bool Equals(object obj)
         {
-            // Compares hash codes from object, not attributes, so Equals can disagree with ==.
-            return this.GetHashCode() == obj.GetHashCode();
+            // Compares references, as object does, not attributes, so Equals can disagree with ==.
+            return ReferenceEquals(this, obj);
         }
         public override int GetHashCode()
         {
@@ -140,11 +144,12 @@ namespace PRINORIA.AINet
             {
                 amp1 = Math.Sqrt(amp1);
                 amp2 = Math.Sqrt(amp2);
-                // Rounding can push the cosine just above 1, where Math.Acos would return NaN.
+                // Rounding can push the cosine just above 1, where Math.Acos would return NaN;
+                // such vectors are parallel, with angle 0.
                 if (!(vc>amp2*amp1))
                     angle = Math.Acos(vc / (amp1 * amp2));
                 else
-                    angle = 3.14 / 2;
+                    angle = 0;
             }
 
             // Dividing by 3.14/2 maps orthogonal vectors to about 1 and opposite ones to about 2.

@@ -42,9 +42,11 @@ namespace PRINORIA.Classification
             {
                 for (int bi = 0; bi < numOfAttributes; bi++)
                 {
+                    // One no-data band makes the whole pixel no-data.
                     if (Math.Abs(normalizedMatrix[bi, pi]) > Math.Abs(this.__NoDataValue))
                     {
                         dataValidity = false;
+                        break;
                     }
                     else
                     {
@@ -99,6 +101,7 @@ namespace PRINORIA.Classification
                     if (Math.Abs(normalizedMatrix[bi, pi]) > Math.Abs(this.__NoDataValue))
                     {
                         dataVaildity = false;
+                        break;
                     }
                     else
                     {
