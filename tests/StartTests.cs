@@ -122,6 +122,7 @@ namespace PRINORIA.Tests
             raise("OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, view.Width / 2, view.Height / 2, 120));
             Rectangle zoomed = (Rectangle)drawRect.GetValue(view);
             Assert.True(zoomed.Width < panned.Width);
+
         }
 
         [Fact]
@@ -134,7 +135,15 @@ namespace PRINORIA.Tests
             ComboBox[] boxes = { (ComboBox)bandsFrm.Controls.Find("cboxblue", true)[0], (ComboBox)bandsFrm.Controls.Find("cboxgreen", true)[0], (ComboBox)bandsFrm.Controls.Find("cboxred", true)[0] };
             Assert.Equal(new object[] { 1, 2, 3 }, boxes[0].Items.Cast<object>().ToArray());
             boxes[0].Text = "3"; boxes[1].Text = "2"; boxes[2].Text = "1";
-            ((Button)bandsFrm.Controls.Find("btnchange", true)[0]).PerformClick();
+            Button change = (Button)bandsFrm.Controls.Find("btnchange", true)[0];
+            change.PerformClick();
+            // An empty box or an unlisted band is refused with a message, keeping 3, 2, 1.
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray()) f.Close(); };
+            timer.Start();
+            boxes[2].Text = ""; change.PerformClick();
+            boxes[2].Text = "4"; change.PerformClick();
+            timer.Dispose();
             bandsFrm.Close();
 
             Color bgr = Centre();
@@ -152,6 +161,14 @@ namespace PRINORIA.Tests
             Strip("IOtoolstrip").Items[2].PerformClick();
             Color equalised = __frm.imgControl.DispBitMap.GetPixel(2, bitmap.Height / 2);
             Assert.True(equalised.R > left.R);
+
+            // Rows padded to four bytes: the last row is equalised as the others.
+            __frm.ClientSize = new Size(899, 900);
+            __frm.imgControl.GeoDataset = WriteImage(Path.Combine(__dir, "bright.tif"), 1, (b, x, y) => (byte)(x < 30 ? 255 : 0));
+            bitmap = __frm.imgControl.DispBitMap;
+            Assert.NotEqual(0, bitmap.Width * 3 % 4);
+            Strip("IOtoolstrip").Items[2].PerformClick();
+            Assert.Equal(bitmap.GetPixel(bitmap.Width - 3, 3), bitmap.GetPixel(bitmap.Width - 3, bitmap.Height - 1));
         }
 
         [Fact]

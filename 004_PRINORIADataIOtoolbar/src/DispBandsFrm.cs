@@ -72,8 +72,16 @@ namespace PRINORIA.DataIOtoolbar
 
         private void btnchange_Click(object sender, EventArgs e)
         {
-            // int.Parse throws if any box is empty or holds non-numeric text.
-            bandsEventArgs args = new bandsEventArgs(int.Parse(cboxblue.Text), int.Parse(cboxgreen.Text), int.Parse(cboxred.Text));
+            // A box that is empty or holds anything but a listed band number is refused with a
+            // message, and the display is left as it is.
+            int blue, green, red;
+            if (!int.TryParse(cboxblue.Text, out blue) || !int.TryParse(cboxgreen.Text, out green) || !int.TryParse(cboxred.Text, out red)
+                || !cboxblue.Items.Contains(blue) || !cboxgreen.Items.Contains(green) || !cboxred.Items.Contains(red))
+            {
+                MessageBox.Show("Please select a band from 1 to " + __bandsCount + " in each box", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            bandsEventArgs args = new bandsEventArgs(blue, green, red);
 
             this.On_Change(args);
         }

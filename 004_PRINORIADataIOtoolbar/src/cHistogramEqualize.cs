@@ -50,13 +50,16 @@ namespace PRINORIA.DataIOtoolbar
                 // before the bitmap is drawn again.
                 BitmapData bitmapdata = currentBitMap.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, currentBitMap.PixelFormat);
                 IntPtr ptr = bitmapdata.Scan0;
-                // The buffer is Width * Height * 3 bytes. Every byte counts as a sample, so all
-                // three channels share one histogram and one mapping.
+                // The buffer is Stride * Height bytes. The first three bytes of each pixel count
+                // as samples, so all three channels share one histogram and one mapping; row
+                // padding and a fourth (alpha) byte are skipped.
                 int length = currentBitMap.Width * currentBitMap.Height * 3;
+                int size = bitmapdata.Stride * currentBitMap.Height;
+                int pixelSize = Image.GetPixelFormatSize(currentBitMap.PixelFormat) / 8;
 
-                byte[] levels = new byte[length];
+                byte[] levels = new byte[size];
 
-                Marshal.Copy(ptr, levels, 0, length);
+                Marshal.Copy(ptr, levels, 0, size);
 
                 int[] z = new int[256];
                 int[] histogram = new int[256];
@@ -64,8 +67,10 @@ namespace PRINORIA.DataIOtoolbar
 
                 byte level;
 
-                for (int i = 0; i < length; i++)
+                for (int i = 0; i < size; i++)
                 {
+                    if (i % bitmapdata.Stride >= currentBitMap.Width * pixelSize || i % bitmapdata.Stride % pixelSize > 2)
+                        continue;
                     level = levels[i];
                     histogram[level]++;
                 }
@@ -84,14 +89,16 @@ namespace PRINORIA.DataIOtoolbar
                     equalizedHistogram[i] = (byte)(255.0 * z[i] / length + 0.5);
                 }
 
-                for (int i = 0; i < length; i++)
+                for (int i = 0; i < size; i++)
                 {
+                    if (i % bitmapdata.Stride >= currentBitMap.Width * pixelSize || i % bitmapdata.Stride % pixelSize > 2)
+                        continue;
                     level = levels[i];
                     levels[i] = equalizedHistogram[level];
                 }
 
                 // The bytes must be copied back before unlocking, or the change is lost.
-                Marshal.Copy(levels, 0, ptr, length);
+                Marshal.Copy(levels, 0, ptr, size);
                 currentBitMap.UnlockBits(bitmapdata);
             }
         }
