@@ -123,6 +123,23 @@ namespace PRINORIA.Tests
             Rectangle zoomed = (Rectangle)drawRect.GetValue(view);
             Assert.True(zoomed.Width < panned.Width);
 
+            view.GeoDataset = null;
+            raise("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0));
+            raise("OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 120, 110, 0));
+            Assert.Null(view.DispBitMap);
+        }
+
+        [Fact]
+        public void View_ZeroHeightWindowKeepsRunningAndRestoreRebuilds()
+        {
+            ShowRGB();
+            int sized = 0;
+            __frm.imgControl.SizeChanged += delegate { sized++; };
+            __frm.ClientSize = new Size(900, 10);
+            Assert.Equal(0, __frm.imgControl.Height);
+            __frm.ClientSize = new Size(900, 650);
+            Assert.NotNull(__frm.imgControl.DispBitMap);
+            Assert.Equal(2, sized);
         }
 
         [Fact]
@@ -189,6 +206,13 @@ namespace PRINORIA.Tests
             Color c1 = bitmap.GetPixel(2, bitmap.Height / 2), c2 = bitmap.GetPixel(bitmap.Width - 3, bitmap.Height / 2);
             Assert.Equal(c1, bitmap.GetPixel(3, 3));
             Assert.NotEqual(c1, c2);
+
+            string file = Path.Combine(__dir, "wide.tif");
+            using (Dataset ds = Gdal.GetDriverByName("GTiff").Create(file, 60, 40, 1, DataType.GDT_UInt16, null))
+                ds.WriteRaster(0, 0, 60, 40, Enumerable.Repeat(300, 2400).ToArray(), 60, 40, 1, 0, 0, 0);
+            __frm.imgControl.GeoDataset = Gdal.Open(file, Access.GA_ReadOnly);
+            __frm.imgControl.InitialIMGasUniq();
+            Assert.NotNull(__frm.imgControl.DispBitMap);
 
             ShowRGB();
             Assert.Throws<Exception>(() => Command(4).OnClick());

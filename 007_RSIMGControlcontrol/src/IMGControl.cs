@@ -39,8 +39,10 @@ namespace RSIMGControl.control
                     else
                         __DisplayBands = new int[] { 1, 1, 1 };
                 }
-                // The bitmap is rebuilt on every assignment, including null. With null, InitialIMG
-                // leaves the old bitmap in place.
+                else
+                    __BitMap = null;
+                // The bitmap is rebuilt on every assignment. With null, it is dropped above, as
+                // InitialIMG then builds nothing.
                 InitialIMG();
             }
         }
@@ -97,8 +99,10 @@ namespace RSIMGControl.control
 		}
         protected override void OnSizeChanged(EventArgs e)
         {
+            base.OnSizeChanged(e);
             // The bitmap is dropped first, so PaintImage draws nothing until InitialIMG has
             // rebuilt it at the new window size.
+            if (__BitMap != null) __BitMap.Dispose();
             __BitMap = null;
             this.Invalidate();
             InitialIMG();
@@ -223,7 +227,8 @@ namespace RSIMGControl.control
 
         public void InitialIMG()
         {
-                if (__Geodataset != null)
+                // A zero-size window (minimized) gets no bitmap; the next size change rebuilds it.
+                if (__Geodataset != null && this.Width > 0 && this.Height > 0)
                 {
                     Rectangle GeoRect = new Rectangle(0, 0, __Geodataset.RasterXSize, __Geodataset.RasterYSize);
                     float winWidth = this.Width;
@@ -257,7 +262,7 @@ namespace RSIMGControl.control
 
         public void InitialIMGasUniq()
         {
-            if (__Geodataset != null)
+            if (__Geodataset != null && this.Width > 0 && this.Height > 0)
             {
                 Rectangle GeoRect = new Rectangle(0, 0, __Geodataset.RasterXSize, __Geodataset.RasterYSize);
                 float winWidth = this.Width;
@@ -414,7 +419,7 @@ namespace RSIMGControl.control
                     try
                     {
                         Band band1 = dataset.GetRasterBand(1);
-                        int[] data = new int[w * h];
+                        byte[] data = new byte[w * h];
                         band1.ReadRaster(0, 0, __Geodataset.RasterXSize, __Geodataset.RasterYSize,
                             data, w, h, 0, 0);
                         int counter = 0;
@@ -441,8 +446,8 @@ namespace RSIMGControl.control
                                 byte* pointer = (byte*)bmpData.Scan0 + j * bmpData.Stride;
                                 for (int i = 0; i < w; i++)
                                 {
-                                    // Convert.ToByte throws for values outside 0..255, so the band
-                                    // must hold byte-range values.
+                                    // The band is read as bytes, as GetUniqueValues reads it, so
+                                    // every value is one of uniqValues.
                                     byte v = Convert.ToByte(data[counter]);
                                     int count = 0;
                                     // Linear search per pixel. The cost is pixels multiplied by
@@ -540,11 +545,11 @@ namespace RSIMGControl.control
         /// <summary>
         /// Uses the band's stored maximum when its magnitude is below |__NoData|. Otherwise it
         /// scans the full raster and skips values at or beyond that magnitude. The scan starts from
-        /// 0, so the result is never negative.
+        /// -|__NoData|, so a band of negative values gets its true maximum.
         /// </summary>
         public double GetMaxWithoutNoData(Dataset ds, int bandNumb, double __NoData)
         {
-            double Maximum = 0;
+            double Maximum = -Math.Abs(__NoData);
             double max1 = 0;
             int dummy = 0;
             Band band = ds.GetRasterBand(bandNumb);
