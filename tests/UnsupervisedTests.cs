@@ -185,6 +185,17 @@ namespace PRINORIA.Tests
 
             Assert.InRange(centres.Count, 1, 2);
             Assert.All(centres, cc => Assert.All(cc.CenterValue, v => Assert.InRange(v, 0.0, 1.1)));
+
+            // One band. 0.65, 0.8, 0.95 and 0.05: the closest centres merge, so 0.05 keeps a class of its
+            // own but for a rare random start (merging other pairs loses it about one run in eight).
+            double[,] four = { { 0.65, 0.8, 0.95, 0.05 } };
+            Assert.InRange(Enumerable.Range(0, 400).Count(i => isodata.ISODATATrain(four).Any(cc => cc.CenterValue[0] == 0.05)), 385, 400);
+            // 0.05, 0.15, ..., 0.95 five times each: a centre is the mean of a run of neighbouring values
+            // in the last pass, so it lies on the 0.05 grid.
+            double[,] img = new double[1, 50];
+            for (int p = 0; p < 50; p++) img[0, p] = 0.05 + 0.1 * (p % 10);
+            for (int run = 0; run < 20; run++)
+                Assert.All(isodata.ISODATATrain(img), cc => Assert.Equal(Math.Round(cc.CenterValue[0] / 0.05), cc.CenterValue[0] / 0.05, 6));
         }
     }
 }

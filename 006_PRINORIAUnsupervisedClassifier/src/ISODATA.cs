@@ -235,6 +235,13 @@ namespace PRINORIA.UnsupervisedClassifier
             for (; ; )
             {
                 #region Classification
+                // Counts and sums start from zero in every pass, so they hold this pass's members
+                // only and a cluster that loses all its pixels is found empty below.
+                for (int i = 0; i < SON; i++)
+                {
+                    N[i] = 0;
+                    CArray1[i] = new ClusterCenter(bands);
+                }
                 double dToMin = 0;
                 for (int j = 0; j < pixels; j++)
                 {
@@ -314,16 +321,17 @@ namespace PRINORIA.UnsupervisedClassifier
                 if (SON > __Classes)
                 {
                     int mergeIdx1 = 0, mergeIdx2 = 0;
+                    dToMin = double.MaxValue;
 
                     for (int i = 0; i < SON; i++)
                     {
                         for (int j = i + 1; j < SON; j++)
                         {
                             double D_ij = CArray0[i] - CArray0[j];
-                            // A pair qualifies while its distance is below the square root of the
-                            // running minimum. That minimum starts from the last pixel's distance
-                            // of the classification pass and shrinks with every pair accepted.
-                            if (D_ij < Math.Sqrt(dToMin))
+                            // A pair qualifies while its distance is below the running minimum.
+                            // That minimum starts above any distance and shrinks with every pair
+                            // accepted, so the closest pair is merged.
+                            if (D_ij < dToMin)
                             {
                                 dToMin = D_ij;
                                 mergeIdx1 = i;
