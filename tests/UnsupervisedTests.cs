@@ -187,7 +187,7 @@ namespace PRINORIA.Tests
             Assert.All(centres, cc => Assert.All(cc.CenterValue, v => Assert.InRange(v, 0.0, 1.1)));
 
             // One band. 0.65, 0.8, 0.95 and 0.05: the closest centres merge, so 0.05 keeps a class of its
-            // own but for a rare random start (merging other pairs loses it about one run in eight).
+            // own in all but a few of the random starts.
             double[,] four = { { 0.65, 0.8, 0.95, 0.05 } };
             Assert.InRange(Enumerable.Range(0, 400).Count(i => isodata.ISODATATrain(four).Any(cc => cc.CenterValue[0] == 0.05)), 385, 400);
             // 0.05, 0.15, ..., 0.95 five times each: a centre is the mean of a run of neighbouring values
