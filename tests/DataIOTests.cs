@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using OSGeo.GDAL;
 using PRINORIA.DataIO;
 using RSIMGControl.control;
@@ -147,6 +148,43 @@ namespace PRINORIA.Tests
                     Assert.Equal(band2[i], all[1, i]);
                 }
             }
+        }
+
+        // A byte band without stored statistics is scanned, not given its type's 0..255; a cell
+        // equal to no-data stays out of the normalisation.
+        [Fact]
+        public void RangesOfByteBandAndNoDataNormalisation()
+        {
+            Assert.True(new TIFFIO().SaveData2File(Grid((x, y) => (byte)(x * 10 + y + 1)), F("b.tif"), Wkt, Gt));
+            TIFFIO r = new TIFFIO(F("b.tif"));
+            Assert.Equal(new[] { 1.0, 43.0 }, new[] { r.GetMinWithoutNoData(1), r.GetMaxWithoutNoData(1) });
+            Assert.Equal(new double[,] { { -9999, 0.5 } }, new GeodatasetIO().NormalizeImageData(new double[,] { { 0, 10 } }, new double[,] { { -9999, 5 } }, -9999));
+        }
+
+        // A dBase table: ID N(12,0), a 64-bit integer to OGR, and CLASS N(2,0).
+        string Dbf(string name, params string[] rows)
+        {
+            string fields = "ID".PadRight(11, '\0') + "N\0\0\0\0\x0c".PadRight(21, '\0') + "CLASS".PadRight(11, '\0') + "N\0\0\0\0\x02".PadRight(21, '\0');
+            File.WriteAllText(F(name), "\x03\x7c\x01\x01" + (char)rows.Length + "\0\0\0a\0\x0f" + new string('\0', 21) + fields + "\r" + string.Concat(rows), Encoding.GetEncoding(28591));
+            return F(name);
+        }
+
+        // A .txt import leaves the file closed, so it can be saved over; a .dbf table reads
+        // through ShapeIO, with a 64-bit integer field and with no rows.
+        [Fact]
+        public void TablesImport()
+        {
+            File.WriteAllText(F("t.txt"), "a,b\n1,2\n");
+            TXTIO t = new TXTIO(F("t.txt")) { SavePath = F("t.txt") };
+            t.import();
+            t.save();
+
+            ShapeIO s = new ShapeIO(Dbf("a.dbf", " 123456789012 3"));
+            s.import();
+            Assert.Equal(new object[] { "123456789012", 3 }, s.Data.Rows[0].ItemArray);
+            s = new ShapeIO(Dbf("e.dbf"));
+            s.import();
+            Assert.Equal(2, s.Data.Columns.Count);
         }
 
         // Cells of magnitude 9999 or more are skipped by the view's stretch range.

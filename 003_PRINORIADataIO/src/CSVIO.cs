@@ -90,12 +90,12 @@ namespace PRINORIA.DataIO
         /// <summary>
         /// A header line is always written, so a table read without one gains a
         /// Variable0,Variable1,... line on save. Values are not quoted, and the file is overwritten
-        /// in the system's default ANSI code page.
+        /// in UTF-8 with its byte order mark, which import reads back.
         /// </summary>
         public override void save()
         {
             FileStream fileStream = new FileStream(SavePath, FileMode.Create, FileAccess.Write);
-            StreamWriter sw = new StreamWriter(fileStream, System.Text.Encoding.Default);
+            StreamWriter sw = new StreamWriter(fileStream, System.Text.Encoding.UTF8);
             string data = "";
             for (int j = 0; j < Data.Columns.Count; ++j)
             {

@@ -19,8 +19,8 @@ namespace PRINORIA.DataIO
         private Dataset ds;
 
         /// <summary>
-        /// Set once in the constructors and not refreshed when GeoDataset is reassigned, so
-        /// BandCount can disagree with the current dataset's RasterCount.
+        /// Set in the constructors and refreshed when GeoDataset is assigned, so BandCount follows
+        /// the current dataset's RasterCount.
         /// </summary>
         private int __bandnumber;
 
@@ -59,6 +59,7 @@ namespace PRINORIA.DataIO
             set
             {
                 ds = value;
+                __bandnumber = ds.RasterCount;
             }
         }
 
@@ -168,10 +169,10 @@ namespace PRINORIA.DataIO
             Band b = ds.GetRasterBand(band);
             double max;
             int hasval;
-            // Returns whatever GDAL reports without looking at the hasval flag, so a band with no
-            // stored maximum may give a value that was not computed from the data.
+            // A band with no stored maximum (hasval 0) gives the no-data value, so that
+            // GetMaxWithoutNoData scans the data instead of trusting a type default such as 255.
             b.GetMaximum(out max, out hasval);
-            return max;
+            return hasval != 0 ? max : __NoData;
         }
         /// <summary>
         /// Get data minimum value of a certain band.
@@ -188,7 +189,7 @@ namespace PRINORIA.DataIO
             double min;
             int hasVal;
             b.GetMinimum(out min, out hasVal);
-            return min;
+            return hasVal != 0 ? min : __NoData;
         }
         /// <summary>
         /// Get the maximum value of a band without no-data values
@@ -201,12 +202,12 @@ namespace PRINORIA.DataIO
         /// </returns>
         public double GetMaxWithoutNoData(int bandNumb)
         {
-            // Starts at 0, so when every valid cell is negative the scan below returns 0, not the
-            // true maximum.
-            double outMax=0;
+            // Starts at -9999 so any valid cell is larger; if every cell is no-data, -9999 is
+            // returned as the maximum.
+            double outMax=-Math.Abs(__NoData);
             double max = GetBandMaximumVal(bandNumb);
-            // The stored maximum is trusted when it is not in the no-data range; only a maximum of
-            // magnitude 9999 or more forces a full scan of the band.
+            // The stored maximum is trusted when it is not in the no-data range; a missing maximum
+            // or one of magnitude 9999 or more forces a full scan of the band.
             if(Math.Abs(max)<Math.Abs(__NoData))
                 outMax=max;
             else
@@ -715,10 +716,11 @@ namespace PRINORIA.DataIO
             int rows = Data.GetUpperBound(0) + 1;
             int columns = Data.GetUpperBound(1) + 1;
             double[] Data2 = this.InvReshapeMatrix<double>(Data, rows, columns);
+            Dataset newinm = null;
             try
             {
                 // Always creates a single Float32 band, whichever overload is called.
-                Dataset newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
+                newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
                 newinm.WriteRaster(0, 0, rows, columns, Data2, rows, columns, 1, 0, 0, 0);
@@ -728,6 +730,7 @@ namespace PRINORIA.DataIO
             }
             catch
             {
+                if (newinm != null) newinm.Dispose();
                 return false;
             }
         }
@@ -748,11 +751,12 @@ namespace PRINORIA.DataIO
             int rows = Data.GetUpperBound(0) + 1;
             int columns = Data.GetUpperBound(1) + 1;
             byte[] Data2 = this.InvReshapeMatrix<byte>(Data, rows, columns);
+            Dataset newinm = null;
             try
             {
                 // The byte data is stored in a Float32 band; GDAL converts the values when
                 // writing.
-                Dataset newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
+                newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
                 newinm.WriteRaster(0, 0, rows, columns, Data2, rows, columns, 1, 0, 0, 0);
@@ -761,6 +765,7 @@ namespace PRINORIA.DataIO
             }
             catch
             {
+                if (newinm != null) newinm.Dispose();
                 return false;
             }
         }
@@ -781,11 +786,12 @@ namespace PRINORIA.DataIO
             int rows = Data.GetUpperBound(0) + 1;
             int columns = Data.GetUpperBound(1) + 1;
             int[] Data2 = this.InvReshapeMatrix<int>(Data, rows, columns);
+            Dataset newinm = null;
             try
             {
                 // Int values are converted to Float32 on write, so integers above 2^24 in
                 // magnitude can lose precision.
-                Dataset newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
+                newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
                 newinm.WriteRaster(0, 0, rows, columns, Data2, rows, columns, 1, 0, 0, 0);
@@ -794,6 +800,7 @@ namespace PRINORIA.DataIO
             }
             catch
             {
+                if (newinm != null) newinm.Dispose();
                 return false;
             }
         }
@@ -825,14 +832,13 @@ namespace PRINORIA.DataIO
                 // Data must be row-major with width*height values; only the single band given is
                 // written, because the band count argument is 1 together with band passed as the
                 // band list.
-                inSimage.WriteRaster(LCx, LCy, width, height, Data, width, height, band, 0, 0, 0);
-                // The dataset is disposed only on success; if WriteRaster throws, the handle stays
-                // open until finalization.
+                inSimage.WriteRaster(LCx, LCy, width, height, Data, width, height, 1, new int[] { band }, 0, 0, 0);
                 inSimage.Dispose();
                 return true;
             }
             catch
             {
+                inSimage.Dispose();
                 return false;
             }
         }
@@ -857,12 +863,13 @@ namespace PRINORIA.DataIO
             Dataset inSimage = Gdal.Open(fileName, Access.GA_Update);
             try
             {
-                inSimage.WriteRaster(LCx, LCy, width, height, Data, width, height, band, 0, 0, 0);
+                inSimage.WriteRaster(LCx, LCy, width, height, Data, width, height, 1, new int[] { band }, 0, 0, 0);
                 inSimage.Dispose();
                 return true;
             }
             catch
             {
+                inSimage.Dispose();
                 return false;
             }
         }
@@ -887,12 +894,13 @@ namespace PRINORIA.DataIO
             Dataset inSimage = Gdal.Open(fileName, Access.GA_Update);
             try
             {
-                inSimage.WriteRaster(LCx, LCy, width, height, Data, width, height, band, 0, 0, 0);
+                inSimage.WriteRaster(LCx, LCy, width, height, Data, width, height, 1, new int[] { band }, 0, 0, 0);
                 inSimage.Dispose();
                 return true;
             }
             catch
             {
+                inSimage.Dispose();
                 return false;
             }
         }
@@ -1093,10 +1101,9 @@ namespace PRINORIA.DataIO
                 for (int j = 0; j < cols; j++)
                 {
                     double number = Convert.ToDouble(imageData[i, j]);
-                    // A cell counts as valid when its magnitude is at most |noData|, so the
-                    // cut-off is by magnitude and a cell exactly equal to noData is normalized
-                    // too.
-                    if (Math.Abs(number) <= Math.Abs(noData))
+                    // A cell counts as valid when its magnitude is below |noData|, so the cut-off
+                    // is by magnitude and a cell equal to noData is kept as it is.
+                    if (Math.Abs(number) < Math.Abs(noData))
                     {
                         try
                         {

@@ -25,9 +25,10 @@ namespace PRINORIA.DataIO
             int width = Data.GetUpperBound(0) + 1;
             int height = Data.GetUpperBound(1) + 1;
             double[] temData = InvReshapeMatrix(Data, width, height);
+            Dataset ds = null;
             try
             {
-                Dataset ds = driver.Create(fileName, width, height, 1, DataType.GDT_Float32, null);
+                ds = driver.Create(fileName, width, height, 1, DataType.GDT_Float32, null);
                 ds.SetProjection(Projection);
                 ds.SetGeoTransform(geotrans);
                 // Zero spacings ask GDAL for its default packed layout, which fits a buffer of
@@ -38,7 +39,7 @@ namespace PRINORIA.DataIO
                 ds.Dispose();
                 return true;
             }
-            catch { return false; }
+            catch { if (ds != null) ds.Dispose(); return false; }
         }
 
         /// <summary>
@@ -51,16 +52,17 @@ namespace PRINORIA.DataIO
             int width = Data.GetUpperBound(0) + 1;
             int height = Data.GetUpperBound(1) + 1;
             byte[] temData = InvReshapeMatrix(Data, width, height);
+            Dataset ds = null;
             try
             {
-                Dataset ds = driver.Create(fileName, width, height, 1, DataType.GDT_Byte, null);
+                ds = driver.Create(fileName, width, height, 1, DataType.GDT_Byte, null);
                 ds.SetProjection(Projection);
                 ds.SetGeoTransform(geotrans);
                 ds.WriteRaster(0, 0, width, height, temData, width, height, 1, 0, 0, 0);
                 ds.Dispose();
                 return true;
             }
-            catch { return false; }
+            catch { if (ds != null) ds.Dispose(); return false; }
         }
         /// <summary>
         /// Same steps as the real-valued overload, but each pixel is stored as a 32-bit integer.
@@ -72,16 +74,17 @@ namespace PRINORIA.DataIO
             int width = Data.GetUpperBound(0) + 1;
             int height = Data.GetUpperBound(1) + 1;
             int[] temData = InvReshapeMatrix(Data, width, height);
+            Dataset ds = null;
             try
             {
-                Dataset ds = driver.Create(fileName, width, height, 1, DataType.GDT_Int32, null);
+                ds = driver.Create(fileName, width, height, 1, DataType.GDT_Int32, null);
                 ds.SetProjection(Projection);
                 ds.SetGeoTransform(geotrans);
                 ds.WriteRaster(0, 0, width, height, temData, width, height, 1, 0, 0, 0);
                 ds.Dispose();
                 return true;
             }
-            catch { return false; }
+            catch { if (ds != null) ds.Dispose(); return false; }
         }
         #endregion
 
@@ -96,11 +99,11 @@ namespace PRINORIA.DataIO
             Dataset ds = Gdal.Open(fileName, Access.GA_Update);
             try
             {
-                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, band, 0, 0, 0);
+                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, 1, new int[] { band }, 0, 0, 0);
                 ds.Dispose();
                 return true;
             }
-            catch { return false; }
+            catch { ds.Dispose(); return false; }
         }
         public override bool WriteData2File(int LCx, int LCy, int width, int height, int band, int[] Data, string fileName)
         {
@@ -108,11 +111,11 @@ namespace PRINORIA.DataIO
             Dataset ds = Gdal.Open(fileName, Access.GA_Update);
             try
             {
-                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, band, 0, 0, 0);
+                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, 1, new int[] { band }, 0, 0, 0);
                 ds.Dispose();
                 return true;
             }
-            catch { return false; }
+            catch { ds.Dispose(); return false; }
         }
         public override bool WriteData2File(int LCx, int LCy, int width, int height, int band, double[] Data, string fileName)
         {
@@ -120,11 +123,11 @@ namespace PRINORIA.DataIO
             Dataset ds = Gdal.Open(fileName, Access.GA_Update);
             try
             {
-                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, band, 0, 0, 0);
+                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, 1, new int[] { band }, 0, 0, 0);
                 ds.Dispose();
                 return true;
             }
-            catch { return false; }
+            catch { ds.Dispose(); return false; }
         }
         #endregion
     }

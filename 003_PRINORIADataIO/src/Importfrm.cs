@@ -219,6 +219,7 @@ namespace PRINORIA.DataIO
             {
                 // The path is kept in a field so the reader for the current format can open it.
                 __filepath = openFile.FileName;
+                openFile.Dispose();
                 switch (__format)
                 {
                     case ".txt":
@@ -254,6 +255,8 @@ namespace PRINORIA.DataIO
                         reader3.import();
                         __dataTable = reader3.Data;
                         break;
+                    // The shapefile driver also reads a lone .dbf table.
+                    case ".dbf":
                     case ".shp":
                         DataIO reader4 = new ShapeIO(__filepath);
                         reader4.import();
@@ -269,6 +272,7 @@ namespace PRINORIA.DataIO
                 // Cancelling returns before the event is raised, so the dialog stays open and the
                 // user can try again.
                 MessageBox.Show("Please select a reference file before start!");
+                openFile.Dispose();
                 return;
             }
             // This runs only after a file was chosen. The table built above is what the caller

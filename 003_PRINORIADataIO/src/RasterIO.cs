@@ -255,11 +255,11 @@ namespace PRINORIA.DataIO
             Band fbnd = ds.GetRasterBand(band);
             double maxVal;
             int flag;
-            // The flag is ignored, so when the band stores no maximum the value is whatever GDAL
-            // fills in rather than a computed one.
+            // When the band stores no maximum (flag 0) GDAL gives a type default such as 255, so
+            // the no-data value is returned instead and GetMaxWithoutNoData scans the band.
             fbnd.GetMaximum(out maxVal, out flag);
 
-            return maxVal;
+            return flag != 0 ? maxVal : __NoData;
         }
         /// <summary>
         /// Get the minimum value of the band of the raster
@@ -273,7 +273,7 @@ namespace PRINORIA.DataIO
             int flag;
             fbnd.GetMinimum(out minVal, out flag);
 
-            return minVal;
+            return flag != 0 ? minVal : __NoData;
         }
         /// <summary>
         /// Gets the act maximum value of the band of the raster
@@ -282,11 +282,11 @@ namespace PRINORIA.DataIO
         /// <returns></returns>
         public double GetMaxWithoutNoData(int bandNumb)
         {
-            // Starting at 0 means a band whose valid values are all negative returns 0.
-            double maxVal = 0.0;
+            // Starting at -9999 means a band with no valid pixel returns -9999.
+            double maxVal = -Math.Abs(__NoData);
             double tmpVal = GetBandMaximumVal(bandNumb);
-            // The stored maximum is trusted only when it is not itself a no-data value; otherwise
-            // the whole band is scanned.
+            // The stored maximum is trusted only when it exists and is not itself a no-data value;
+            // otherwise the whole band is scanned.
             if (Math.Abs(tmpVal) < Math.Abs(__NoData))
             {
                 maxVal = tmpVal;

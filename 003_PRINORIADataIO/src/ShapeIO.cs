@@ -101,9 +101,9 @@ namespace PRINORIA.DataIO
                         case FieldType.OFTDateTime:
                             r[i] = f.GetFieldAsString(i);
                             break;
-                        // Field types not listed here throw, although the column builder falls
-                        // back to String for them.
-                        default: throw new Exception("Failed to recognize the format of data!");
+                        // Field types not listed here, such as 64-bit integers, are read as text,
+                        // as the column builder falls back to String for them.
+                        default: r[i] = f.GetFieldAsString(i); break;
                     }   
                 }
                 dt.Rows.Add(r);
@@ -114,16 +114,16 @@ namespace PRINORIA.DataIO
 
         private DataTable CreateTableFromLayerFrame(Layer lyr)
         {
-            // The schema comes from the feature with FID 0, so an empty layer, or one without that
-            // FID, gives null and throws here.
-            Feature aFeature = lyr.GetFeature(0);
+            // The schema comes from the layer's definition, so an empty layer gives a table with
+            // its columns and no rows.
+            FeatureDefn defn = lyr.GetLayerDefn();
             DataTable dt = new DataTable();
-            for (int i = 0; i < aFeature.GetFieldCount(); i++)
+            for (int i = 0; i < defn.GetFieldCount(); i++)
             {
                 DataColumn dcColumn = new DataColumn();
-                dcColumn.Caption = aFeature.GetFieldDefnRef(i).GetName();
-                dcColumn.ColumnName = aFeature.GetFieldDefnRef(i).GetName();
-                switch (aFeature.GetFieldDefnRef(i).GetFieldType())
+                dcColumn.Caption = defn.GetFieldDefn(i).GetName();
+                dcColumn.ColumnName = defn.GetFieldDefn(i).GetName();
+                switch (defn.GetFieldDefn(i).GetFieldType())
                 {
                     case FieldType.OFTInteger:
                     case FieldType.OFTIntegerList:

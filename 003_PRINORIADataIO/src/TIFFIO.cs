@@ -35,11 +35,12 @@ namespace PRINORIA.DataIO
             // before the write.
             double[] OneData = InvReshapeMatrix<double>(Data, width, height);
 
+            Dataset ds = null;
             try
             {           
                 // A file already at fileName is replaced by Create; the single band is written as
                 // 64-bit float.
-                Dataset ds = gtiff.Create(fileName, width, height, 1, DataType.GDT_Float64, null);
+                ds = gtiff.Create(fileName, width, height, 1, DataType.GDT_Float64, null);
 
                 ds.SetProjection(Projection);
                 ds.SetGeoTransform(geotrans);
@@ -53,8 +54,9 @@ namespace PRINORIA.DataIO
             }
             catch
             {
-                // Any GDAL failure is reported only as false, and a dataset created before the
-                // failure is left undisposed.
+                // Any GDAL failure is reported only as false; a dataset created before the failure
+                // is closed.
+                if (ds != null) ds.Dispose();
                 return false;
             }
         }
@@ -69,10 +71,11 @@ namespace PRINORIA.DataIO
             int height = Data.GetUpperBound(1) + 1;
             byte[] OneData = InvReshapeMatrix<byte>(Data, width, height);
 
+            Dataset ds = null;
             try
             {
                 // Stored as unsigned 8-bit, so every value in Data keeps its full range.
-                Dataset ds = gtiff.Create(fileName, width, height, 1, DataType.GDT_Byte, null);
+                ds = gtiff.Create(fileName, width, height, 1, DataType.GDT_Byte, null);
 
                 ds.SetProjection(Projection);
                 ds.SetGeoTransform(geotrans);
@@ -83,6 +86,7 @@ namespace PRINORIA.DataIO
             }
             catch
             {
+                if (ds != null) ds.Dispose();
                 return false;
             }
         }
@@ -97,11 +101,12 @@ namespace PRINORIA.DataIO
             int height = Data.GetUpperBound(1) + 1;
             int[] OneData = InvReshapeMatrix<int>(Data, width, height);
 
+            Dataset ds = null;
             try
             {
                 // Stored as signed 32-bit integers, matching the int element type with no
                 // conversion.
-                Dataset ds = gtiff.Create(fileName, width, height, 1, DataType.GDT_Int32, null);
+                ds = gtiff.Create(fileName, width, height, 1, DataType.GDT_Int32, null);
 
                 ds.SetProjection(Projection);
                 ds.SetGeoTransform(geotrans);
@@ -112,6 +117,7 @@ namespace PRINORIA.DataIO
             }
             catch
             {
+                if (ds != null) ds.Dispose();
                 return false;
             }
         }
@@ -125,13 +131,14 @@ namespace PRINORIA.DataIO
             {
                 // The block starts at column LCx and row LCy and must fit inside the image; Data
                 // must hold width * height values with rows laid end to end.
-                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, band, 0, 0, 0);
+                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, 1, new int[] { band }, 0, 0, 0);
                 ds.Dispose();
 
                 return true;
             }
             catch
             {
+                ds.Dispose();
                 return false;
             }
         }
@@ -143,13 +150,14 @@ namespace PRINORIA.DataIO
 
             try
             {
-                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, band, 0, 0, 0);
+                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, 1, new int[] { band }, 0, 0, 0);
                 ds.Dispose();
 
                 return true;
             }
             catch
             {
+                ds.Dispose();
                 return false;
             }
         }
@@ -161,13 +169,14 @@ namespace PRINORIA.DataIO
 
             try
             {
-                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, band, 0, 0, 0);
+                ds.WriteRaster(LCx, LCy, width, height, Data, width, height, 1, new int[] { band }, 0, 0, 0);
                 ds.Dispose();
 
                 return true;
             }
             catch
             {
+                ds.Dispose();
                 return false;
             }
         }

@@ -89,7 +89,7 @@ namespace PRINORIA.DataIO
         /// </summary>
         public override void import()
         {
-            // The reader is never closed, so the file stays open until the reader is finalized.
+            // The reader is closed at the end, so the file can be saved over after the import.
             StreamReader mytxtdata = new StreamReader(this.DataPath);
             string data;
             string[] tempstring;
@@ -115,9 +115,9 @@ namespace PRINORIA.DataIO
                 {
                     tempstring = data.Split(__deliminator);
                     DataRow dr = this.Data.NewRow();
-                    // A line with more fields than there are columns throws an index error; with
-                    // fewer fields, the missing cells stay DBNull.
-                    for (int i = 0; i < tempstring.Length; i++)
+                    // Fields beyond the columns, such as the empty one after a trailing delimiter,
+                    // are dropped; with fewer fields, the missing cells stay DBNull.
+                    for (int i = 0; i < tempstring.Length && i < this.Data.Columns.Count; i++)
                     {
                         dr[i] = tempstring[i];
                     }
@@ -144,7 +144,7 @@ namespace PRINORIA.DataIO
                 {
                     DataRow dr = this.Data.NewRow();
                     tempstring = data.Split(__deliminator);
-                    for (int i = 0; i < tempstring.Length; i++)
+                    for (int i = 0; i < tempstring.Length && i < this.Data.Columns.Count; i++)
                     {
                         dr[i] = tempstring[i];
                     }
@@ -152,6 +152,7 @@ namespace PRINORIA.DataIO
                     data = mytxtdata.ReadLine();
                 }
             }
+            mytxtdata.Close();
         }
 
         /// <summary>
@@ -175,12 +176,13 @@ namespace PRINORIA.DataIO
         {
             FileStream fs = new FileStream(this.SavePath, FileMode.Create, FileAccess.Write);
 
-            // Encoding.Default is the system ANSI code page, so non-ASCII text may not round-trip
-            // on another machine.
-            StreamWriter mystreamwriter = new StreamWriter(fs, System.Text.Encoding.Default);
+            // UTF-8 with its byte order mark, which import reads back, so non-ASCII text
+            // round-trips.
+            StreamWriter mystreamwriter = new StreamWriter(fs, System.Text.Encoding.UTF8);
             // Only the first delimiter character is written, so a multi-character delimiter set
-            // reads back as expected only if it contains that character.
-            string separator = (deliminator != null && deliminator.Length > 0) ? deliminator[0].ToString() : "";
+            // reads back as expected only if it contains that character. With no delimiter a
+            // space is written, as import then splits on whitespace.
+            string separator = (deliminator != null && deliminator.Length > 0) ? deliminator[0].ToString() : " ";
             //写入表头
             string strline = "";
             for (int i = 0; i < this.Data.Columns.Count; i++)

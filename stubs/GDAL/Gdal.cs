@@ -138,27 +138,44 @@ namespace OSGeo.GDAL
         // `band`; pixelSpace, lineSpace and bandSpace are byte spacings, 0 meaning packed.
         public CPLErr WriteRaster(int xOff, int yOff, int xSize, int ySize, byte[] buffer, int bufXSize, int bufYSize, int band, int pixelSpace, int lineSpace, int bandSpace)
         {
-            return Write(xOff, yOff, xSize, ySize, buffer, bufXSize, bufYSize, DataType.GDT_Byte, band, pixelSpace, lineSpace, bandSpace);
+            return Write(xOff, yOff, xSize, ySize, buffer, bufXSize, bufYSize, DataType.GDT_Byte, 1, new int[] { band }, pixelSpace, lineSpace, bandSpace);
         }
 
         public CPLErr WriteRaster(int xOff, int yOff, int xSize, int ySize, int[] buffer, int bufXSize, int bufYSize, int band, int pixelSpace, int lineSpace, int bandSpace)
         {
-            return Write(xOff, yOff, xSize, ySize, buffer, bufXSize, bufYSize, DataType.GDT_Int32, band, pixelSpace, lineSpace, bandSpace);
+            return Write(xOff, yOff, xSize, ySize, buffer, bufXSize, bufYSize, DataType.GDT_Int32, 1, new int[] { band }, pixelSpace, lineSpace, bandSpace);
         }
 
         public CPLErr WriteRaster(int xOff, int yOff, int xSize, int ySize, double[] buffer, int bufXSize, int bufYSize, int band, int pixelSpace, int lineSpace, int bandSpace)
         {
-            return Write(xOff, yOff, xSize, ySize, buffer, bufXSize, bufYSize, DataType.GDT_Float64, band, pixelSpace, lineSpace, bandSpace);
+            return Write(xOff, yOff, xSize, ySize, buffer, bufXSize, bufYSize, DataType.GDT_Float64, 1, new int[] { band }, pixelSpace, lineSpace, bandSpace);
         }
 
-        private CPLErr Write(int xOff, int yOff, int xSize, int ySize, Array buffer, int bufXSize, int bufYSize, DataType type, int band, int pixelSpace, int lineSpace, int bandSpace)
+        // As in GDAL's bindings: writes bandCount bands, those listed in bandMap (bands
+        // 1..bandCount when it is null), from buffer holding one band after another.
+        public CPLErr WriteRaster(int xOff, int yOff, int xSize, int ySize, byte[] buffer, int bufXSize, int bufYSize, int bandCount, int[] bandMap, int pixelSpace, int lineSpace, int bandSpace)
+        {
+            return Write(xOff, yOff, xSize, ySize, buffer, bufXSize, bufYSize, DataType.GDT_Byte, bandCount, bandMap, pixelSpace, lineSpace, bandSpace);
+        }
+
+        public CPLErr WriteRaster(int xOff, int yOff, int xSize, int ySize, int[] buffer, int bufXSize, int bufYSize, int bandCount, int[] bandMap, int pixelSpace, int lineSpace, int bandSpace)
+        {
+            return Write(xOff, yOff, xSize, ySize, buffer, bufXSize, bufYSize, DataType.GDT_Int32, bandCount, bandMap, pixelSpace, lineSpace, bandSpace);
+        }
+
+        public CPLErr WriteRaster(int xOff, int yOff, int xSize, int ySize, double[] buffer, int bufXSize, int bufYSize, int bandCount, int[] bandMap, int pixelSpace, int lineSpace, int bandSpace)
+        {
+            return Write(xOff, yOff, xSize, ySize, buffer, bufXSize, bufYSize, DataType.GDT_Float64, bandCount, bandMap, pixelSpace, lineSpace, bandSpace);
+        }
+
+        private CPLErr Write(int xOff, int yOff, int xSize, int ySize, Array buffer, int bufXSize, int bufYSize, DataType type, int bandCount, int[] bandMap, int pixelSpace, int lineSpace, int bandSpace)
         {
             GCHandle pin = GCHandle.Alloc(buffer, GCHandleType.Pinned);
             try
             {
                 Native.CPLErrorReset();
                 CPLErr err = Native.GDALDatasetRasterIO(Ref, 1, xOff, yOff, xSize, ySize, pin.AddrOfPinnedObject(),
-                    bufXSize, bufYSize, type, 1, new int[] { band }, pixelSpace, lineSpace, bandSpace);
+                    bufXSize, bufYSize, type, bandCount, bandMap, pixelSpace, lineSpace, bandSpace);
                 Native.Check();
                 return err;
             }

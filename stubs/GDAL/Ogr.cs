@@ -95,6 +95,34 @@ namespace OSGeo.OGR
             Native.Check();
             return h == IntPtr.Zero ? null : new Feature(h);
         }
+
+        public FeatureDefn GetLayerDefn()
+        {
+            return new FeatureDefn(this, Native.OGR_L_GetLayerDefn(new HandleRef(this, __handle)));
+        }
+    }
+
+    /// <summary>The field layout of a layer; it keeps the layer alive while it is reachable.</summary>
+    public class FeatureDefn
+    {
+        private readonly Layer __layer;
+        private readonly IntPtr __handle;
+
+        internal FeatureDefn(Layer layer, IntPtr handle)
+        {
+            __layer = layer;
+            __handle = handle;
+        }
+
+        private HandleRef Ref { get { return new HandleRef(this, __handle); } }
+
+        public int GetFieldCount() { return Native.OGR_FD_GetFieldCount(Ref); }
+
+        public FieldDefn GetFieldDefn(int i)
+        {
+            IntPtr h = Native.OGR_FD_GetFieldDefn(Ref, i);
+            return h == IntPtr.Zero ? null : new FieldDefn(this, h);
+        }
     }
 
     /// <summary>A feature owned by the caller, destroyed when it is collected.</summary>
@@ -130,15 +158,15 @@ namespace OSGeo.OGR
         public double GetFieldAsDouble(int i) { return Native.OGR_F_GetFieldAsDouble(Ref, i); }
     }
 
-    /// <summary>A field definition of a feature; it keeps the feature alive while it is reachable.</summary>
+    /// <summary>A field definition of a feature or layer; it keeps its owner alive while it is reachable.</summary>
     public class FieldDefn
     {
-        private readonly Feature __feature;
+        private readonly object __owner;
         private readonly IntPtr __handle;
 
-        internal FieldDefn(Feature feature, IntPtr handle)
+        internal FieldDefn(object owner, IntPtr handle)
         {
-            __feature = feature;
+            __owner = owner;
             __handle = handle;
         }
 
@@ -158,6 +186,9 @@ namespace OSGeo.OGR
         [DllImport(Lib)] internal static extern IntPtr OGR_DS_GetLayer(HandleRef hDS, int iLayer);
         [DllImport(Lib)] internal static extern IntPtr OGR_L_GetNextFeature(HandleRef hLayer);
         [DllImport(Lib)] internal static extern IntPtr OGR_L_GetFeature(HandleRef hLayer, long nFeatureId);
+        [DllImport(Lib)] internal static extern IntPtr OGR_L_GetLayerDefn(HandleRef hLayer);
+        [DllImport(Lib)] internal static extern int OGR_FD_GetFieldCount(HandleRef hDefn);
+        [DllImport(Lib)] internal static extern IntPtr OGR_FD_GetFieldDefn(HandleRef hDefn, int i);
         [DllImport(Lib)] internal static extern void OGR_F_Destroy(IntPtr hFeat);
         [DllImport(Lib)] internal static extern int OGR_F_GetFieldCount(HandleRef hFeat);
         [DllImport(Lib)] internal static extern IntPtr OGR_F_GetFieldDefnRef(HandleRef hFeat, int i);
