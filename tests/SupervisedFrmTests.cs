@@ -61,14 +61,15 @@ public class SupervisedFrmTests : IDisposable
         ((AINetParameters)F(__frm, "__AINparam")).Generation = 10;
     }
 
-    // Runs a handler that ends in message boxes, closing each one; returns their captions.
+    // Runs a handler that ends in message boxes (or a file dialog), closing each one; returns
+    // their captions.
     static List<string> ClosingMessages(Action handler)
     {
         var captions = new List<string>();
         var timer = new Timer { Interval = 100 };
         timer.Tick += (s, e) =>
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" || f.GetType().Name == "DialogForm").ToArray())
             {
                 captions.Add(f.Text);
                 f.Close();
@@ -179,6 +180,12 @@ public class SupervisedFrmTests : IDisposable
         Assert.Equal("AINetModel", System.Xml.Linq.XDocument.Load(path).Root.Name.LocalName);
     }
 
+    [Fact]
+    public void SaveModelWithoutTrainingSaysSo()
+    {
+        Assert.Equal(new[] { "Error" }, ClosingMessages(() => Click(__frm, "modelToolStripMenuItem")));
+    }
+
     // BatchFrm opened from the window, its tables imported through its import forms.
     BatchFrm Batch(string operation)
     {
@@ -201,22 +208,30 @@ public class SupervisedFrmTests : IDisposable
     [Theory]
     [InlineData("rbtnAINet", "btnExecute", "AINet", "AINmodel0.xml")]
     [InlineData("rbtnOptinc", "btnRandomExecute", "OPTINC", "AINparameter1.xml")]
+    [InlineData("rbtnOptinc", "btnExecute", "OPTINC", "AINmodel0.xml")]
     public void BatchWritesModelsAndTheClassificationOfEachRun(string operation, string button, string field, string file)
     {
         BatchFrm b = Batch(operation);
         Assert.Equal(new[] { "Information" }, ClosingMessages(() => Click(b, button)));
+        // A second click without reloading writes the same; run i's model is AINmodel{i}.
+        Assert.Equal(new[] { "Information" }, ClosingMessages(() => Click(b, button)));
         Assert.True(File.Exists(Path.Combine(__dir, file)));
+        Assert.False(File.Exists(Path.Combine(__dir, "AINmodel2.xml")));
         var csv = new CSVIO(Path.Combine(__dir, "BatchClassification.csv"), true);
         csv.import();
         Assert.Equal(new[] { "b1", "b2", "b3", "class", field + "0", field + "1" }, csv.Data.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
         Assert.All(csv.Data.Rows.Cast<DataRow>(), r => Assert.Equal(r["class"], r[field + "1"]));
     }
 
-    [Fact]
-    public void BatchWithoutClassFieldSaysSoAndWritesNothing()
+    [Theory]
+    [InlineData("cboxCalibClass", "")]
+    [InlineData("tboxBatch", "ten")]
+    [InlineData("__CalibTable", null)]
+    public void BatchWithBadInputSaysSoAndWritesNothing(string field, string text)
     {
         BatchFrm b = Batch("rbtnAINet");
-        ((ComboBox)F(b, "cboxCalibClass")).Text = "";
+        if (text == null) b.GetType().GetField(field, All).SetValue(b, null); // never loaded
+        else ((Control)F(b, field)).Text = text;
         Assert.Equal(new[] { "Error" }, ClosingMessages(() => Click(b, "btnExecute")));
         Assert.Empty(Directory.GetFiles(__dir));
     }
@@ -248,6 +263,13 @@ public class SupervisedFrmTests : IDisposable
         DataTable t = new Preprocessor().preprocess(Samples(), new[] { 0, 1, 2, 3 });
         foreach (DataRow r in t.Rows)
             Assert.Equal(Convert.ToDouble(r[3]), SVM.Prediction.Predict(model, Enumerable.Range(0, 3).Select(i => new SVM.Node(i + 1, (double)r[i])).ToArray()));
+        // A retraining that fails (a class named, not numbered) keeps the model and its ranges.
+        object ranges = F(__frm, "__Range");
+        ((ListView)F(__frm, "lViewAttributes")).Items[2].Checked = false;
+        ((DataTable)((DataGridView)F(__frm, "dgViewdata")).DataSource).Rows[0][3] = "forest";
+        Assert.Contains("Error", ClosingMessages(() => Click(__frm, item)));
+        Assert.Same(model, F(__frm, "SVMmodel"));
+        Assert.Same(ranges, F(__frm, "__Range"));
     }
 
     [Fact]

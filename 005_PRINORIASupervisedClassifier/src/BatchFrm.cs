@@ -16,8 +16,8 @@ namespace PRINORIA.SupervisedClassifier
     public partial class BatchFrm : Form
     {
         /// <summary>
-        /// __ValidTable is both the validation input and the output that collects each run's class
-        /// labels.
+        /// __ValidTable is the validation input; each click collects its runs' class labels in a
+        /// copy of it.
         /// </summary>
         private DataTable __CalibTable;
         private DataTable __ValidTable;
@@ -165,10 +165,9 @@ namespace PRINORIA.SupervisedClassifier
                 DataTable normCalibTab = ExtractCalibDataTable(out ranges);
                 DataTable normValidTab = ExtractNormalizedValidDataTable(ranges);
 
-                // dt is the loaded validation table itself, not a copy, so each run's class column
-                // is added to __ValidTable. Clicking again without reloading reuses the same
-                // column names, which DataTable rejects with a DuplicateNameException.
-                DataTable dt = __ValidTable;
+                // dt is a copy of the loaded validation table, so clicking again without reloading
+                // starts from its own columns and adds each run's class column afresh.
+                DataTable dt = __ValidTable.Copy();
                 // The calibration table holds the checked attributes plus the class field appended
                 // last, so matching attribute sets differ by exactly one column.
                 if (normCalibTab.Columns.Count != normValidTab.Columns.Count + 1)
@@ -231,7 +230,7 @@ namespace PRINORIA.SupervisedClassifier
                             AINetModel model = aiNet.AINmodel;
                             model.RangesofAttributes = ranges;
                             //save the results
-                            model.Save(savePath + "AINmodel" + (i + 1).ToString() + ".xml");
+                            model.Save(savePath + "AINmodel" + i.ToString() + ".xml");
 
                             //for validation
                             double[,] valids = ConvertDataTable2NormailizedMatrix(normValidTab);
@@ -330,8 +329,8 @@ namespace PRINORIA.SupervisedClassifier
         }
 
         /// <summary>
-        /// Only emptiness is checked. Non-numeric batch text passes here and makes Int32.Parse
-        /// throw later.
+        /// Besides a save folder and a class field, both tables must be loaded and the batch times
+        /// must be a whole number, so that the table extraction and Int32.Parse later do not throw.
         /// </summary>
         private bool checkInputs()
         {
@@ -348,6 +347,16 @@ namespace PRINORIA.SupervisedClassifier
             else if (tboxBatch.Text == "")
             {
                 AppLog.log.Error("Can't leave the batch times to nothing!");
+                return false;
+            }
+            else if (!Int32.TryParse(tboxBatch.Text, out _))
+            {
+                AppLog.log.Error("The batch times must be a whole number!");
+                return false;
+            }
+            else if (__CalibTable == null || __ValidTable == null)
+            {
+                AppLog.log.Error("Can't run the batch without the calibration and validation tables!");
                 return false;
             }
             else return true;
@@ -382,7 +391,7 @@ namespace PRINORIA.SupervisedClassifier
                 DataTable normCalibTab = ExtractCalibDataTable(out ranges);
                 DataTable normValidTab = ExtractNormalizedValidDataTable(ranges);
 
-                DataTable dt = __ValidTable;
+                DataTable dt = __ValidTable.Copy();
                 if (normCalibTab.Columns.Count != normValidTab.Columns.Count + 1)
                 {
                     AppLog.log.Error("The attributes for the calibration and validation is not the same!");
@@ -454,7 +463,7 @@ namespace PRINORIA.SupervisedClassifier
                             AINetModel model = aiNet.AINmodel;
                             model.RangesofAttributes = ranges;
                             //save the results
-                            model.Save(savePath + "AINmodel" + (i + 1).ToString() + ".xml");
+                            model.Save(savePath + "AINmodel" + i.ToString() + ".xml");
                             __AINetParam.Save(savePath + "AINparameter" + i.ToString() + ".xml");
 
                             //for validation

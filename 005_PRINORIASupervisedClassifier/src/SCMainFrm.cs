@@ -71,6 +71,7 @@ namespace PRINORIA.SupervisedClassifier
         private void txtToolStripMenuItem_Click(object sender, EventArgs e)
         {
             __Status = "     Status: importing data...     ";
+            tsslblStatus.Text = __Status;
             // The extension selects the import format. The handler is attached before Show because
             // the form is modeless and may raise Import at any time afterwards.
             var imp = new Importfrm(".txt");
@@ -82,6 +83,7 @@ namespace PRINORIA.SupervisedClassifier
         private void csvToolStripMenuItem_Click(object sender, EventArgs e)
         {
             __Status = "     Status: importing data...     ";
+            tsslblStatus.Text = __Status;
             var imp = new Importfrm(".csv");
             imp.Import += AccessReference;
             imp.Show();
@@ -116,6 +118,7 @@ namespace PRINORIA.SupervisedClassifier
                  cboxClass.Items.Add(__reference.Columns[i].Caption);
             }
             __Status = "     Status: data imported     ";
+            tsslblStatus.Text = __Status;
         }
 
         private void btnSelectAll_Click(object sender, EventArgs e)
@@ -760,7 +763,7 @@ namespace PRINORIA.SupervisedClassifier
             {
                 Preprocessor pp = new Preprocessor();
                 DataTable temp = pp.ExtractReference(__reference, index);
-                __Range = pp.FindScale(temp);
+                double[,] range = pp.FindScale(temp);
                 // The libsvm input file is written to the startup folder and read straight back.
                 // Both SVM training handlers share and overwrite this file, so that folder must be
                 // writable.
@@ -779,15 +782,17 @@ namespace PRINORIA.SupervisedClassifier
                 this.__SVMparam = para;
 
                 this.SVMmodel = SVM.Training.Train(trainingset, para);
+                __Range = range;
                 PRINORIA.PluginEngine.AppLog.log.Debug("Train the SVM model successfully.");
                 MessageBox.Show("Train the SVM model successfully", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             }
             catch (System.Exception ex)
             {
-                // Failures are only logged. __Range may already hold the new ranges even when
-                // training did not finish, and SVMmodel keeps its previous value.
+                // __Range takes the new ranges only with the new model, so on a failure both keep
+                // their previous values.
                 PRINORIA.PluginEngine.AppLog.log.Error("Failed to train the SVM model. Because " + ex.Message.ToString());
+                MessageBox.Show("Failed to train the SVM model", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -821,7 +826,7 @@ namespace PRINORIA.SupervisedClassifier
                 //preprocess the data
                 DataIO.Preprocessor pp = new Preprocessor();
                 DataTable temp = pp.ExtractReference(__reference,index);
-                __Range = pp.FindScale(temp);
+                double[,] range = pp.FindScale(temp);
                 //create the input file
                 pp.SVMpreprocess(this.__reference, index, Application.StartupPath.ToString() + "\\libsvm.txt");
                 //compute the svm model using the input file
@@ -830,15 +835,16 @@ namespace PRINORIA.SupervisedClassifier
                 // Trains with whatever __SVMparam holds: the field default, the setup form's
                 // value, a loaded file or the last grid search.
                 this.SVMmodel = SVM.Training.Train(trainingset, __SVMparam);
+                __Range = range;
                 PRINORIA.PluginEngine.AppLog.log.Debug("Train the SVM model successfully.");
                 MessageBox.Show("Train the SVM model successfully", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                   
             }
             catch (Exception ex)
             {
-                // As in the optimizing path, only the log records a failure, and __Range may
-                // already be updated.
+                // As in the optimizing path, the model and __Range keep their previous values.
                 PRINORIA.PluginEngine.AppLog.log.Error("Failed to train the SVM model. Because "+ex.Message.ToString());
+                MessageBox.Show("Failed to train the SVM model", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -871,6 +877,11 @@ namespace PRINORIA.SupervisedClassifier
 
         private void modelToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (AINmodel == null)
+            {
+                MessageBox.Show("No AINet model has been trained yet. Train a model first.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             SaveFileDialog sf = new SaveFileDialog();
             sf.Filter = "xml files|*.xml";
             if (sf.ShowDialog() == DialogResult.OK)
@@ -1030,6 +1041,7 @@ namespace PRINORIA.SupervisedClassifier
         private void shpToolStripMenuItem_Click(object sender, EventArgs e)
         {
             __Status = "     Status: importing data...     ";
+            tsslblStatus.Text = __Status;
              var imp = new Importfrm(".shp");
              imp.Import += AccessReference;
              imp.Show();
