@@ -88,14 +88,6 @@ namespace OSGeo.OGR
             return h == IntPtr.Zero ? null : new Feature(h);
         }
 
-        public Feature GetFeature(long fid)
-        {
-            Native.CPLErrorReset();
-            IntPtr h = Native.OGR_L_GetFeature(new HandleRef(this, __handle), fid);
-            Native.Check();
-            return h == IntPtr.Zero ? null : new Feature(h);
-        }
-
         public FeatureDefn GetLayerDefn()
         {
             return new FeatureDefn(this, Native.OGR_L_GetLayerDefn(new HandleRef(this, __handle)));
@@ -185,7 +177,6 @@ namespace OSGeo.OGR
         [DllImport(Lib)] internal static extern void OGR_DS_Destroy(IntPtr hDS);
         [DllImport(Lib)] internal static extern IntPtr OGR_DS_GetLayer(HandleRef hDS, int iLayer);
         [DllImport(Lib)] internal static extern IntPtr OGR_L_GetNextFeature(HandleRef hLayer);
-        [DllImport(Lib)] internal static extern IntPtr OGR_L_GetFeature(HandleRef hLayer, long nFeatureId);
         [DllImport(Lib)] internal static extern IntPtr OGR_L_GetLayerDefn(HandleRef hLayer);
         [DllImport(Lib)] internal static extern int OGR_FD_GetFieldCount(HandleRef hDefn);
         [DllImport(Lib)] internal static extern IntPtr OGR_FD_GetFieldDefn(HandleRef hDefn, int i);
