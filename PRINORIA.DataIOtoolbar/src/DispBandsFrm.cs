@@ -30,9 +30,7 @@ namespace PRINORIA.DataIOtoolbar
 
             public bandsEventArgs(int blue, int green, int red)
             {
-                int[] bands = new int[3] { blue, green, red };
-
-                this.__dispBands = bands;
+                this.__dispBands = new int[3] { blue, green, red };
             }
 
             public int[] DisplayBands { get { return __dispBands; } }
@@ -81,9 +79,7 @@ namespace PRINORIA.DataIOtoolbar
                 MessageBox.Show("Please select a band from 1 to " + __bandsCount + " in each box", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            bandsEventArgs args = new bandsEventArgs(blue, green, red);
-
-            this.On_Change(args);
+            this.On_Change(new bandsEventArgs(blue, green, red));
         }
     }
 }
