@@ -53,7 +53,7 @@ namespace PRINORIA.DataIOtoolbar
                 // The buffer is Stride * Height bytes. The first three bytes of each pixel count
                 // as samples, so all three channels share one histogram and one mapping; row
                 // padding and a fourth (alpha) byte are skipped.
-                int length = currentBitMap.Width * currentBitMap.Height * 3;
+                int sampleCount = currentBitMap.Width * currentBitMap.Height * 3;
                 int size = bitmapdata.Stride * currentBitMap.Height;
                 int pixelSize = Image.GetPixelFormatSize(currentBitMap.PixelFormat) / 8;
 
@@ -61,7 +61,7 @@ namespace PRINORIA.DataIOtoolbar
 
                 Marshal.Copy(ptr, levels, 0, size);
 
-                int[] z = new int[256];
+                int[] cumulative = new int[256];
                 int[] histogram = new int[256];
                 byte[] equalizedHistogram = new byte[256];
 
@@ -75,18 +75,18 @@ namespace PRINORIA.DataIOtoolbar
                     histogram[level]++;
                 }
 
-                // z is the cumulative count, so z[255] equals length.
+                // cumulative[i] counts the samples up to level i; cumulative[255] equals sampleCount.
                 for (int i = 0; i < 256; i++)
                 {
                     if (i != 0)
-                        z[i] = z[i - 1] + histogram[i];
+                        cumulative[i] = cumulative[i - 1] + histogram[i];
                     else
-                        z[0] = histogram[0];
+                        cumulative[0] = histogram[0];
 
                     // Maps each level to its cumulative share of 255, rounded. For example, with
-                    // 1200 samples and z = 600, 255 * 600 / 1200 + 0.5 gives 128. The top level
-                    // always maps to 255.
-                    equalizedHistogram[i] = (byte)(255.0 * z[i] / length + 0.5);
+                    // 1200 samples and cumulative[i] = 600, 255 * 600 / 1200 + 0.5 gives 128. The
+                    // top level always maps to 255.
+                    equalizedHistogram[i] = (byte)(255.0 * cumulative[i] / sampleCount + 0.5);
                 }
 
                 for (int i = 0; i < size; i++)
