@@ -4,7 +4,7 @@ namespace PRINORIA.UnsupervisedClassifier
 {
     public class USCtoolbar : IToolBarDef, IPlugin
     {
-        #region IToolBarDef ³ÉÔ±
+        #region IToolBarDef 成员
         public string Caption
         {
             get { return "Unsupervised classifier tool bar"; }

@@ -17,7 +17,7 @@ namespace PRINORIA.UnsupervisedClassifier
             m_hBitmap = new Bitmap(GetType().Assembly.GetManifestResourceStream(GetType().Namespace + ".KMeans_32.png"));
         }
 
-        #region Icommand ³ÉÔ±
+        #region Icommand 成员
         public Bitmap BitMap
         {
             get { return m_hBitmap; }
