@@ -317,11 +317,11 @@ namespace PRINORIA.UnsupervisedClassifier
             int lastBoxWidth = width % subBoxSize;
             int lastBoxHeight = height % subBoxSize;
 
-            GeodatasetIO asio = new GeodatasetIO(this.__GeoDataset);
+            GeodatasetIO geodatasetIO = new GeodatasetIO(this.__GeoDataset);
 
             #region Create Geotiff
             // The output is a single byte band with the source projection and geotransform.
-            bool flg = asio.CreateImage(width, height, 1, DataType.GDT_Byte, this.__Outputfilepath, asio.ProjectionInfo, asio.GeoTransform);
+            bool flg = geodatasetIO.CreateImage(width, height, 1, DataType.GDT_Byte, this.__Outputfilepath, geodatasetIO.ProjectionInfo, geodatasetIO.GeoTransform);
             if (!flg)
                 throw new Exception("Failed to create the image!");
             #endregion
@@ -340,21 +340,21 @@ namespace PRINORIA.UnsupervisedClassifier
                     if (indY == loopHeight)
                         boxHeight = lastBoxHeight;
 
-                    double[,] tmpImg = new double[asio.BandCount, boxWidth * boxHeight];
+                    double[,] tmpImg = new double[geodatasetIO.BandCount, boxWidth * boxHeight];
                     byte[] byteImg = new byte[boxWidth * boxHeight];
-                    double[,] normalImage = new double[asio.BandCount, boxWidth * boxHeight];
-                    asio.getAllBandsDatabyRect(boxStartX, boxStartY, boxWidth, boxHeight, out tmpImg);
+                    double[,] normalImage = new double[geodatasetIO.BandCount, boxWidth * boxHeight];
+                    geodatasetIO.getAllBandsDatabyRect(boxStartX, boxStartY, boxWidth, boxHeight, out tmpImg);
 
                     // Blocks are normalised with the full dataset's ranges to match the training
                     // scale.
-                    normalImage = asio.NormalizeImageData<double>(asio.GetRanges(), tmpImg);
+                    normalImage = geodatasetIO.NormalizeImageData<double>(geodatasetIO.GetRanges(), tmpImg);
 
                     byteImg = classify(normalImage, clustCenters);
 
                     #region Write to File
                     try
                     {
-                        asio.WriteData2File(boxStartX, boxStartY, boxWidth, boxHeight, 1, byteImg, this.OutputPath);
+                        geodatasetIO.WriteData2File(boxStartX, boxStartY, boxWidth, boxHeight, 1, byteImg, this.OutputPath);
                     }
 
                     catch (Exception ex)
