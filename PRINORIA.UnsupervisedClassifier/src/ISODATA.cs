@@ -158,12 +158,12 @@ namespace PRINORIA.UnsupervisedClassifier
                 case DataType.GDT_CFloat32:
                 case DataType.GDT_CFloat64:
                     {
-                        double[,] originalByteImg = new double[geodatasetIO.BandCount, newCols * newRows];
-                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalByteImg);
+                        double[,] originalImg = new double[geodatasetIO.BandCount, newCols * newRows];
+                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalImg);
 
                         // Float and complex types are read as double, so only their real values
                         // reach training.
-                        double[,] validImg = geodatasetIO.GetValidData<double>(originalByteImg);
+                        double[,] validImg = geodatasetIO.GetValidData<double>(originalImg);
                         normalImg = geodatasetIO.NormalizeImageData<double>(ranges, validImg);
                         break;
                     }
@@ -174,10 +174,10 @@ namespace PRINORIA.UnsupervisedClassifier
                 case DataType.GDT_CInt16:
                 case DataType.GDT_CInt32:
                     {
-                        int[,] originalByteImg = new int[geodatasetIO.BandCount, newCols * newRows];
-                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalByteImg);
+                        int[,] originalImg = new int[geodatasetIO.BandCount, newCols * newRows];
+                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalImg);
 
-                        int[,] validImg = geodatasetIO.GetValidData<int>(originalByteImg);
+                        int[,] validImg = geodatasetIO.GetValidData<int>(originalImg);
                         normalImg = geodatasetIO.NormalizeImageData<int>(ranges, validImg);
                         break;
                     }
