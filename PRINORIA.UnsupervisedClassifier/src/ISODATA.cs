@@ -411,8 +411,8 @@ namespace PRINORIA.UnsupervisedClassifier
 
             // These count full blocks. The loops below run to and including them to cover the
             // remaining partial block.
-            int loopWidth = Convert.ToInt32(width / subBoxSize);
-            int loopHeight = Convert.ToInt32(height / subBoxSize);
+            int loopWidth = width / subBoxSize;
+            int loopHeight = height / subBoxSize;
 
             int lastBoxWidth = width % subBoxSize;
             int lastBoxHeight = height % subBoxSize;

@@ -311,8 +311,8 @@ namespace PRINORIA.UnsupervisedClassifier
             #endregion
 
             // These count full blocks. The inclusive loops below add the remaining partial block.
-            int loopWidth = Convert.ToInt32(width / subBoxSize);
-            int loopHeight = Convert.ToInt32(height / subBoxSize);
+            int loopWidth = width / subBoxSize;
+            int loopHeight = height / subBoxSize;
 
             int lastBoxWidth = width % subBoxSize;
             int lastBoxHeight = height % subBoxSize;
