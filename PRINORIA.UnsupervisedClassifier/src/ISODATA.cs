@@ -227,8 +227,7 @@ namespace PRINORIA.UnsupervisedClassifier
 
                 CArray0.Add(cc);
 
-                ClusterCenter cc2 = new ClusterCenter(tmpCenter);
-                CArray1.Add(cc2);
+                CArray1.Add(new ClusterCenter(tmpCenter));
             }
             #endregion
 
@@ -310,8 +309,7 @@ namespace PRINORIA.UnsupervisedClassifier
                     double[] tmpCenter1 = new double[bands];
                     for (int i = 0; i < bands; i++)
                         tmpCenter1[i] = CArray1[j].CenterValue[i] / N[j];
-                    ClusterCenter cc = new ClusterCenter(tmpCenter1);
-                    CArray0.Add(cc);
+                    CArray0.Add(new ClusterCenter(tmpCenter1));
                 }
                 #endregion
 
@@ -351,20 +349,16 @@ namespace PRINORIA.UnsupervisedClassifier
                     {
                         // The merged centre is the count-weighted mean. Counts 10 and 30 with
                         // values 0.2 and 0.6 give (2 + 18) / 40 = 0.5.
-                        double tmpVal = (N[mergeIdx1] * CArray0[mergeIdx1].CenterValue[i] + N[mergeIdx2] * CArray0[mergeIdx2].CenterValue[i]) / (N[mergeIdx1] + N[mergeIdx2]);
-                        mergeCtrVal[i] = tmpVal;
+                        mergeCtrVal[i] = (N[mergeIdx1] * CArray0[mergeIdx1].CenterValue[i] + N[mergeIdx2] * CArray0[mergeIdx2].CenterValue[i]) / (N[mergeIdx1] + N[mergeIdx2]);
                         // The merged sum is kept alongside the mean, so CArray1 keeps holding sums
                         // like the classification pass builds.
-                        tmpVal = N[mergeIdx1] * CArray0[mergeIdx1].CenterValue[i] + N[mergeIdx2] * CArray0[mergeIdx2].CenterValue[i];
-                        mergeCtrVal2[i] = tmpVal;
+                        mergeCtrVal2[i] = N[mergeIdx1] * CArray0[mergeIdx1].CenterValue[i] + N[mergeIdx2] * CArray0[mergeIdx2].CenterValue[i];
                     }
 
                     //将新聚类中心添加到初始聚类中心数组里
-                    ClusterCenter tmpClu = new ClusterCenter(mergeCtrVal);
-                    ClusterCenter tmpClu1 = new ClusterCenter(mergeCtrVal2);
-                    CArray0.Add(tmpClu);
+                    CArray0.Add(new ClusterCenter(mergeCtrVal));
 
-                    CArray1.Add(tmpClu1);
+                    CArray1.Add(new ClusterCenter(mergeCtrVal2));
 
                     //删除被合并的两个聚类中心数组
                     CArray1.RemoveAt(mergeIdx2);
@@ -422,8 +416,7 @@ namespace PRINORIA.UnsupervisedClassifier
             #region Create Geotiff
             // The output is one byte band with the input's projection and geotransform, so class
             // pixels line up with the source.
-            bool flg = geodatasetIO.CreateImage(width, height, 1, DataType.GDT_Byte, this.__Outputfilepath, geodatasetIO.ProjectionInfo, geodatasetIO.GeoTransform);
-            if (!flg)
+            if (!geodatasetIO.CreateImage(width, height, 1, DataType.GDT_Byte, this.__Outputfilepath, geodatasetIO.ProjectionInfo, geodatasetIO.GeoTransform))
                 throw new Exception("Failed to create the image!");
             #endregion
 

@@ -175,9 +175,7 @@ namespace PRINORIA.UnsupervisedClassifier
             // This frees the scaled read buffers before training allocates per-class arrays.
             GC.Collect();
 
-            ClusterCenter[] clusterCenters = KmeansTrain(normalImg);
-
-            return clusterCenters;
+            return KmeansTrain(normalImg);
         }
 
         public ClusterCenter[] KmeansTrain(double[,] normalImg)
@@ -321,8 +319,7 @@ namespace PRINORIA.UnsupervisedClassifier
 
             #region Create Geotiff
             // The output is a single byte band with the source projection and geotransform.
-            bool flg = geodatasetIO.CreateImage(width, height, 1, DataType.GDT_Byte, this.__Outputfilepath, geodatasetIO.ProjectionInfo, geodatasetIO.GeoTransform);
-            if (!flg)
+            if (!geodatasetIO.CreateImage(width, height, 1, DataType.GDT_Byte, this.__Outputfilepath, geodatasetIO.ProjectionInfo, geodatasetIO.GeoTransform))
                 throw new Exception("Failed to create the image!");
             #endregion
 
