@@ -56,8 +56,7 @@ namespace PRINORIA.UnsupervisedClassifier
         {
             // hk stays null if OnCreate never received a non-null hook, and the form gets that
             // null.
-            UnsupervisedFrm a = new UnsupervisedFrm(hk,UnsupervisedFrm.UnsupervisedClassifier.ISODATA);
-            a.Show();
+            new UnsupervisedFrm(hk,UnsupervisedFrm.UnsupervisedClassifier.ISODATA).Show();
         }
 
         public void OnCreate(IApplication hook)

@@ -56,8 +56,7 @@ namespace PRINORIA.UnsupervisedClassifier
 
         public void OnClick()
         {
-            UnsupervisedFrm a = new UnsupervisedFrm(hk, UnsupervisedFrm.UnsupervisedClassifier.KMeans);
-            a.Show();
+            new UnsupervisedFrm(hk, UnsupervisedFrm.UnsupervisedClassifier.KMeans).Show();
         }
 
         public void OnCreate(IApplication hook)
