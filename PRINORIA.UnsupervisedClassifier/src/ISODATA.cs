@@ -158,12 +158,12 @@ namespace PRINORIA.UnsupervisedClassifier
                 case DataType.GDT_CFloat32:
                 case DataType.GDT_CFloat64:
                     {
-                        double[,] originalByteImg = new double[geodatasetIO.BandCount, newCols * newRows];
-                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalByteImg);
+                        double[,] originalImg = new double[geodatasetIO.BandCount, newCols * newRows];
+                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalImg);
 
                         // Float and complex types are read as double, so only their real values
                         // reach training.
-                        double[,] validImg = geodatasetIO.GetValidData<double>(originalByteImg);
+                        double[,] validImg = geodatasetIO.GetValidData<double>(originalImg);
                         normalImg = geodatasetIO.NormalizeImageData<double>(ranges, validImg);
                         break;
                     }
@@ -174,10 +174,10 @@ namespace PRINORIA.UnsupervisedClassifier
                 case DataType.GDT_CInt16:
                 case DataType.GDT_CInt32:
                     {
-                        int[,] originalByteImg = new int[geodatasetIO.BandCount, newCols * newRows];
-                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalByteImg);
+                        int[,] originalImg = new int[geodatasetIO.BandCount, newCols * newRows];
+                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalImg);
 
-                        int[,] validImg = geodatasetIO.GetValidData<int>(originalByteImg);
+                        int[,] validImg = geodatasetIO.GetValidData<int>(originalImg);
                         normalImg = geodatasetIO.NormalizeImageData<int>(ranges, validImg);
                         break;
                     }
@@ -227,8 +227,7 @@ namespace PRINORIA.UnsupervisedClassifier
 
                 CArray0.Add(cc);
 
-                ClusterCenter cc2 = new ClusterCenter(tmpCenter);
-                CArray1.Add(cc2);
+                CArray1.Add(new ClusterCenter(tmpCenter));
             }
             #endregion
 
@@ -310,8 +309,7 @@ namespace PRINORIA.UnsupervisedClassifier
                     double[] tmpCenter1 = new double[bands];
                     for (int i = 0; i < bands; i++)
                         tmpCenter1[i] = CArray1[j].CenterValue[i] / N[j];
-                    ClusterCenter cc = new ClusterCenter(tmpCenter1);
-                    CArray0.Add(cc);
+                    CArray0.Add(new ClusterCenter(tmpCenter1));
                 }
                 #endregion
 
@@ -351,20 +349,16 @@ namespace PRINORIA.UnsupervisedClassifier
                     {
                         // The merged centre is the count-weighted mean. Counts 10 and 30 with
                         // values 0.2 and 0.6 give (2 + 18) / 40 = 0.5.
-                        double tmpVal = (N[mergeIdx1] * CArray0[mergeIdx1].CenterValue[i] + N[mergeIdx2] * CArray0[mergeIdx2].CenterValue[i]) / (N[mergeIdx1] + N[mergeIdx2]);
-                        mergeCtrVal[i] = tmpVal;
+                        mergeCtrVal[i] = (N[mergeIdx1] * CArray0[mergeIdx1].CenterValue[i] + N[mergeIdx2] * CArray0[mergeIdx2].CenterValue[i]) / (N[mergeIdx1] + N[mergeIdx2]);
                         // The merged sum is kept alongside the mean, so CArray1 keeps holding sums
                         // like the classification pass builds.
-                        tmpVal = N[mergeIdx1] * CArray0[mergeIdx1].CenterValue[i] + N[mergeIdx2] * CArray0[mergeIdx2].CenterValue[i];
-                        mergeCtrVal2[i] = tmpVal;
+                        mergeCtrVal2[i] = N[mergeIdx1] * CArray0[mergeIdx1].CenterValue[i] + N[mergeIdx2] * CArray0[mergeIdx2].CenterValue[i];
                     }
 
                     //将新聚类中心添加到初始聚类中心数组里
-                    ClusterCenter tmpClu = new ClusterCenter(mergeCtrVal);
-                    ClusterCenter tmpClu1 = new ClusterCenter(mergeCtrVal2);
-                    CArray0.Add(tmpClu);
+                    CArray0.Add(new ClusterCenter(mergeCtrVal));
 
-                    CArray1.Add(tmpClu1);
+                    CArray1.Add(new ClusterCenter(mergeCtrVal2));
 
                     //删除被合并的两个聚类中心数组
                     CArray1.RemoveAt(mergeIdx2);
@@ -411,19 +405,18 @@ namespace PRINORIA.UnsupervisedClassifier
 
             // These count full blocks. The loops below run to and including them to cover the
             // remaining partial block.
-            int loopWidth = Convert.ToInt32(width / subBoxSize);
-            int loopHeight = Convert.ToInt32(height / subBoxSize);
+            int loopWidth = width / subBoxSize;
+            int loopHeight = height / subBoxSize;
 
             int lastBoxWidth = width % subBoxSize;
             int lastBoxHeight = height % subBoxSize;
 
-            GeodatasetIO asio = new GeodatasetIO(this.__GeoDataset);
+            GeodatasetIO geodatasetIO = new GeodatasetIO(this.__GeoDataset);
 
             #region Create Geotiff
             // The output is one byte band with the input's projection and geotransform, so class
             // pixels line up with the source.
-            bool flg = asio.CreateImage(width, height, 1, DataType.GDT_Byte, this.__Outputfilepath, asio.ProjectionInfo, asio.GeoTransform);
-            if (!flg)
+            if (!geodatasetIO.CreateImage(width, height, 1, DataType.GDT_Byte, this.__Outputfilepath, geodatasetIO.ProjectionInfo, geodatasetIO.GeoTransform))
                 throw new Exception("Failed to create the image!");
             #endregion
 
@@ -441,21 +434,21 @@ namespace PRINORIA.UnsupervisedClassifier
                     if (indY == loopHeight)
                         boxHeight = lastBoxHeight;
 
-                    double[,] tmpImg = new double[asio.BandCount, boxWidth * boxHeight];
-                    double[,] normalImage = new double[asio.BandCount, boxWidth * boxHeight];
+                    double[,] tmpImg = new double[geodatasetIO.BandCount, boxWidth * boxHeight];
+                    double[,] normalImage = new double[geodatasetIO.BandCount, boxWidth * boxHeight];
                     byte[] byteImg = new byte[boxWidth * boxHeight];
-                    asio.getAllBandsDatabyRect(boxStartX, boxStartY, boxWidth, boxHeight, out tmpImg);
+                    geodatasetIO.getAllBandsDatabyRect(boxStartX, boxStartY, boxWidth, boxHeight, out tmpImg);
 
                     // Each block is normalised with the full dataset's ranges, so block values are
                     // on the same scale as the training data.
-                    normalImage = asio.NormalizeImageData<double>(asio.GetRanges(), tmpImg);
+                    normalImage = geodatasetIO.NormalizeImageData<double>(geodatasetIO.GetRanges(), tmpImg);
 
                     byteImg = classify(normalImage, clustCenters);
 
                     #region Write to File
                     try
                     {
-                        asio.WriteData2File(boxStartX, boxStartY, boxWidth, boxHeight, 1, byteImg, this.OutputPath);
+                        geodatasetIO.WriteData2File(boxStartX, boxStartY, boxWidth, boxHeight, 1, byteImg, this.OutputPath);
                     }
 
                     catch (Exception ex)

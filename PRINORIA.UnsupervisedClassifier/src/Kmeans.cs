@@ -146,10 +146,10 @@ namespace PRINORIA.UnsupervisedClassifier
                 case DataType.GDT_CFloat32:
                 case DataType.GDT_CFloat64:
                     {
-                        double[,] originalByteImg = new double[geodatasetIO.BandCount, newCols * newRows];
-                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalByteImg);
+                        double[,] originalImg = new double[geodatasetIO.BandCount, newCols * newRows];
+                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalImg);
 
-                        double[,] validImg = geodatasetIO.GetValidData<double>(originalByteImg);
+                        double[,] validImg = geodatasetIO.GetValidData<double>(originalImg);
                         normalImg = geodatasetIO.NormalizeImageData<double>(ranges, validImg);
                         break;
                     }
@@ -160,10 +160,10 @@ namespace PRINORIA.UnsupervisedClassifier
                 case DataType.GDT_CInt16:
                 case DataType.GDT_CInt32:
                     {
-                        int[,] originalByteImg = new int[geodatasetIO.BandCount, newCols * newRows];
-                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalByteImg);
+                        int[,] originalImg = new int[geodatasetIO.BandCount, newCols * newRows];
+                        geodatasetIO.GetAllBandsDatabyScale(scale, scale, out originalImg);
 
-                        int[,] validImg = geodatasetIO.GetValidData<int>(originalByteImg);
+                        int[,] validImg = geodatasetIO.GetValidData<int>(originalImg);
                         normalImg = geodatasetIO.NormalizeImageData<int>(ranges, validImg);
                         break;
                     }
@@ -175,9 +175,7 @@ namespace PRINORIA.UnsupervisedClassifier
             // This frees the scaled read buffers before training allocates per-class arrays.
             GC.Collect();
 
-            ClusterCenter[] clusterCenters = KmeansTrain(normalImg);
-
-            return clusterCenters;
+            return KmeansTrain(normalImg);
         }
 
         public ClusterCenter[] KmeansTrain(double[,] normalImg)
@@ -311,18 +309,17 @@ namespace PRINORIA.UnsupervisedClassifier
             #endregion
 
             // These count full blocks. The inclusive loops below add the remaining partial block.
-            int loopWidth = Convert.ToInt32(width / subBoxSize);
-            int loopHeight = Convert.ToInt32(height / subBoxSize);
+            int loopWidth = width / subBoxSize;
+            int loopHeight = height / subBoxSize;
 
             int lastBoxWidth = width % subBoxSize;
             int lastBoxHeight = height % subBoxSize;
 
-            GeodatasetIO asio = new GeodatasetIO(this.__GeoDataset);
+            GeodatasetIO geodatasetIO = new GeodatasetIO(this.__GeoDataset);
 
             #region Create Geotiff
             // The output is a single byte band with the source projection and geotransform.
-            bool flg = asio.CreateImage(width, height, 1, DataType.GDT_Byte, this.__Outputfilepath, asio.ProjectionInfo, asio.GeoTransform);
-            if (!flg)
+            if (!geodatasetIO.CreateImage(width, height, 1, DataType.GDT_Byte, this.__Outputfilepath, geodatasetIO.ProjectionInfo, geodatasetIO.GeoTransform))
                 throw new Exception("Failed to create the image!");
             #endregion
 
@@ -340,21 +337,21 @@ namespace PRINORIA.UnsupervisedClassifier
                     if (indY == loopHeight)
                         boxHeight = lastBoxHeight;
 
-                    double[,] tmpImg = new double[asio.BandCount, boxWidth * boxHeight];
+                    double[,] tmpImg = new double[geodatasetIO.BandCount, boxWidth * boxHeight];
                     byte[] byteImg = new byte[boxWidth * boxHeight];
-                    double[,] normalImage = new double[asio.BandCount, boxWidth * boxHeight];
-                    asio.getAllBandsDatabyRect(boxStartX, boxStartY, boxWidth, boxHeight, out tmpImg);
+                    double[,] normalImage = new double[geodatasetIO.BandCount, boxWidth * boxHeight];
+                    geodatasetIO.getAllBandsDatabyRect(boxStartX, boxStartY, boxWidth, boxHeight, out tmpImg);
 
                     // Blocks are normalised with the full dataset's ranges to match the training
                     // scale.
-                    normalImage = asio.NormalizeImageData<double>(asio.GetRanges(), tmpImg);
+                    normalImage = geodatasetIO.NormalizeImageData<double>(geodatasetIO.GetRanges(), tmpImg);
 
                     byteImg = classify(normalImage, clustCenters);
 
                     #region Write to File
                     try
                     {
-                        asio.WriteData2File(boxStartX, boxStartY, boxWidth, boxHeight, 1, byteImg, this.OutputPath);
+                        geodatasetIO.WriteData2File(boxStartX, boxStartY, boxWidth, boxHeight, 1, byteImg, this.OutputPath);
                     }
 
                     catch (Exception ex)

@@ -16,7 +16,7 @@ namespace PRINORIA.UnsupervisedClassifier
             m_hBitmap = new Bitmap(GetType().Assembly.GetManifestResourceStream(GetType().Namespace + ".ISOdata.jpg"));
         }
 
-        #region Icommand ³ÉÔ±
+        #region Icommand 成员
         public Bitmap BitMap
         {
             get { return m_hBitmap; }
@@ -56,8 +56,7 @@ namespace PRINORIA.UnsupervisedClassifier
         {
             // hk stays null if OnCreate never received a non-null hook, and the form gets that
             // null.
-            UnsupervisedFrm a = new UnsupervisedFrm(hk,UnsupervisedFrm.UnsupervisedClassifier.ISODATA);
-            a.Show();
+            new UnsupervisedFrm(hk,UnsupervisedFrm.UnsupervisedClassifier.ISODATA).Show();
         }
 
         public void OnCreate(IApplication hook)

@@ -17,7 +17,7 @@ namespace PRINORIA.UnsupervisedClassifier
             m_hBitmap = new Bitmap(GetType().Assembly.GetManifestResourceStream(GetType().Namespace + ".KMeans_32.png"));
         }
 
-        #region Icommand ³ÉÔ±
+        #region Icommand 成员
         public Bitmap BitMap
         {
             get { return m_hBitmap; }
@@ -56,8 +56,7 @@ namespace PRINORIA.UnsupervisedClassifier
 
         public void OnClick()
         {
-            UnsupervisedFrm a = new UnsupervisedFrm(hk, UnsupervisedFrm.UnsupervisedClassifier.KMeans);
-            a.Show();
+            new UnsupervisedFrm(hk, UnsupervisedFrm.UnsupervisedClassifier.KMeans).Show();
         }
 
         public void OnCreate(IApplication hook)
