@@ -318,19 +318,19 @@ namespace PRINORIA.AINet
         {
             // Bubble sort, ascending by Affinity. Swapping only on strict greater-than keeps equal
             // units in their order, and the sort stops after a pass with no swap.
-            bool bNoSorted = false;
+            bool sorted = false;
             int i;
-            for (int j = 1; j < abList.Count && !bNoSorted; j++)
+            for (int j = 1; j < abList.Count && !sorted; j++)
             {
-                bNoSorted = true;
+                sorted = true;
                 for (i = 0; i < abList.Count - j; i++)
                 {
                     if (abList[i].Affinity > abList[i + 1].Affinity)
                     {
-                        bNoSorted = false;
-                        ImmuneUnit array = abList[i];
+                        sorted = false;
+                        ImmuneUnit temp = abList[i];
                         abList[i] = abList[i + 1];
-                        abList[i + 1] = array;
+                        abList[i + 1] = temp;
                     }
                 }
             }

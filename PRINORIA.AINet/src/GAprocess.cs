@@ -213,15 +213,15 @@ namespace PRINORIA.AINet
         public void SortChromosomes(ref IList<Chromosome> chromes)
         {
             int i, j;
-            bool reordered = false;
-            for (j = 1; j < chromes.Count && !reordered; j++)
+            bool sorted = false;
+            for (j = 1; j < chromes.Count && !sorted; j++)
             {
-                reordered = true;
+                sorted = true;
                 for (i = 0; i < chromes.Count - j; i++)
                 {
                     if (chromes[i].Fitness < chromes[i + 1].Fitness)
                     {
-                        reordered = false;
+                        sorted = false;
                         Chromosome temp = chromes[i];
                         chromes[i] = chromes[i + 1];
                         chromes[i + 1] = temp;
