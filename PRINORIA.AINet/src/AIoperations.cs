@@ -86,8 +86,8 @@ namespace PRINORIA.AINet
 
         public IList<ImmuneUnit> Clone(ImmuneUnit refAntigen, IList<ImmuneUnit> antibodies, int NumberofCloneAB)
         {
-            double sumED = 0;
-            double sumSAM = 0;
+            double sumAffinity = 0;
+            double sumWeight = 0;
 
             int[] numOfClonedAB = new int[antibodies.Count];
             IList<ImmuneUnit> ClonedABList = new List<ImmuneUnit>();
@@ -95,21 +95,21 @@ namespace PRINORIA.AINet
             for (int i = 0; i < antibodies.Count; i++)
             {
                 antibodies[i].Affinity = (antibodies[i] - refAntigen) * __EDratio + ((antibodies[i]) ^ refAntigen) * __SAMratio;
-                sumED += antibodies[i].Affinity;
+                sumAffinity += antibodies[i].Affinity;
             }
 
             for (int i = 0; i < antibodies.Count; i++)
             {
-                // This sum equals (n-1) times sumED. With one antibody, or with every affinity
-                // zero, it is 0, and the clones are then shared equally.
-                sumSAM += sumED - antibodies[i].Affinity;
+                // This sum equals (n-1) times sumAffinity. With one antibody, or with every
+                // affinity zero, it is 0, and the clones are then shared equally.
+                sumWeight += sumAffinity - antibodies[i].Affinity;
             }
 
             for (int i = 0; i < antibodies.Count; i++)
             {
-                // Closer units get more clones. For affinities 1 and 3, sumED is 4 and sumSAM is
-                // 4, so 8 clones split as 6 and 2.
-                numOfClonedAB[i] = sumSAM == 0 ? NumberofCloneAB / antibodies.Count : Convert.ToInt16(NumberofCloneAB * ((sumED - antibodies[i].Affinity) / sumSAM));
+                // Closer units get more clones. For affinities 1 and 3, sumAffinity is 4 and
+                // sumWeight is 4, so 8 clones split as 6 and 2.
+                numOfClonedAB[i] = sumWeight == 0 ? NumberofCloneAB / antibodies.Count : Convert.ToInt16(NumberofCloneAB * ((sumAffinity - antibodies[i].Affinity) / sumWeight));
 
                 for (int j = 0; j < numOfClonedAB[i]; j++)
                 {
