@@ -224,16 +224,16 @@ namespace PRINORIA.AINet
             foreach (ImmuneUnit Ab in antibodies)
                 AbPool.Add(Ab);
 
-            int twiceCount = 0; 
+            int position = 0; 
             // Marked indices are positions in the sorted list. Walking that list in order and
             // removing from a copy keeps the iterated list unchanged.
             foreach (ImmuneUnit Ab in antibodies) {
                 foreach (int rIndex in uniqueIndexList)
                 {
-                    if (twiceCount == rIndex)
+                    if (position == rIndex)
                         AbPool.Remove(Ab);
                 }
-                twiceCount++;
+                position++;
             }
 
             return AbPool;
@@ -269,17 +269,17 @@ namespace PRINORIA.AINet
             uniqueIndexList = getUniqueValuesFromVector(indexList);
 
             //Remove ImmuneUNIT (Ab) with index twice.
-            int twiceCount = 0;
+            int position = 0;
             // Iterates a snapshot, because removing from a List during its own foreach throws
             // InvalidOperationException.
             foreach (ImmuneUnit Ab in new List<ImmuneUnit>(antibodies))
             {
                 foreach (int rIndex in uniqueIndexList)
                 {
-                    if (twiceCount == rIndex)
+                    if (position == rIndex)
                         antibodies.Remove(Ab);
                 }
-                twiceCount++;
+                position++;
             }
         }
 
