@@ -965,8 +965,7 @@ namespace PRINORIA.AINet
                     }
                 }
             }
-            Accuracy acc = new Accuracy(tempMatrix);
-            return acc;
+            return new Accuracy(tempMatrix);
         }
         /// <summary>
         /// classify a individual

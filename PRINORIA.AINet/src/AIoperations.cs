@@ -115,8 +115,7 @@ namespace PRINORIA.AINet
                 {
                     // Each clone is the same object reference, so a later change to one shows in
                     // every copy.
-                    ImmuneUnit temp = antibodies[i];
-                    ClonedABList.Add(temp);
+                    ClonedABList.Add(antibodies[i]);
                 }
 
             }
@@ -148,8 +147,7 @@ namespace PRINORIA.AINet
                 }
 
                 // The inputs stay unchanged; every mutant is a new Antibody.
-                ImmuneUnit aMuItem = new Antibody(muabFeatures);
-                MuAntibodiesList.Add(aMuItem);
+                MuAntibodiesList.Add(new Antibody(muabFeatures));
             }
 
             return MuAntibodiesList;
@@ -157,8 +155,7 @@ namespace PRINORIA.AINet
 
         private static double ProduceDblRandom()
         {
-            Random objRandom = new Random(System.Guid.NewGuid().GetHashCode());
-            return objRandom.NextDouble();
+            return new Random(System.Guid.NewGuid().GetHashCode()).NextDouble();
         }
 
         /// <summary>

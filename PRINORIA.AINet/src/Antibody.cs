@@ -30,8 +30,7 @@ namespace PRINORIA.AINet
         {
             // Seeded from a fresh Guid hash, because clock-seeded instances made together can
             // repeat values.
-            Random RanNum = new Random((Guid.NewGuid().GetHashCode()));
-            return RanNum.NextDouble();
+            return new Random((Guid.NewGuid().GetHashCode())).NextDouble();
         }
     }
 }

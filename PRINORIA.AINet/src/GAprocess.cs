@@ -167,8 +167,7 @@ namespace PRINORIA.AINet
             // seed first.
             if (__previousEDratio != 0)
             {
-                Chromosome newChrome = percent2chrome(__previousEDratio);
-                chromes.Add(newChrome);
+                chromes.Add(percent2chrome(__previousEDratio));
             }
             for (int i = 0; i < __NofChromosomes; i++)
             {
