@@ -602,7 +602,7 @@ namespace PRINORIA.AINet
 
                     foreach (var ag in validAGs)
                     {
-                        int ClassNumBer = SingleAGClassify(ag as ImmuneUnit, IUList_i, EDratio, SAratio);
+                        int ClassNumBer = SingleAGClassify(ag, IUList_i, EDratio, SAratio);
                         if (ClassNumBer == classNumbers[i] && ag.ClassNumber == classNumbers[i])
                             countRight++;
                         else if (ClassNumBer != classNumbers[i] && ag.ClassNumber != classNumbers[i])
@@ -689,7 +689,7 @@ namespace PRINORIA.AINet
 
                     foreach (var ag in validAGs)
                     {
-                        int ClassNumBer = SingleAGClassify(ag as ImmuneUnit, IUList_i, EDratio, SAratio);
+                        int ClassNumBer = SingleAGClassify(ag, IUList_i, EDratio, SAratio);
                         if (ClassNumBer == classNumbers[i] && ag.ClassNumber == classNumbers[i])
                             countRight++;
                         else if (ClassNumBer != classNumbers[i] && ag.ClassNumber != classNumbers[i])
@@ -790,7 +790,7 @@ namespace PRINORIA.AINet
                     IUList_i.Add(ab);
                     foreach (var ag in iulvaild)
                     {
-                        int ClassNumBer = SingleAGClassify(ag as ImmuneUnit, IUList_i, EDratio, SAratio);
+                        int ClassNumBer = SingleAGClassify(ag, IUList_i, EDratio, SAratio);
                         if (ClassNumBer == classNumbers[i] && ag.ClassNumber == classNumbers[i])
                             countRight++;
                     }
@@ -879,7 +879,7 @@ namespace PRINORIA.AINet
                     IUList_i.Add(ab);
                     foreach (var ag in iulvaild)
                     {
-                        int ClassNumBer = SingleAGClassify(ag as ImmuneUnit, IUList_i, EDratio, SAratio);
+                        int ClassNumBer = SingleAGClassify(ag, IUList_i, EDratio, SAratio);
                         if (ClassNumBer == classNumbers[i] && ag.ClassNumber == classNumbers[i])
                             countRight++;
                     }
@@ -927,7 +927,7 @@ namespace PRINORIA.AINet
             {
                 // Labels are read as Int16, matching Split, so both places must agree on the class
                 // column.
-                listTempClassNumbers.Add((int)Convert.ToInt16(r[classIndex]));
+                listTempClassNumbers.Add(Convert.ToInt16(r[classIndex]));
             }
             AIoperations op = new AIoperations();
             classNumbers = op.getUniqueValuesFromVector(listTempClassNumbers);

@@ -224,7 +224,7 @@ namespace PRINORIA.AINet
             // 100, Σdiag = 85, rows are 50 and 50, columns 45 and 55, and Σ row·col = 5000, so
             // kappa = (8500 − 5000) / (10000 − 5000) = 0.7. The sums are doubles, so the products
             // do not overflow int. All counts in a single diagonal cell make the denominator 0.
-            kappa = Convert.ToDouble(sum * sum_diag - sum_sum) / Convert.ToDouble(sum * sum - sum_sum);
+            kappa = (sum * sum_diag - sum_sum) / (sum * sum - sum_sum);
             return kappa;
         }
         /// <summary>
