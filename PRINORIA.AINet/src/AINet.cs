@@ -311,17 +311,17 @@ namespace PRINORIA.AINet
                             AntiBodies.Add(intermediary[i]);
                         }
                     }
-                    IList<ImmuneUnit> Mdeselected = op.select(item, AntiBodies, selectionRatio);//Select
-                    IList<ImmuneUnit> Mclone = op.Clone(item, Mdeselected, NumbersofCloneAB);//Clone
+                    IList<ImmuneUnit> Mselected = op.select(item, AntiBodies, selectionRatio);//Select
+                    IList<ImmuneUnit> Mclone = op.Clone(item, Mselected, NumbersofCloneAB);//Clone
                     IList<ImmuneUnit> Mmutation = op.Mutate(item, Mclone, mutationRate);//Mutate
-                    Mdeselected.Clear();
-                    Mdeselected = op.select(item, Mmutation, selectionRatio);//Select
-                    IList<ImmuneUnit> prunning = op.Prune(Mdeselected);//Prune
+                    Mselected.Clear();
+                    Mselected = op.select(item, Mmutation, selectionRatio);//Select
+                    IList<ImmuneUnit> prunning = op.Prune(Mselected);//Prune
                     if (prunning.Count == 0)
-                        temp = op.Suppress(Mdeselected);//Suppress
+                        temp = op.Suppress(Mselected);//Suppress
                     else
                         temp = op.Suppress(prunning);//Suppress
-                    Mdeselected.Clear(); Mclone.Clear(); Mmutation.Clear(); prunning.Clear();
+                    Mselected.Clear(); Mclone.Clear(); Mmutation.Clear(); prunning.Clear();
                     op.sort(ref temp);
                     // Reset so that only this antigen's survivors seed the next antigen.
                     intermediary.Clear();
@@ -412,17 +412,17 @@ namespace PRINORIA.AINet
                             AntiBodies.Add(intermediary[i]);
                         }
                     }
-                    IList<ImmuneUnit> Mdeselected = op.select(item, AntiBodies, selectionRatio);//Select
-                    IList<ImmuneUnit> Mclone = op.Clone(item, Mdeselected, NumbersofCloneAB);//Clone
+                    IList<ImmuneUnit> Mselected = op.select(item, AntiBodies, selectionRatio);//Select
+                    IList<ImmuneUnit> Mclone = op.Clone(item, Mselected, NumbersofCloneAB);//Clone
                     IList<ImmuneUnit> Mmutation = op.Mutate(item, Mclone, mutationRate);//Mutate
-                    Mdeselected.Clear();
-                    Mdeselected = op.select(item, Mmutation, selectionRatio);//Select
-                    IList<ImmuneUnit> prunning = op.Prune(Mdeselected);//Prune
+                    Mselected.Clear();
+                    Mselected = op.select(item, Mmutation, selectionRatio);//Select
+                    IList<ImmuneUnit> prunning = op.Prune(Mselected);//Prune
                     if (prunning.Count == 0)
-                        temp = op.Suppress(Mdeselected);//Suppress
+                        temp = op.Suppress(Mselected);//Suppress
                     else
                         temp = op.Suppress(prunning);//Suppress
-                    Mdeselected.Clear(); Mclone.Clear(); Mmutation.Clear(); prunning.Clear();
+                    Mselected.Clear(); Mclone.Clear(); Mmutation.Clear(); prunning.Clear();
                     op.sort(ref temp);
                     intermediary.Clear();
                     for (int i = 0; i < temp.Count; i++)
