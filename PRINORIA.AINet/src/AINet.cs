@@ -293,7 +293,7 @@ namespace PRINORIA.AINet
             {
                 IList<ImmuneUnit> temp = new List<ImmuneUnit>();
                 MemoryCells.Clear();
-                int kk = 0;
+                int antigenIndex = 0;
                 IList<ImmuneUnit> intermediary = new List<ImmuneUnit>();
                 // The generation counter is zero-based while the loop runs.
                 __currentGeneration = iG;
@@ -304,7 +304,7 @@ namespace PRINORIA.AINet
                     // Initialize clears AntiBodies, so the previous antigen's survivors must be
                     // added after it. This chains memory from one training antigen to the next
                     // within a generation. The first antigen gets random antibodies only.
-                    if (kk != 0)
+                    if (antigenIndex != 0)
                     {
                         for (int i = 0; i < intermediary.Count; i++)
                         {
@@ -332,7 +332,7 @@ namespace PRINORIA.AINet
                         MemoryCells.Add(temp[i]);
                         intermediary.Add(temp[i]);
                     }
-                    kk++;
+                    antigenIndex++;
                 }
                 //Antibodies are evolving
                 MemoryCells2Antibodies();//AB<-f(MemoryCell);
@@ -397,7 +397,7 @@ namespace PRINORIA.AINet
                 AIoperations op = new AIoperations(EDratio, SAMratio);
                 IList<ImmuneUnit> temp = new List<ImmuneUnit>();
                 MemoryCells.Clear();
-                int kk = 0;
+                int antigenIndex = 0;
                 IList<ImmuneUnit> intermediary = new List<ImmuneUnit>();
 
                 #region Calibration AIS："aiscalib" combine with updating of memory element population
@@ -405,7 +405,7 @@ namespace PRINORIA.AINet
                 {
                     //初始化孕育允许的记忆细胞 20130214
                     Initialize();
-                    if (kk != 0)
+                    if (antigenIndex != 0)
                     {
                         for (int i = 0; i < intermediary.Count; i++)
                         {
@@ -432,7 +432,7 @@ namespace PRINORIA.AINet
                         MemoryCells.Add(temp[i]);
                         intermediary.Add(temp[i]);
                     }
-                    kk++;
+                    antigenIndex++;
                 }
                 #endregion
 
