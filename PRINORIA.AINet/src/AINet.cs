@@ -976,8 +976,8 @@ namespace PRINORIA.AINet
         public int SingleAGClassify(ImmuneUnit unknownAG, IList<ImmuneUnit> antibodies)
         {
             double[] dis = new double[antibodies.Count];
-            int tempClassNumber = 0;
-            int tempnum = antibodies[0].ClassNumber;
+            int abIndex = 0;
+            int classNumber = antibodies[0].ClassNumber;
             // An antibody only wins if its combined distance is below sqrt(number of attributes),
             // e.g. 2 for four attributes. If none does, the first antibody's class is returned.
             // The comparison is strict, so on a tie the earlier antibody keeps the class. An empty
@@ -987,37 +987,37 @@ namespace PRINORIA.AINet
             {
                 // The '-' and '^' operators of ImmuneUnit give two distances, blended by EDratio
                 // and SAMratio.
-                dis[tempClassNumber] = (item - unknownAG) * EDratio + (item ^ unknownAG) * SAMratio;
-                if (dMax > dis[tempClassNumber])
+                dis[abIndex] = (item - unknownAG) * EDratio + (item ^ unknownAG) * SAMratio;
+                if (dMax > dis[abIndex])
                 {
-                    tempnum = antibodies[tempClassNumber].ClassNumber;
-                    dMax = dis[tempClassNumber];
+                    classNumber = antibodies[abIndex].ClassNumber;
+                    dMax = dis[abIndex];
                 }
-                tempClassNumber++;
+                abIndex++;
             }
-            return tempnum;
+            return classNumber;
         }
 
         public int SingleAGClassify(ImmuneUnit unknownAG, IList<ImmuneUnit> antibodies, double ratioED, double ratioSAM)
         {
             double[] dis = new double[antibodies.Count];
-            int tempClassNumber = 0;
-            int tempnum = antibodies[0].ClassNumber;
+            int abIndex = 0;
+            int classNumber = antibodies[0].ClassNumber;
             // Same threshold rule as the other overload: an antibody must score below sqrt(number
             // of attributes) to win, and otherwise the first antibody's class is kept.
             double dMax = Math.Sqrt(antibodies[0].NumberOfAttributes);
             foreach (var item in antibodies)
             {
-                dis[tempClassNumber] = (item - unknownAG) * ratioED + (item ^ unknownAG) * ratioSAM;
-                if (dMax > dis[tempClassNumber])
+                dis[abIndex] = (item - unknownAG) * ratioED + (item ^ unknownAG) * ratioSAM;
+                if (dMax > dis[abIndex])
                 {
-                    tempnum = antibodies[tempClassNumber].ClassNumber;
-                    dMax = dis[tempClassNumber];
+                    classNumber = antibodies[abIndex].ClassNumber;
+                    dMax = dis[abIndex];
                 }
-                tempClassNumber++;
+                abIndex++;
             }
 
-            return tempnum;
+            return classNumber;
         }
     }
 }
