@@ -267,13 +267,13 @@ namespace PRINORIA.AINet
         {
             // Requires Split or NonSplit to have run, since the attribute count is read from the
             // first calibration antigen.
-            int AIndex = calibAGs[0].NumberOfAttributes;
+            int attributeCount = calibAGs[0].NumberOfAttributes;
             AntiBodies.Clear();
             for (int i = 0; i < NumberOfAB; i++)
             {
                 // Antibodies are created with the same attribute count as the antigens, which the
                 // distance operators compare against.
-                ImmuneUnit iu = new Antibody(AIndex);
+                ImmuneUnit iu = new Antibody(attributeCount);
                 iu.initialize();
                 AntiBodies.Add(iu);
             }
