@@ -774,12 +774,12 @@ namespace PRINORIA.AINet
                 // Only validation antigens of this class are scored, so a candidate is rated by
                 // how many of its own class it recovers.
                 IList<ImmuneUnit> validAGstemp = GetABbasedonClassNumber(validAGs, classNumbers[i]);
-                IList<Antigen> iulvaild = new List<Antigen>();
+                IList<Antigen> classValidAGs = new List<Antigen>();
                 foreach (var item in validAGstemp)
                 {
-                    iulvaild.Add(item as Antigen);
+                    classValidAGs.Add(item as Antigen);
                 }
-                int countAll = iulvaild.Count;
+                int countAll = classValidAGs.Count;
                 // Each candidate is added to the competitor set, scored, and removed again, so
                 // candidates are judged one at a time against the same competitors. The comparison
                 // is strict, so the earliest best candidate wins. If no candidate scores above
@@ -788,7 +788,7 @@ namespace PRINORIA.AINet
                 {
                     countRight = 0;
                     IUList_i.Add(ab);
-                    foreach (var ag in iulvaild)
+                    foreach (var ag in classValidAGs)
                     {
                         int ClassNumBer = SingleAGClassify(ag, IUList_i, EDratio, SAratio);
                         if (ClassNumBer == classNumbers[i] && ag.ClassNumber == classNumbers[i])
@@ -867,17 +867,17 @@ namespace PRINORIA.AINet
                 int countRight = 0;
                 double accuracycurrent = 0;
                 IList<ImmuneUnit> validAGstemp = GetABbasedonClassNumber(validAGs, classNumbers[i]);
-                IList<Antigen> iulvaild = new List<Antigen>();
+                IList<Antigen> classValidAGs = new List<Antigen>();
                 foreach (var item in validAGstemp)
                 {
-                    iulvaild.Add(item as Antigen);
+                    classValidAGs.Add(item as Antigen);
                 }
-                int countAll = iulvaild.Count;
+                int countAll = classValidAGs.Count;
                 foreach (var ab in IUListBelongToi)
                 {
                     countRight = 0;
                     IUList_i.Add(ab);
-                    foreach (var ag in iulvaild)
+                    foreach (var ag in classValidAGs)
                     {
                         int ClassNumBer = SingleAGClassify(ag, IUList_i, EDratio, SAratio);
                         if (ClassNumBer == classNumbers[i] && ag.ClassNumber == classNumbers[i])
