@@ -334,8 +334,8 @@ namespace PRINORIA.AINet
             // Genes (4, 5, 6) give (40 + 5 + 0.6) / 100 = 0.456. The two ratios passed to AINet
             // always sum to 1.
             double EDratio = (chrome.Genes[0] * 10 + chrome.Genes[1] + chrome.Genes[2] * 0.1) / 100;
-            double OldNewRatio = 1 - EDratio;
-            AINet ainet = new AINet(EDratio, OldNewRatio);
+            double SAratio = 1 - EDratio;
+            AINet ainet = new AINet(EDratio, SAratio);
             int accuratelyc = 0;
             double fitness = 0;
             foreach (ImmuneUnit unknownAntigen in __unknownAntigens)
