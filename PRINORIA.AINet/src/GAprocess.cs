@@ -389,7 +389,7 @@ namespace PRINORIA.AINet
             return bestChrome;
         }
         /// <summary>
-        /// Returns the distinct class numbers in order of first appearance. ClassExist is true when
+        /// Returns the distinct class numbers in order of first appearance. ClassIsNew is true when
         /// a class has not been seen yet. An empty list throws, because the first element is read
         /// directly.
         /// </summary>
@@ -400,16 +400,16 @@ namespace PRINORIA.AINet
             foreach (ImmuneUnit Immune in ImmuneUnits)
             {
                 int ClassNumber = Immune.ClassNumber;
-                bool ClassExist = true;
+                bool ClassIsNew = true;
                 foreach (int curClass in ClassList)
                 {
                     if (ClassNumber == curClass)
                     {
-                        ClassExist = false;
+                        ClassIsNew = false;
                         break;
                     }
                 }
-                if (ClassExist == true)
+                if (ClassIsNew == true)
                     ClassList.Add(ClassNumber);
             }
             return ClassList;
