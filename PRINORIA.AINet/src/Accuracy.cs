@@ -248,7 +248,7 @@ namespace PRINORIA.AINet
         /// <summary>
         /// Check whether the matrix is square.
         /// </summary>
-        private bool Check_even(int[,] matrix)
+        private bool Check_square(int[,] matrix)
         {
             // Compares the upper bounds of both dimensions, so the result is true for a square
             // matrix.
