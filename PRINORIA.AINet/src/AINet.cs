@@ -267,13 +267,13 @@ namespace PRINORIA.AINet
         {
             // Requires Split or NonSplit to have run, since the attribute count is read from the
             // first calibration antigen.
-            int AIndex = calibAGs[0].NumberOfAttributes;
+            int attributeCount = calibAGs[0].NumberOfAttributes;
             AntiBodies.Clear();
             for (int i = 0; i < NumberOfAB; i++)
             {
                 // Antibodies are created with the same attribute count as the antigens, which the
                 // distance operators compare against.
-                ImmuneUnit iu = new Antibody(AIndex);
+                ImmuneUnit iu = new Antibody(attributeCount);
                 iu.initialize();
                 AntiBodies.Add(iu);
             }
@@ -293,7 +293,7 @@ namespace PRINORIA.AINet
             {
                 IList<ImmuneUnit> temp = new List<ImmuneUnit>();
                 MemoryCells.Clear();
-                int kk = 0;
+                int antigenIndex = 0;
                 IList<ImmuneUnit> intermediary = new List<ImmuneUnit>();
                 // The generation counter is zero-based while the loop runs.
                 __currentGeneration = iG;
@@ -304,24 +304,24 @@ namespace PRINORIA.AINet
                     // Initialize clears AntiBodies, so the previous antigen's survivors must be
                     // added after it. This chains memory from one training antigen to the next
                     // within a generation. The first antigen gets random antibodies only.
-                    if (kk != 0)
+                    if (antigenIndex != 0)
                     {
                         for (int i = 0; i < intermediary.Count; i++)
                         {
                             AntiBodies.Add(intermediary[i]);
                         }
                     }
-                    IList<ImmuneUnit> Mdeselected = op.select(item, AntiBodies, selectionRatio);//Select
-                    IList<ImmuneUnit> Mclone = op.Clone(item, Mdeselected, NumbersofCloneAB);//Clone
+                    IList<ImmuneUnit> Mselected = op.select(item, AntiBodies, selectionRatio);//Select
+                    IList<ImmuneUnit> Mclone = op.Clone(item, Mselected, NumbersofCloneAB);//Clone
                     IList<ImmuneUnit> Mmutation = op.Mutate(item, Mclone, mutationRate);//Mutate
-                    Mdeselected.Clear();
-                    Mdeselected = op.select(item, Mmutation, selectionRatio);//Select
-                    IList<ImmuneUnit> prunning = op.Prune(Mdeselected);//Prune
+                    Mselected.Clear();
+                    Mselected = op.select(item, Mmutation, selectionRatio);//Select
+                    IList<ImmuneUnit> prunning = op.Prune(Mselected);//Prune
                     if (prunning.Count == 0)
-                        temp = op.Suppress(Mdeselected);//Suppress
+                        temp = op.Suppress(Mselected);//Suppress
                     else
                         temp = op.Suppress(prunning);//Suppress
-                    Mdeselected.Clear(); Mclone.Clear(); Mmutation.Clear(); prunning.Clear();
+                    Mselected.Clear(); Mclone.Clear(); Mmutation.Clear(); prunning.Clear();
                     op.sort(ref temp);
                     // Reset so that only this antigen's survivors seed the next antigen.
                     intermediary.Clear();
@@ -332,7 +332,7 @@ namespace PRINORIA.AINet
                         MemoryCells.Add(temp[i]);
                         intermediary.Add(temp[i]);
                     }
-                    kk++;
+                    antigenIndex++;
                 }
                 //Antibodies are evolving
                 MemoryCells2Antibodies();//AB<-f(MemoryCell);
@@ -397,7 +397,7 @@ namespace PRINORIA.AINet
                 AIoperations op = new AIoperations(EDratio, SAMratio);
                 IList<ImmuneUnit> temp = new List<ImmuneUnit>();
                 MemoryCells.Clear();
-                int kk = 0;
+                int antigenIndex = 0;
                 IList<ImmuneUnit> intermediary = new List<ImmuneUnit>();
 
                 #region Calibration AIS："aiscalib" combine with updating of memory element population
@@ -405,24 +405,24 @@ namespace PRINORIA.AINet
                 {
                     //初始化孕育允许的记忆细胞 20130214
                     Initialize();
-                    if (kk != 0)
+                    if (antigenIndex != 0)
                     {
                         for (int i = 0; i < intermediary.Count; i++)
                         {
                             AntiBodies.Add(intermediary[i]);
                         }
                     }
-                    IList<ImmuneUnit> Mdeselected = op.select(item, AntiBodies, selectionRatio);//Select
-                    IList<ImmuneUnit> Mclone = op.Clone(item, Mdeselected, NumbersofCloneAB);//Clone
+                    IList<ImmuneUnit> Mselected = op.select(item, AntiBodies, selectionRatio);//Select
+                    IList<ImmuneUnit> Mclone = op.Clone(item, Mselected, NumbersofCloneAB);//Clone
                     IList<ImmuneUnit> Mmutation = op.Mutate(item, Mclone, mutationRate);//Mutate
-                    Mdeselected.Clear();
-                    Mdeselected = op.select(item, Mmutation, selectionRatio);//Select
-                    IList<ImmuneUnit> prunning = op.Prune(Mdeselected);//Prune
+                    Mselected.Clear();
+                    Mselected = op.select(item, Mmutation, selectionRatio);//Select
+                    IList<ImmuneUnit> prunning = op.Prune(Mselected);//Prune
                     if (prunning.Count == 0)
-                        temp = op.Suppress(Mdeselected);//Suppress
+                        temp = op.Suppress(Mselected);//Suppress
                     else
                         temp = op.Suppress(prunning);//Suppress
-                    Mdeselected.Clear(); Mclone.Clear(); Mmutation.Clear(); prunning.Clear();
+                    Mselected.Clear(); Mclone.Clear(); Mmutation.Clear(); prunning.Clear();
                     op.sort(ref temp);
                     intermediary.Clear();
                     for (int i = 0; i < temp.Count; i++)
@@ -432,7 +432,7 @@ namespace PRINORIA.AINet
                         MemoryCells.Add(temp[i]);
                         intermediary.Add(temp[i]);
                     }
-                    kk++;
+                    antigenIndex++;
                 }
                 #endregion
 
@@ -602,7 +602,7 @@ namespace PRINORIA.AINet
 
                     foreach (var ag in validAGs)
                     {
-                        int ClassNumBer = SingleAGClassify(ag as ImmuneUnit, IUList_i, EDratio, SAratio);
+                        int ClassNumBer = SingleAGClassify(ag, IUList_i, EDratio, SAratio);
                         if (ClassNumBer == classNumbers[i] && ag.ClassNumber == classNumbers[i])
                             countRight++;
                         else if (ClassNumBer != classNumbers[i] && ag.ClassNumber != classNumbers[i])
@@ -689,7 +689,7 @@ namespace PRINORIA.AINet
 
                     foreach (var ag in validAGs)
                     {
-                        int ClassNumBer = SingleAGClassify(ag as ImmuneUnit, IUList_i, EDratio, SAratio);
+                        int ClassNumBer = SingleAGClassify(ag, IUList_i, EDratio, SAratio);
                         if (ClassNumBer == classNumbers[i] && ag.ClassNumber == classNumbers[i])
                             countRight++;
                         else if (ClassNumBer != classNumbers[i] && ag.ClassNumber != classNumbers[i])
@@ -774,12 +774,12 @@ namespace PRINORIA.AINet
                 // Only validation antigens of this class are scored, so a candidate is rated by
                 // how many of its own class it recovers.
                 IList<ImmuneUnit> validAGstemp = GetABbasedonClassNumber(validAGs, classNumbers[i]);
-                IList<Antigen> iulvaild = new List<Antigen>();
+                IList<Antigen> classValidAGs = new List<Antigen>();
                 foreach (var item in validAGstemp)
                 {
-                    iulvaild.Add(item as Antigen);
+                    classValidAGs.Add(item as Antigen);
                 }
-                int countAll = iulvaild.Count;
+                int countAll = classValidAGs.Count;
                 // Each candidate is added to the competitor set, scored, and removed again, so
                 // candidates are judged one at a time against the same competitors. The comparison
                 // is strict, so the earliest best candidate wins. If no candidate scores above
@@ -788,9 +788,9 @@ namespace PRINORIA.AINet
                 {
                     countRight = 0;
                     IUList_i.Add(ab);
-                    foreach (var ag in iulvaild)
+                    foreach (var ag in classValidAGs)
                     {
-                        int ClassNumBer = SingleAGClassify(ag as ImmuneUnit, IUList_i, EDratio, SAratio);
+                        int ClassNumBer = SingleAGClassify(ag, IUList_i, EDratio, SAratio);
                         if (ClassNumBer == classNumbers[i] && ag.ClassNumber == classNumbers[i])
                             countRight++;
                     }
@@ -867,19 +867,19 @@ namespace PRINORIA.AINet
                 int countRight = 0;
                 double accuracycurrent = 0;
                 IList<ImmuneUnit> validAGstemp = GetABbasedonClassNumber(validAGs, classNumbers[i]);
-                IList<Antigen> iulvaild = new List<Antigen>();
+                IList<Antigen> classValidAGs = new List<Antigen>();
                 foreach (var item in validAGstemp)
                 {
-                    iulvaild.Add(item as Antigen);
+                    classValidAGs.Add(item as Antigen);
                 }
-                int countAll = iulvaild.Count;
+                int countAll = classValidAGs.Count;
                 foreach (var ab in IUListBelongToi)
                 {
                     countRight = 0;
                     IUList_i.Add(ab);
-                    foreach (var ag in iulvaild)
+                    foreach (var ag in classValidAGs)
                     {
-                        int ClassNumBer = SingleAGClassify(ag as ImmuneUnit, IUList_i, EDratio, SAratio);
+                        int ClassNumBer = SingleAGClassify(ag, IUList_i, EDratio, SAratio);
                         if (ClassNumBer == classNumbers[i] && ag.ClassNumber == classNumbers[i])
                             countRight++;
                     }
@@ -927,7 +927,7 @@ namespace PRINORIA.AINet
             {
                 // Labels are read as Int16, matching Split, so both places must agree on the class
                 // column.
-                listTempClassNumbers.Add((int)Convert.ToInt16(r[classIndex]));
+                listTempClassNumbers.Add(Convert.ToInt16(r[classIndex]));
             }
             AIoperations op = new AIoperations();
             classNumbers = op.getUniqueValuesFromVector(listTempClassNumbers);
@@ -965,8 +965,7 @@ namespace PRINORIA.AINet
                     }
                 }
             }
-            Accuracy acc = new Accuracy(tempMatrix);
-            return acc;
+            return new Accuracy(tempMatrix);
         }
         /// <summary>
         /// classify a individual
@@ -977,8 +976,8 @@ namespace PRINORIA.AINet
         public int SingleAGClassify(ImmuneUnit unknownAG, IList<ImmuneUnit> antibodies)
         {
             double[] dis = new double[antibodies.Count];
-            int tempClassNumber = 0;
-            int tempnum = antibodies[0].ClassNumber;
+            int abIndex = 0;
+            int classNumber = antibodies[0].ClassNumber;
             // An antibody only wins if its combined distance is below sqrt(number of attributes),
             // e.g. 2 for four attributes. If none does, the first antibody's class is returned.
             // The comparison is strict, so on a tie the earlier antibody keeps the class. An empty
@@ -988,37 +987,37 @@ namespace PRINORIA.AINet
             {
                 // The '-' and '^' operators of ImmuneUnit give two distances, blended by EDratio
                 // and SAMratio.
-                dis[tempClassNumber] = (item - unknownAG) * EDratio + (item ^ unknownAG) * SAMratio;
-                if (dMax > dis[tempClassNumber])
+                dis[abIndex] = (item - unknownAG) * EDratio + (item ^ unknownAG) * SAMratio;
+                if (dMax > dis[abIndex])
                 {
-                    tempnum = antibodies[tempClassNumber].ClassNumber;
-                    dMax = dis[tempClassNumber];
+                    classNumber = antibodies[abIndex].ClassNumber;
+                    dMax = dis[abIndex];
                 }
-                tempClassNumber++;
+                abIndex++;
             }
-            return tempnum;
+            return classNumber;
         }
 
         public int SingleAGClassify(ImmuneUnit unknownAG, IList<ImmuneUnit> antibodies, double ratioED, double ratioSAM)
         {
             double[] dis = new double[antibodies.Count];
-            int tempClassNumber = 0;
-            int tempnum = antibodies[0].ClassNumber;
+            int abIndex = 0;
+            int classNumber = antibodies[0].ClassNumber;
             // Same threshold rule as the other overload: an antibody must score below sqrt(number
             // of attributes) to win, and otherwise the first antibody's class is kept.
             double dMax = Math.Sqrt(antibodies[0].NumberOfAttributes);
             foreach (var item in antibodies)
             {
-                dis[tempClassNumber] = (item - unknownAG) * ratioED + (item ^ unknownAG) * ratioSAM;
-                if (dMax > dis[tempClassNumber])
+                dis[abIndex] = (item - unknownAG) * ratioED + (item ^ unknownAG) * ratioSAM;
+                if (dMax > dis[abIndex])
                 {
-                    tempnum = antibodies[tempClassNumber].ClassNumber;
-                    dMax = dis[tempClassNumber];
+                    classNumber = antibodies[abIndex].ClassNumber;
+                    dMax = dis[abIndex];
                 }
-                tempClassNumber++;
+                abIndex++;
             }
 
-            return tempnum;
+            return classNumber;
         }
     }
 }

@@ -86,8 +86,8 @@ namespace PRINORIA.AINet
 
         public IList<ImmuneUnit> Clone(ImmuneUnit refAntigen, IList<ImmuneUnit> antibodies, int NumberofCloneAB)
         {
-            double sumED = 0;
-            double sumSAM = 0;
+            double sumAffinity = 0;
+            double sumWeight = 0;
 
             int[] numOfClonedAB = new int[antibodies.Count];
             IList<ImmuneUnit> ClonedABList = new List<ImmuneUnit>();
@@ -95,28 +95,27 @@ namespace PRINORIA.AINet
             for (int i = 0; i < antibodies.Count; i++)
             {
                 antibodies[i].Affinity = (antibodies[i] - refAntigen) * __EDratio + ((antibodies[i]) ^ refAntigen) * __SAMratio;
-                sumED += antibodies[i].Affinity;
+                sumAffinity += antibodies[i].Affinity;
             }
 
             for (int i = 0; i < antibodies.Count; i++)
             {
-                // This sum equals (n-1) times sumED. With one antibody, or with every affinity
-                // zero, it is 0, and the clones are then shared equally.
-                sumSAM += sumED - antibodies[i].Affinity;
+                // This sum equals (n-1) times sumAffinity. With one antibody, or with every
+                // affinity zero, it is 0, and the clones are then shared equally.
+                sumWeight += sumAffinity - antibodies[i].Affinity;
             }
 
             for (int i = 0; i < antibodies.Count; i++)
             {
-                // Closer units get more clones. For affinities 1 and 3, sumED is 4 and sumSAM is
-                // 4, so 8 clones split as 6 and 2.
-                numOfClonedAB[i] = sumSAM == 0 ? NumberofCloneAB / antibodies.Count : Convert.ToInt16(NumberofCloneAB * ((sumED - antibodies[i].Affinity) / sumSAM));
+                // Closer units get more clones. For affinities 1 and 3, sumAffinity is 4 and
+                // sumWeight is 4, so 8 clones split as 6 and 2.
+                numOfClonedAB[i] = sumWeight == 0 ? NumberofCloneAB / antibodies.Count : Convert.ToInt16(NumberofCloneAB * ((sumAffinity - antibodies[i].Affinity) / sumWeight));
 
                 for (int j = 0; j < numOfClonedAB[i]; j++)
                 {
                     // Each clone is the same object reference, so a later change to one shows in
                     // every copy.
-                    ImmuneUnit temp = antibodies[i];
-                    ClonedABList.Add(temp);
+                    ClonedABList.Add(antibodies[i]);
                 }
 
             }
@@ -148,8 +147,7 @@ namespace PRINORIA.AINet
                 }
 
                 // The inputs stay unchanged; every mutant is a new Antibody.
-                ImmuneUnit aMuItem = new Antibody(muabFeatures);
-                MuAntibodiesList.Add(aMuItem);
+                MuAntibodiesList.Add(new Antibody(muabFeatures));
             }
 
             return MuAntibodiesList;
@@ -157,8 +155,7 @@ namespace PRINORIA.AINet
 
         private static double ProduceDblRandom()
         {
-            Random objRandom = new Random(System.Guid.NewGuid().GetHashCode());
-            return objRandom.NextDouble();
+            return new Random(System.Guid.NewGuid().GetHashCode()).NextDouble();
         }
 
         /// <summary>
@@ -224,16 +221,16 @@ namespace PRINORIA.AINet
             foreach (ImmuneUnit Ab in antibodies)
                 AbPool.Add(Ab);
 
-            int twiceCount = 0; 
+            int position = 0; 
             // Marked indices are positions in the sorted list. Walking that list in order and
             // removing from a copy keeps the iterated list unchanged.
             foreach (ImmuneUnit Ab in antibodies) {
                 foreach (int rIndex in uniqueIndexList)
                 {
-                    if (twiceCount == rIndex)
+                    if (position == rIndex)
                         AbPool.Remove(Ab);
                 }
-                twiceCount++;
+                position++;
             }
 
             return AbPool;
@@ -269,17 +266,17 @@ namespace PRINORIA.AINet
             uniqueIndexList = getUniqueValuesFromVector(indexList);
 
             //Remove ImmuneUNIT (Ab) with index twice.
-            int twiceCount = 0;
+            int position = 0;
             // Iterates a snapshot, because removing from a List during its own foreach throws
             // InvalidOperationException.
             foreach (ImmuneUnit Ab in new List<ImmuneUnit>(antibodies))
             {
                 foreach (int rIndex in uniqueIndexList)
                 {
-                    if (twiceCount == rIndex)
+                    if (position == rIndex)
                         antibodies.Remove(Ab);
                 }
-                twiceCount++;
+                position++;
             }
         }
 
@@ -318,19 +315,19 @@ namespace PRINORIA.AINet
         {
             // Bubble sort, ascending by Affinity. Swapping only on strict greater-than keeps equal
             // units in their order, and the sort stops after a pass with no swap.
-            bool bNoSorted = false;
+            bool sorted = false;
             int i;
-            for (int j = 1; j < abList.Count && !bNoSorted; j++)
+            for (int j = 1; j < abList.Count && !sorted; j++)
             {
-                bNoSorted = true;
+                sorted = true;
                 for (i = 0; i < abList.Count - j; i++)
                 {
                     if (abList[i].Affinity > abList[i + 1].Affinity)
                     {
-                        bNoSorted = false;
-                        ImmuneUnit array = abList[i];
+                        sorted = false;
+                        ImmuneUnit temp = abList[i];
                         abList[i] = abList[i + 1];
-                        abList[i + 1] = array;
+                        abList[i + 1] = temp;
                     }
                 }
             }

@@ -167,8 +167,7 @@ namespace PRINORIA.AINet
             // seed first.
             if (__previousEDratio != 0)
             {
-                Chromosome newChrome = percent2chrome(__previousEDratio);
-                chromes.Add(newChrome);
+                chromes.Add(percent2chrome(__previousEDratio));
             }
             for (int i = 0; i < __NofChromosomes; i++)
             {
@@ -213,15 +212,15 @@ namespace PRINORIA.AINet
         public void SortChromosomes(ref IList<Chromosome> chromes)
         {
             int i, j;
-            bool reordered = false;
-            for (j = 1; j < chromes.Count && !reordered; j++)
+            bool sorted = false;
+            for (j = 1; j < chromes.Count && !sorted; j++)
             {
-                reordered = true;
+                sorted = true;
                 for (i = 0; i < chromes.Count - j; i++)
                 {
                     if (chromes[i].Fitness < chromes[i + 1].Fitness)
                     {
-                        reordered = false;
+                        sorted = false;
                         Chromosome temp = chromes[i];
                         chromes[i] = chromes[i + 1];
                         chromes[i + 1] = temp;
@@ -335,8 +334,8 @@ namespace PRINORIA.AINet
             // Genes (4, 5, 6) give (40 + 5 + 0.6) / 100 = 0.456. The two ratios passed to AINet
             // always sum to 1.
             double EDratio = (chrome.Genes[0] * 10 + chrome.Genes[1] + chrome.Genes[2] * 0.1) / 100;
-            double OldNewRatio = 1 - EDratio;
-            AINet ainet = new AINet(EDratio, OldNewRatio);
+            double SAratio = 1 - EDratio;
+            AINet ainet = new AINet(EDratio, SAratio);
             int accuratelyc = 0;
             double fitness = 0;
             foreach (ImmuneUnit unknownAntigen in __unknownAntigens)
@@ -390,7 +389,7 @@ namespace PRINORIA.AINet
             return bestChrome;
         }
         /// <summary>
-        /// Returns the distinct class numbers in order of first appearance. ClassExist is true when
+        /// Returns the distinct class numbers in order of first appearance. ClassIsNew is true when
         /// a class has not been seen yet. An empty list throws, because the first element is read
         /// directly.
         /// </summary>
@@ -401,16 +400,16 @@ namespace PRINORIA.AINet
             foreach (ImmuneUnit Immune in ImmuneUnits)
             {
                 int ClassNumber = Immune.ClassNumber;
-                bool ClassExist = true;
+                bool ClassIsNew = true;
                 foreach (int curClass in ClassList)
                 {
                     if (ClassNumber == curClass)
                     {
-                        ClassExist = false;
+                        ClassIsNew = false;
                         break;
                     }
                 }
-                if (ClassExist == true)
+                if (ClassIsNew == true)
                     ClassList.Add(ClassNumber);
             }
             return ClassList;
