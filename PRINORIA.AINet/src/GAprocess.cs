@@ -29,7 +29,7 @@ namespace PRINORIA.AINet
         /// </summary>
         private double __SelectionRate;
         /// <summary>
-        /// the suppression threshold of existing antibody
+        /// the ED ratio found before, which Initialize seeds as a chromosome (0: none)
         /// </summary>
         private double __previousEDratio;
         /// <summary>
