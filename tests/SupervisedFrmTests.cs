@@ -190,7 +190,7 @@ public class SupervisedFrmTests : IDisposable
     BatchFrm Batch(string operation)
     {
         Import();
-        Click(__frm, "toolStripMenuItem4");
+        Click(__frm, "bATCHToolStripMenuItem");
         var b = Opened<BatchFrm>();
         Click(b, "btnOpenCalib");
         Opened<Importfrm>().On_Import(new Importfrm.DataEvents(Samples()));
@@ -251,7 +251,7 @@ public class SupervisedFrmTests : IDisposable
     }
 
     [Theory]
-    [InlineData("toolStripMenuItem1")]
+    [InlineData("sVMTrainToolStripMenuItem")]
     [InlineData("parameterOptimizeToolStripMenuItem")]
     public void SVMTrainingGivesAModelThatClassifiesTheSamples(string item)
     {

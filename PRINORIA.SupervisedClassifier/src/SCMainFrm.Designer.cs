@@ -57,21 +57,21 @@ namespace PRINORIA.SupervisedClassifier
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.tsSBtnTrain = new System.Windows.Forms.ToolStripSplitButton();
             this.aINETToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.loadParameterToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.parameterSetupToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
             this.aINetToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.oPTINCToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
+            this.bATCHToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
             this.sAVEToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.parameterToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.modelToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.sVMToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
+            this.loadParameterToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.parameterSetupToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator13 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.sVMTrainToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
             this.parameterOptimizeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator14 = new System.Windows.Forms.ToolStripSeparator();
@@ -335,24 +335,24 @@ namespace PRINORIA.SupervisedClassifier
             // aINETToolStripMenuItem
             // 
             this.aINETToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem2,
+            this.loadParameterToolStripMenuItem,
             this.parameterSetupToolStripMenuItem,
             this.toolStripSeparator9,
             this.aINetToolStripMenuItem1,
             this.oPTINCToolStripMenuItem,
-            this.toolStripMenuItem4,
+            this.bATCHToolStripMenuItem,
             this.toolStripSeparator10,
             this.sAVEToolStripMenuItem1});
             this.aINETToolStripMenuItem.Name = "aINETToolStripMenuItem";
             this.aINETToolStripMenuItem.Size = new System.Drawing.Size(117, 22);
             this.aINETToolStripMenuItem.Text = "AINET";
             // 
-            // toolStripMenuItem2
+            // loadParameterToolStripMenuItem
             // 
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(165, 22);
-            this.toolStripMenuItem2.Text = "LoadParameter";
-            this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+            this.loadParameterToolStripMenuItem.Name = "loadParameterToolStripMenuItem";
+            this.loadParameterToolStripMenuItem.Size = new System.Drawing.Size(165, 22);
+            this.loadParameterToolStripMenuItem.Text = "LoadParameter";
+            this.loadParameterToolStripMenuItem.Click += new System.EventHandler(this.loadParameterToolStripMenuItem_Click);
             // 
             // parameterSetupToolStripMenuItem
             // 
@@ -380,12 +380,12 @@ namespace PRINORIA.SupervisedClassifier
             this.oPTINCToolStripMenuItem.Text = "OPTINC";
             this.oPTINCToolStripMenuItem.Click += new System.EventHandler(this.oPTINCToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem4
+            // bATCHToolStripMenuItem
             // 
-            this.toolStripMenuItem4.Name = "toolStripMenuItem4";
-            this.toolStripMenuItem4.Size = new System.Drawing.Size(165, 22);
-            this.toolStripMenuItem4.Text = "BATCH";
-            this.toolStripMenuItem4.Click += new System.EventHandler(this.toolStripMenuItem4_Click);
+            this.bATCHToolStripMenuItem.Name = "bATCHToolStripMenuItem";
+            this.bATCHToolStripMenuItem.Size = new System.Drawing.Size(165, 22);
+            this.bATCHToolStripMenuItem.Text = "BATCH";
+            this.bATCHToolStripMenuItem.Click += new System.EventHandler(this.bATCHToolStripMenuItem_Click);
             // 
             // toolStripSeparator10
             // 
@@ -418,10 +418,10 @@ namespace PRINORIA.SupervisedClassifier
             // sVMToolStripMenuItem
             // 
             this.sVMToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem3,
+            this.loadParameterToolStripMenuItem1,
             this.parameterSetupToolStripMenuItem1,
             this.toolStripSeparator13,
-            this.toolStripMenuItem1,
+            this.sVMTrainToolStripMenuItem,
             this.toolStripSeparator12,
             this.parameterOptimizeToolStripMenuItem,
             this.toolStripSeparator14,
@@ -430,12 +430,12 @@ namespace PRINORIA.SupervisedClassifier
             this.sVMToolStripMenuItem.Size = new System.Drawing.Size(117, 22);
             this.sVMToolStripMenuItem.Text = "SVM";
             // 
-            // toolStripMenuItem3
+            // loadParameterToolStripMenuItem1
             // 
-            this.toolStripMenuItem3.Name = "toolStripMenuItem3";
-            this.toolStripMenuItem3.Size = new System.Drawing.Size(183, 22);
-            this.toolStripMenuItem3.Text = "LoadParameter";
-            this.toolStripMenuItem3.Click += new System.EventHandler(this.toolStripMenuItem3_Click);
+            this.loadParameterToolStripMenuItem1.Name = "loadParameterToolStripMenuItem1";
+            this.loadParameterToolStripMenuItem1.Size = new System.Drawing.Size(183, 22);
+            this.loadParameterToolStripMenuItem1.Text = "LoadParameter";
+            this.loadParameterToolStripMenuItem1.Click += new System.EventHandler(this.loadParameterToolStripMenuItem1_Click);
             // 
             // parameterSetupToolStripMenuItem1
             // 
@@ -449,12 +449,12 @@ namespace PRINORIA.SupervisedClassifier
             this.toolStripSeparator13.Name = "toolStripSeparator13";
             this.toolStripSeparator13.Size = new System.Drawing.Size(180, 6);
             // 
-            // toolStripMenuItem1
+            // sVMTrainToolStripMenuItem
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(183, 22);
-            this.toolStripMenuItem1.Text = "SVMTrain";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.sVMTrainToolStripMenuItem.Name = "sVMTrainToolStripMenuItem";
+            this.sVMTrainToolStripMenuItem.Size = new System.Drawing.Size(183, 22);
+            this.sVMTrainToolStripMenuItem.Text = "SVMTrain";
+            this.sVMTrainToolStripMenuItem.Click += new System.EventHandler(this.sVMTrainToolStripMenuItem_Click);
             // 
             // toolStripSeparator12
             // 
@@ -837,7 +837,7 @@ namespace PRINORIA.SupervisedClassifier
         private System.Windows.Forms.ToolStripMenuItem accuracyAssessmentToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem parameterSetupToolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem parameterOptimizeToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem sVMTrainToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator12;
         private System.Windows.Forms.ToolStripStatusLabel tsslblLogo;
         private System.Windows.Forms.ToolStripProgressBar tsspbar;
@@ -846,13 +846,13 @@ namespace PRINORIA.SupervisedClassifier
         private System.Windows.Forms.ToolStripStatusLabel tsslblStatus;
         private System.Windows.Forms.ToolStripMenuItem parameterToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem modelToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+        private System.Windows.Forms.ToolStripMenuItem loadParameterToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator13;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem3;
+        private System.Windows.Forms.ToolStripMenuItem loadParameterToolStripMenuItem1;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator14;
         private System.Windows.Forms.ToolStripMenuItem saveToolStripMenuItem2;
         private System.Windows.Forms.ToolStripMenuItem parameterToolStripMenuItem1;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem4;
+        private System.Windows.Forms.ToolStripMenuItem bATCHToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator15;
         private System.Windows.Forms.ToolStripMenuItem shpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem curveToolStripMenuItem;

@@ -796,7 +796,7 @@ namespace PRINORIA.SupervisedClassifier
             }
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void sVMTrainToolStripMenuItem_Click(object sender, EventArgs e)
         {
             //Range the data within the interval[0,1]
             IList<int> index = new List<int>();
@@ -899,7 +899,7 @@ namespace PRINORIA.SupervisedClassifier
             else return;
         }
 
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void loadParameterToolStripMenuItem_Click(object sender, EventArgs e)
         {
             var op = new OpenFileDialog();
             op.Filter = "xml files|*.xml";
@@ -921,7 +921,7 @@ namespace PRINORIA.SupervisedClassifier
             {
                 try
                 {
-                    // Element names here must match the XPath queries in toolStripMenuItem3_Click.
+                    // Element names here must match the XPath queries in loadParameterToolStripMenuItem1_Click.
                     // Numbers are written and later parsed with the current culture, so a file
                     // saved with one decimal separator loads only where the same separator is in
                     // use.
@@ -958,7 +958,7 @@ namespace PRINORIA.SupervisedClassifier
             else return;
         }
 
-        private void toolStripMenuItem3_Click(object sender, EventArgs e)
+        private void loadParameterToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             var op = new OpenFileDialog();
             op.Filter = "xml files|*.xml";
@@ -1030,7 +1030,7 @@ namespace PRINORIA.SupervisedClassifier
             return iterator.Current.Value;
         }
 
-        private void toolStripMenuItem4_Click(object sender, EventArgs e)
+        private void bATCHToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The batch form gets the AINet parameter object as it stands when the form opens.
             var batchfrm = new BatchFrm(this.__AINparam);
