@@ -288,7 +288,7 @@ namespace PRINORIA.SupervisedClassifier
                 double percent = sample.Value * 1.0 / sum * 100.0;
                 // Each slice label carries the class name and its share, since the legend is
                 // hidden.
-                var pie = panel.AddPieSlice(sample.Value, Color.FromArgb(color[0],color[1],color[2]), Color.White, 45f, 0, item + ": " + percent.ToString("F2")+"%");
+                panel.AddPieSlice(sample.Value, Color.FromArgb(color[0],color[1],color[2]), Color.White, 45f, 0, item + ": " + percent.ToString("F2")+"%");
             }
            
             //add the total number of samples
@@ -306,14 +306,14 @@ namespace PRINORIA.SupervisedClassifier
 
             // Now add a drop-shadow for effect
             // First, make a copy of the original
-            TextObj text2 = new TextObj(text);
+            TextObj shadow = new TextObj(text);
             // Make it a solid black
-            text2.FontSpec.Fill = new Fill(Color.Black);
+            shadow.FontSpec.Fill = new Fill(Color.Black);
             // Shift the text to the right and down by 5 points
-            text2.Location.X += .008;
-            text2.Location.Y += .01;
+            shadow.Location.X += .008;
+            shadow.Location.Y += .01;
             // Add the shadow to the GraphPane
-            panel.GraphObjList.Add(text2);
+            panel.GraphObjList.Add(shadow);
             // Calculate the Axis Scale Ranges
             zgc.AxisChange();
             this.Invalidate();
