@@ -178,7 +178,7 @@ namespace PRINORIA.SupervisedClassifier
             // last. The class column is duplicated if it is checked and absent if the combo text
             // matches no caption.
             IList<int> selecteIndex = new List<int>();
-            int index = 0;int i=0;
+            int index = 0;
             while (index < lViewAttributes.Items.Count)
             {
                  if (lViewAttributes.Items[index].Checked==true)
@@ -530,7 +530,6 @@ namespace PRINORIA.SupervisedClassifier
 
             tsspbar.Minimum = 1; tsspbar.Maximum = 100;
 
-            Preprocessor pp = new Preprocessor();
             // TablePreprocessing also refreshes __Range, so it must run before RangesofAttributes
             // is assigned below.
             DataTable temp = TablePreprocessing();
@@ -699,7 +698,6 @@ namespace PRINORIA.SupervisedClassifier
 
         private void oPTINCToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Preprocessor pp = new Preprocessor();
             DataTable temp = TablePreprocessing();
 
             AINet.AINet ain = new AINet.AINet(temp, __AINparam);
