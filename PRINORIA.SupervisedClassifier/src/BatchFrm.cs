@@ -224,9 +224,9 @@ namespace PRINORIA.SupervisedClassifier
                             //train the AINet using nonsplit method.
                             AINet.AINet aiNet = new AINet.AINet(normCalibTab, __AINetParam);
                             aiNet.NonSplit();
-                            double contraction;
-                            double expansion;
-                            aiNet.OPTINCprocess(out contraction, out expansion);//do the training
+                            double ratioED;
+                            double ratioSA;
+                            aiNet.OPTINCprocess(out ratioED, out ratioSA);//do the training
                             AINetModel model = aiNet.AINmodel;
                             model.RangesofAttributes = ranges;
                             //save the results
@@ -457,9 +457,9 @@ namespace PRINORIA.SupervisedClassifier
                             //train the AINet using nonsplit method.
                             AINet.AINet aiNet = new AINet.AINet(normCalibTab, __AINetParam);
                             aiNet.NonSplit();
-                            double contraction;
-                            double expansion;
-                            aiNet.OPTINCprocess(out contraction, out expansion);//do the training
+                            double ratioED;
+                            double ratioSA;
+                            aiNet.OPTINCprocess(out ratioED, out ratioSA);//do the training
                             AINetModel model = aiNet.AINmodel;
                             model.RangesofAttributes = ranges;
                             //save the results

@@ -703,8 +703,8 @@ namespace PRINORIA.SupervisedClassifier
             AINet.AINet ain = new AINet.AINet(temp, __AINparam);
             //train model
             ain.NonSplit();
-            double maxIteration, minIteration;
-            ain.OPTINCprocess(out maxIteration, out minIteration);
+            double ratioED, ratioSA;
+            ain.OPTINCprocess(out ratioED, out ratioSA);
             AINmodel = ain.AINmodel;
             // As in AINetProcess, the ranges come from the TablePreprocessing call above.
             AINmodel.RangesofAttributes = __Range;
