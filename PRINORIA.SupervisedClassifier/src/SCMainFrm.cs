@@ -769,14 +769,14 @@ namespace PRINORIA.SupervisedClassifier
                 SVM.Problem trainingset = SVM.Problem.Read(Application.StartupPath.ToString() + "\\libsvm.txt");
                 
                 var para = new SVM.Parameter();
-                double param1;
-                double param2;
+                double bestC;
+                double bestGamma;
                 // The search starts from a fresh Parameter, so kernel settings held in __SVMparam
                 // are not used. The C and Gamma it returns replace __SVMparam wholesale below.
                 // Grid also receives the path of params.txt in the startup folder.
-                SVM.ParameterSelection.Grid(trainingset, para, Application.StartupPath.ToString() + "\\params.txt", out param1, out param2);
-                para.C = param1;
-                para.Gamma = param2;
+                SVM.ParameterSelection.Grid(trainingset, para, Application.StartupPath.ToString() + "\\params.txt", out bestC, out bestGamma);
+                para.C = bestC;
+                para.Gamma = bestGamma;
                 this.__SVMparam = para;
 
                 this.SVMmodel = SVM.Training.Train(trainingset, para);
