@@ -765,8 +765,8 @@ namespace PRINORIA.SupervisedClassifier
                 // The libsvm input file is written to the startup folder and read straight back.
                 // Both SVM training handlers share and overwrite this file, so that folder must be
                 // writable.
-                pp.SVMpreprocess(this.__reference, index, Application.StartupPath.ToString() + "\\libsvm.txt");
-                SVM.Problem trainingset = SVM.Problem.Read(Application.StartupPath.ToString() + "\\libsvm.txt");
+                pp.SVMpreprocess(this.__reference, index, Application.StartupPath + "\\libsvm.txt");
+                SVM.Problem trainingset = SVM.Problem.Read(Application.StartupPath + "\\libsvm.txt");
                 
                 var para = new SVM.Parameter();
                 double bestC;
@@ -774,7 +774,7 @@ namespace PRINORIA.SupervisedClassifier
                 // The search starts from a fresh Parameter, so kernel settings held in __SVMparam
                 // are not used. The C and Gamma it returns replace __SVMparam wholesale below.
                 // Grid also receives the path of params.txt in the startup folder.
-                SVM.ParameterSelection.Grid(trainingset, para, Application.StartupPath.ToString() + "\\params.txt", out bestC, out bestGamma);
+                SVM.ParameterSelection.Grid(trainingset, para, Application.StartupPath + "\\params.txt", out bestC, out bestGamma);
                 para.C = bestC;
                 para.Gamma = bestGamma;
                 this.__SVMparam = para;
@@ -789,7 +789,7 @@ namespace PRINORIA.SupervisedClassifier
             {
                 // __Range takes the new ranges only with the new model, so on a failure both keep
                 // their previous values.
-                PRINORIA.PluginEngine.AppLog.log.Error("Failed to train the SVM model. Because " + ex.Message.ToString());
+                PRINORIA.PluginEngine.AppLog.log.Error("Failed to train the SVM model. Because " + ex.Message);
                 MessageBox.Show("Failed to train the SVM model", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -826,9 +826,9 @@ namespace PRINORIA.SupervisedClassifier
                 DataTable temp = pp.ExtractReference(__reference,index);
                 double[,] range = pp.FindScale(temp);
                 //create the input file
-                pp.SVMpreprocess(this.__reference, index, Application.StartupPath.ToString() + "\\libsvm.txt");
+                pp.SVMpreprocess(this.__reference, index, Application.StartupPath + "\\libsvm.txt");
                 //compute the svm model using the input file
-                SVM.Problem trainingset = SVM.Problem.Read(Application.StartupPath.ToString() + "\\libsvm.txt");
+                SVM.Problem trainingset = SVM.Problem.Read(Application.StartupPath + "\\libsvm.txt");
 
                 // Trains with whatever __SVMparam holds: the field default, the setup form's
                 // value, a loaded file or the last grid search.
@@ -841,7 +841,7 @@ namespace PRINORIA.SupervisedClassifier
             catch (Exception ex)
             {
                 // As in the optimizing path, the model and __Range keep their previous values.
-                PRINORIA.PluginEngine.AppLog.log.Error("Failed to train the SVM model. Because "+ex.Message.ToString());
+                PRINORIA.PluginEngine.AppLog.log.Error("Failed to train the SVM model. Because "+ex.Message);
                 MessageBox.Show("Failed to train the SVM model", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
