@@ -200,7 +200,7 @@ namespace PRINORIA.SupervisedClassifier
 
 
             Preprocessor pp = new Preprocessor();
-            DataTable temp = pp.ExtractReference(__reference,selecteIndex);
+            DataTable extracted = pp.ExtractReference(__reference,selecteIndex);
             
             #region save
             SaveFileDialog sdialog = new SaveFileDialog();
@@ -214,7 +214,7 @@ namespace PRINORIA.SupervisedClassifier
                 {
                     TXTIO txt = new TXTIO();
                     txt.SavePath = filename;
-                    txt.Data = temp;
+                    txt.Data = extracted;
                     txt.deliminator = "   ".ToCharArray();
                     txt.save();
                 }
@@ -222,7 +222,7 @@ namespace PRINORIA.SupervisedClassifier
                 {
                     CSVIO csv = new CSVIO();
                     csv.SavePath = filename;
-                    csv.Data = temp;
+                    csv.Data = extracted;
                     csv.save();
                 }
             }
@@ -355,17 +355,17 @@ namespace PRINORIA.SupervisedClassifier
             }
             else
             {
-                int temp=0;
+                int column=0;
                 // If no caption matches the combo text, classfield stays 0 and the first column is
                 // used as the class.
-                while (temp < __reference.Columns.Count)
+                while (column < __reference.Columns.Count)
                 {
-                    if (__reference.Columns[temp].Caption == cboxClass.Text)
+                    if (__reference.Columns[column].Caption == cboxClass.Text)
                     {
-                        classfield = temp;
+                        classfield = column;
                         break;
                     }
-                    temp++;
+                    column++;
                 }
                 CreateScatterPlotDifferentSigns(gf.Graphics,__reference,xfield,yfield,classfield);
                 gf.Show();
@@ -532,9 +532,9 @@ namespace PRINORIA.SupervisedClassifier
 
             // TablePreprocessing also refreshes __Range, so it must run before RangesofAttributes
             // is assigned below.
-            DataTable temp = TablePreprocessing();
+            DataTable trainingTable = TablePreprocessing();
 
-             AINet.AINet ain = new AINet.AINet(temp, __AINparam);
+             AINet.AINet ain = new AINet.AINet(trainingTable, __AINparam);
              // ToolStripProgressBar.Value outside Minimum..Maximum (1..100 here) throws
              // ArgumentOutOfRangeException, so CurrentGeneration must lie in that range when it is
              // read, before training starts.
@@ -689,18 +689,18 @@ namespace PRINORIA.SupervisedClassifier
             // dt is the preprocessed table handed to training, while the ranges below come from
             // the unprocessed extract of the same columns.
             dt = pp.preprocess(__reference, index);
-            DataTable temp = pp.ExtractReference(__reference, index);
+            DataTable extracted = pp.ExtractReference(__reference, index);
             // __Range is replaced on every call, and the validation and classification forms
             // receive whatever the latest run left here.
-            __Range = pp.FindScale(temp);
+            __Range = pp.FindScale(extracted);
             return dt;
         }
 
         private void oPTINCToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            DataTable temp = TablePreprocessing();
+            DataTable trainingTable = TablePreprocessing();
 
-            AINet.AINet ain = new AINet.AINet(temp, __AINparam);
+            AINet.AINet ain = new AINet.AINet(trainingTable, __AINparam);
             //train model
             ain.NonSplit();
             double ratioED, ratioSA;
@@ -760,8 +760,8 @@ namespace PRINORIA.SupervisedClassifier
             try
             {
                 Preprocessor pp = new Preprocessor();
-                DataTable temp = pp.ExtractReference(__reference, index);
-                double[,] range = pp.FindScale(temp);
+                DataTable extracted = pp.ExtractReference(__reference, index);
+                double[,] range = pp.FindScale(extracted);
                 // The libsvm input file is written to the startup folder and read straight back.
                 // Both SVM training handlers share and overwrite this file, so that folder must be
                 // writable.
@@ -823,8 +823,8 @@ namespace PRINORIA.SupervisedClassifier
             {
                 //preprocess the data
                 DataIO.Preprocessor pp = new Preprocessor();
-                DataTable temp = pp.ExtractReference(__reference,index);
-                double[,] range = pp.FindScale(temp);
+                DataTable extracted = pp.ExtractReference(__reference,index);
+                double[,] range = pp.FindScale(extracted);
                 //create the input file
                 pp.SVMpreprocess(this.__reference, index, Application.StartupPath + "\\libsvm.txt");
                 //compute the svm model using the input file
