@@ -81,9 +81,9 @@ namespace PRINORIA.SupervisedClassifier
             // field.
             for (int i = 0; i < __CalibTable.Columns.Count; i++)
             {
-                ListViewItem listview = new ListViewItem(__CalibTable.Columns[i].Caption);
-                listview.SubItems.Add(__CalibTable.Columns[i].DataType.ToString());
-                this.lviewCalibAttributes.Items.Add(listview);
+                ListViewItem listViewItem = new ListViewItem(__CalibTable.Columns[i].Caption);
+                listViewItem.SubItems.Add(__CalibTable.Columns[i].DataType.ToString());
+                this.lviewCalibAttributes.Items.Add(listViewItem);
                 this.lviewCalibAttributes.Items[i].Checked = true;
                 this.cboxCalibClass.Items.Add(__CalibTable.Columns[i].Caption);
             }
@@ -107,9 +107,9 @@ namespace PRINORIA.SupervisedClassifier
             this.lviewValidAttributes.Columns.Add("Attribute Type", 150, HorizontalAlignment.Left);
             for (int i = 0; i < __ValidTable.Columns.Count; i++)
             {
-                ListViewItem listview = new ListViewItem(__ValidTable.Columns[i].Caption);
-                listview.SubItems.Add(__ValidTable.Columns[i].DataType.ToString());
-                this.lviewValidAttributes.Items.Add(listview);
+                ListViewItem listViewItem = new ListViewItem(__ValidTable.Columns[i].Caption);
+                listViewItem.SubItems.Add(__ValidTable.Columns[i].DataType.ToString());
+                this.lviewValidAttributes.Items.Add(listViewItem);
                 this.lviewValidAttributes.Items[i].Checked = true;
             }
         }
@@ -277,7 +277,7 @@ namespace PRINORIA.SupervisedClassifier
         {
             DataTable normCalibTab = new DataTable();
             //extract calibration data
-            IList<int> normvalids = new List<int>();
+            IList<int> selectedIndex = new List<int>();
 
             // List view items were added in table column order, so an item index is also the table
             // column index.
@@ -285,7 +285,7 @@ namespace PRINORIA.SupervisedClassifier
             {
                 if (lviewCalibAttributes.Items[i].Checked)
                 {
-                    normvalids.Add(i);
+                    selectedIndex.Add(i);
                 }
             }
             for (int i = 0; i < __CalibTable.Columns.Count; i++)
@@ -295,15 +295,15 @@ namespace PRINORIA.SupervisedClassifier
                 // column-count error.
                 if (cboxCalibClass.Text == __CalibTable.Columns[i].Caption)
                 {
-                    normvalids.Add(i);
+                    selectedIndex.Add(i);
                     break;
                 }
             }
             //preprocess
             Preprocessor pp = new Preprocessor();
             //processed data
-            normCalibTab = pp.preprocess(__CalibTable, normvalids);
-            DataTable attTab = pp.ExtractReference(__CalibTable, normvalids);
+            normCalibTab = pp.preprocess(__CalibTable, selectedIndex);
+            DataTable attTab = pp.ExtractReference(__CalibTable, selectedIndex);
             //find ranges
             ranges = pp.FindScale(attTab);
 
@@ -313,16 +313,16 @@ namespace PRINORIA.SupervisedClassifier
         private DataTable ExtractNormalizedValidDataTable(double[,] ranges)
         {
             DataTable normValidTab = new DataTable();
-            IList<int> normvalids = new List<int>();
+            IList<int> selectedIndex = new List<int>();
             for (int i = 0; i < lviewValidAttributes.Items.Count; i++)
             {
                 if (lviewValidAttributes.Items[i].Checked)
                 {
-                    normvalids.Add(i);
+                    selectedIndex.Add(i);
                 }
             }
             Preprocessor pp = new Preprocessor();
-            normValidTab = pp.ExtractReference(__ValidTable, normvalids);
+            normValidTab = pp.ExtractReference(__ValidTable, selectedIndex);
             //normailize validations
             pp.Normailize(ref normValidTab, ranges);
             return normValidTab;
@@ -366,20 +366,20 @@ namespace PRINORIA.SupervisedClassifier
         {
             int imageNum = normtable.Rows.Count;
             int attriNum = normtable.Columns.Count;
-            // The matrix is attribute-major, me[attribute, sample]. For example, 3 rows with 4
+            // The matrix is attribute-major, matrix[attribute, sample]. For example, 3 rows with 4
             // columns gives a [4,3] matrix.
-            double[,] me = new double[attriNum, imageNum];
+            double[,] matrix = new double[attriNum, imageNum];
 
             for (int i = 0; i < imageNum; i++)
             {
                 for (int j = 0; j < attriNum; j++)
                 {
                     // Every cell must convert to double. A DBNull or non-numeric cell throws here.
-                    me[j, i] = Convert.ToDouble(normtable.Rows[i][j]);
+                    matrix[j, i] = Convert.ToDouble(normtable.Rows[i][j]);
                 }
             }
 
-            return me;
+            return matrix;
         }
 
         private void btnRandomExecute_Click(object sender, EventArgs e)
