@@ -89,7 +89,7 @@ namespace PRINORIA.SupervisedClassifier
             // A null hook leaves hk unchanged.
             if (hook != null)
             {
-                hk = (IApplication)hook;
+                hk = hook;
             }
         }
 
