@@ -178,7 +178,7 @@ namespace PRINORIA.SupervisedClassifier
             // last. The class column is duplicated if it is checked and absent if the combo text
             // matches no caption.
             IList<int> selecteIndex = new List<int>();
-            int index = 0;int i=0;
+            int index = 0;
             while (index < lViewAttributes.Items.Count)
             {
                  if (lViewAttributes.Items[index].Checked==true)
@@ -200,7 +200,7 @@ namespace PRINORIA.SupervisedClassifier
 
 
             Preprocessor pp = new Preprocessor();
-            DataTable temp = pp.ExtractReference(__reference,selecteIndex);
+            DataTable extracted = pp.ExtractReference(__reference,selecteIndex);
             
             #region save
             SaveFileDialog sdialog = new SaveFileDialog();
@@ -214,7 +214,7 @@ namespace PRINORIA.SupervisedClassifier
                 {
                     TXTIO txt = new TXTIO();
                     txt.SavePath = filename;
-                    txt.Data = temp;
+                    txt.Data = extracted;
                     txt.deliminator = "   ".ToCharArray();
                     txt.save();
                 }
@@ -222,7 +222,7 @@ namespace PRINORIA.SupervisedClassifier
                 {
                     CSVIO csv = new CSVIO();
                     csv.SavePath = filename;
-                    csv.Data = temp;
+                    csv.Data = extracted;
                     csv.save();
                 }
             }
@@ -288,7 +288,7 @@ namespace PRINORIA.SupervisedClassifier
                 double percent = sample.Value * 1.0 / sum * 100.0;
                 // Each slice label carries the class name and its share, since the legend is
                 // hidden.
-                var pie = panel.AddPieSlice(sample.Value, Color.FromArgb(color[0],color[1],color[2]), Color.White, 45f, 0, item + ": " + percent.ToString("F2")+"%");
+                panel.AddPieSlice(sample.Value, Color.FromArgb(color[0],color[1],color[2]), Color.White, 45f, 0, item + ": " + percent.ToString("F2")+"%");
             }
            
             //add the total number of samples
@@ -306,14 +306,14 @@ namespace PRINORIA.SupervisedClassifier
 
             // Now add a drop-shadow for effect
             // First, make a copy of the original
-            TextObj text2 = new TextObj(text);
+            TextObj shadow = new TextObj(text);
             // Make it a solid black
-            text2.FontSpec.Fill = new Fill(Color.Black);
+            shadow.FontSpec.Fill = new Fill(Color.Black);
             // Shift the text to the right and down by 5 points
-            text2.Location.X += .008;
-            text2.Location.Y += .01;
+            shadow.Location.X += .008;
+            shadow.Location.Y += .01;
             // Add the shadow to the GraphPane
-            panel.GraphObjList.Add(text2);
+            panel.GraphObjList.Add(shadow);
             // Calculate the Axis Scale Ranges
             zgc.AxisChange();
             this.Invalidate();
@@ -355,17 +355,17 @@ namespace PRINORIA.SupervisedClassifier
             }
             else
             {
-                int temp=0;
+                int column=0;
                 // If no caption matches the combo text, classfield stays 0 and the first column is
                 // used as the class.
-                while (temp < __reference.Columns.Count)
+                while (column < __reference.Columns.Count)
                 {
-                    if (__reference.Columns[temp].Caption == cboxClass.Text)
+                    if (__reference.Columns[column].Caption == cboxClass.Text)
                     {
-                        classfield = temp;
+                        classfield = column;
                         break;
                     }
-                    temp++;
+                    column++;
                 }
                 CreateScatterPlotDifferentSigns(gf.Graphics,__reference,xfield,yfield,classfield);
                 gf.Show();
@@ -530,12 +530,11 @@ namespace PRINORIA.SupervisedClassifier
 
             tsspbar.Minimum = 1; tsspbar.Maximum = 100;
 
-            Preprocessor pp = new Preprocessor();
             // TablePreprocessing also refreshes __Range, so it must run before RangesofAttributes
             // is assigned below.
-            DataTable temp = TablePreprocessing();
+            DataTable trainingTable = TablePreprocessing();
 
-             AINet.AINet ain = new AINet.AINet(temp, __AINparam);
+             AINet.AINet ain = new AINet.AINet(trainingTable, __AINparam);
              // ToolStripProgressBar.Value outside Minimum..Maximum (1..100 here) throws
              // ArgumentOutOfRangeException, so CurrentGeneration must lie in that range when it is
              // read, before training starts.
@@ -690,23 +689,22 @@ namespace PRINORIA.SupervisedClassifier
             // dt is the preprocessed table handed to training, while the ranges below come from
             // the unprocessed extract of the same columns.
             dt = pp.preprocess(__reference, index);
-            DataTable temp = pp.ExtractReference(__reference, index);
+            DataTable extracted = pp.ExtractReference(__reference, index);
             // __Range is replaced on every call, and the validation and classification forms
             // receive whatever the latest run left here.
-            __Range = pp.FindScale(temp);
+            __Range = pp.FindScale(extracted);
             return dt;
         }
 
         private void oPTINCToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Preprocessor pp = new Preprocessor();
-            DataTable temp = TablePreprocessing();
+            DataTable trainingTable = TablePreprocessing();
 
-            AINet.AINet ain = new AINet.AINet(temp, __AINparam);
+            AINet.AINet ain = new AINet.AINet(trainingTable, __AINparam);
             //train model
             ain.NonSplit();
-            double maxIteration, minIteration;
-            ain.OPTINCprocess(out maxIteration, out minIteration);
+            double ratioED, ratioSA;
+            ain.OPTINCprocess(out ratioED, out ratioSA);
             AINmodel = ain.AINmodel;
             // As in AINetProcess, the ranges come from the TablePreprocessing call above.
             AINmodel.RangesofAttributes = __Range;
@@ -762,23 +760,23 @@ namespace PRINORIA.SupervisedClassifier
             try
             {
                 Preprocessor pp = new Preprocessor();
-                DataTable temp = pp.ExtractReference(__reference, index);
-                double[,] range = pp.FindScale(temp);
+                DataTable extracted = pp.ExtractReference(__reference, index);
+                double[,] range = pp.FindScale(extracted);
                 // The libsvm input file is written to the startup folder and read straight back.
                 // Both SVM training handlers share and overwrite this file, so that folder must be
                 // writable.
-                pp.SVMpreprocess(this.__reference, index, Application.StartupPath.ToString() + "\\libsvm.txt");
-                SVM.Problem trainingset = SVM.Problem.Read(Application.StartupPath.ToString() + "\\libsvm.txt");
+                pp.SVMpreprocess(this.__reference, index, Application.StartupPath + "\\libsvm.txt");
+                SVM.Problem trainingset = SVM.Problem.Read(Application.StartupPath + "\\libsvm.txt");
                 
                 var para = new SVM.Parameter();
-                double param1;
-                double param2;
+                double bestC;
+                double bestGamma;
                 // The search starts from a fresh Parameter, so kernel settings held in __SVMparam
                 // are not used. The C and Gamma it returns replace __SVMparam wholesale below.
                 // Grid also receives the path of params.txt in the startup folder.
-                SVM.ParameterSelection.Grid(trainingset, para, Application.StartupPath.ToString() + "\\params.txt", out param1, out param2);
-                para.C = param1;
-                para.Gamma = param2;
+                SVM.ParameterSelection.Grid(trainingset, para, Application.StartupPath + "\\params.txt", out bestC, out bestGamma);
+                para.C = bestC;
+                para.Gamma = bestGamma;
                 this.__SVMparam = para;
 
                 this.SVMmodel = SVM.Training.Train(trainingset, para);
@@ -791,12 +789,12 @@ namespace PRINORIA.SupervisedClassifier
             {
                 // __Range takes the new ranges only with the new model, so on a failure both keep
                 // their previous values.
-                PRINORIA.PluginEngine.AppLog.log.Error("Failed to train the SVM model. Because " + ex.Message.ToString());
+                PRINORIA.PluginEngine.AppLog.log.Error("Failed to train the SVM model. Because " + ex.Message);
                 MessageBox.Show("Failed to train the SVM model", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void sVMTrainToolStripMenuItem_Click(object sender, EventArgs e)
         {
             //Range the data within the interval[0,1]
             IList<int> index = new List<int>();
@@ -825,12 +823,12 @@ namespace PRINORIA.SupervisedClassifier
             {
                 //preprocess the data
                 DataIO.Preprocessor pp = new Preprocessor();
-                DataTable temp = pp.ExtractReference(__reference,index);
-                double[,] range = pp.FindScale(temp);
+                DataTable extracted = pp.ExtractReference(__reference,index);
+                double[,] range = pp.FindScale(extracted);
                 //create the input file
-                pp.SVMpreprocess(this.__reference, index, Application.StartupPath.ToString() + "\\libsvm.txt");
+                pp.SVMpreprocess(this.__reference, index, Application.StartupPath + "\\libsvm.txt");
                 //compute the svm model using the input file
-                SVM.Problem trainingset = SVM.Problem.Read(Application.StartupPath.ToString() + "\\libsvm.txt");
+                SVM.Problem trainingset = SVM.Problem.Read(Application.StartupPath + "\\libsvm.txt");
 
                 // Trains with whatever __SVMparam holds: the field default, the setup form's
                 // value, a loaded file or the last grid search.
@@ -843,7 +841,7 @@ namespace PRINORIA.SupervisedClassifier
             catch (Exception ex)
             {
                 // As in the optimizing path, the model and __Range keep their previous values.
-                PRINORIA.PluginEngine.AppLog.log.Error("Failed to train the SVM model. Because "+ex.Message.ToString());
+                PRINORIA.PluginEngine.AppLog.log.Error("Failed to train the SVM model. Because "+ex.Message);
                 MessageBox.Show("Failed to train the SVM model", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -899,7 +897,7 @@ namespace PRINORIA.SupervisedClassifier
             else return;
         }
 
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void loadParameterToolStripMenuItem_Click(object sender, EventArgs e)
         {
             var op = new OpenFileDialog();
             op.Filter = "xml files|*.xml";
@@ -921,7 +919,7 @@ namespace PRINORIA.SupervisedClassifier
             {
                 try
                 {
-                    // Element names here must match the XPath queries in toolStripMenuItem3_Click.
+                    // Element names here must match the XPath queries in loadParameterToolStripMenuItem1_Click.
                     // Numbers are written and later parsed with the current culture, so a file
                     // saved with one decimal separator loads only where the same separator is in
                     // use.
@@ -958,7 +956,7 @@ namespace PRINORIA.SupervisedClassifier
             else return;
         }
 
-        private void toolStripMenuItem3_Click(object sender, EventArgs e)
+        private void loadParameterToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             var op = new OpenFileDialog();
             op.Filter = "xml files|*.xml";
@@ -1030,7 +1028,7 @@ namespace PRINORIA.SupervisedClassifier
             return iterator.Current.Value;
         }
 
-        private void toolStripMenuItem4_Click(object sender, EventArgs e)
+        private void bATCHToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The batch form gets the AINet parameter object as it stands when the form opens.
             var batchfrm = new BatchFrm(this.__AINparam);
