@@ -920,10 +920,9 @@ namespace PRINORIA.DataIO
         /// <returns></returns>
         public bool GetAllBandsDatabyScale(double ScaleX, double ScaleY, out double[,] outputData)
         {
-            // Named Rows and Columns, but these are the raster width and height used as the full
-            // source window.
-            int Rows = ds.RasterXSize;
-            int Columns = ds.RasterYSize;
+            // The raster width and height, used as the full source window.
+            int xSize = ds.RasterXSize;
+            int ySize = ds.RasterYSize;
             // Output size is the raster size times the scale, rounded. For example, 1000 columns
             // at a scale of 0.25 gives 250; GDAL resamples the full extent into this buffer.
             int width = Convert.ToInt32(Math.Round(ds.RasterXSize * ScaleX));
@@ -937,7 +936,7 @@ namespace PRINORIA.DataIO
             for (int i = 0; i < bandnumber; i++)
             {
                 Band b = ds.GetRasterBand(i + 1);
-                CPLErr err = b.ReadRaster(0, 0, Rows, Columns, outputDatabyband, width, height, 0, 0);
+                CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, width, height, 0, 0);
                 if (err == 0)
                 {
                     for (int j = 0; j < width * height; j++)
@@ -965,8 +964,8 @@ namespace PRINORIA.DataIO
         /// <returns></returns>
         public bool GetAllBandsDatabyScale(double ScaleX, double ScaleY, out int[,] outputData)
         {
-            int Rows = ds.RasterXSize;
-            int Columns = ds.RasterYSize;
+            int xSize = ds.RasterXSize;
+            int ySize = ds.RasterYSize;
             int width = Convert.ToInt32(Math.Round(ds.RasterXSize * ScaleX));
             int height = Convert.ToInt32(Math.Round(ds.RasterYSize * ScaleY));
             int bandnumber = ds.RasterCount;
@@ -976,7 +975,7 @@ namespace PRINORIA.DataIO
             for (int i = 0; i < bandnumber; i++)
             {
                 Band b = ds.GetRasterBand(i + 1);
-                CPLErr err = b.ReadRaster(0, 0, Rows, Columns, outputDatabyband, width, height, 0, 0);
+                CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, width, height, 0, 0);
                 if (err == 0)
                 {
                     for (int j = 0; j < width * height; j++)
@@ -1004,8 +1003,8 @@ namespace PRINORIA.DataIO
         /// <returns></returns>
         public bool GetAllBandsDatabyScale(double ScaleX, double ScaleY, out byte[,] outputData)
         {
-            int Rows = ds.RasterXSize;
-            int Columns = ds.RasterYSize;
+            int xSize = ds.RasterXSize;
+            int ySize = ds.RasterYSize;
             int width = Convert.ToInt32(Math.Round(ds.RasterXSize * ScaleX));
             int height = Convert.ToInt32(Math.Round(ds.RasterYSize * ScaleY));
             int bandnumber = ds.RasterCount;
@@ -1015,7 +1014,7 @@ namespace PRINORIA.DataIO
             for (int i = 0; i < bandnumber; i++)
             {
                 Band b = ds.GetRasterBand(i + 1);
-                CPLErr err = b.ReadRaster(0, 0, Rows, Columns, outputDatabyband, width, height, 0, 0);
+                CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, width, height, 0, 0);
                 if (err == 0)
                 {
                     for (int j = 0; j < width * height; j++)
