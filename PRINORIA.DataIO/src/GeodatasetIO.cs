@@ -711,19 +711,19 @@ namespace PRINORIA.DataIO
             string extension = Path.GetExtension(fileName);
             if (extension == ".img") GDAL_Driver = Gdal.GetDriverByName("HFA");
             if (GDAL_Driver == null) throw new Exception("The file type is not supported!");
-            // Dimension 0 of Data is the column (x) index, as ReshapeMatrix produces, so "rows"
-            // here is actually the raster width.
-            int rows = Data.GetUpperBound(0) + 1;
-            int columns = Data.GetUpperBound(1) + 1;
-            double[] Data2 = this.InvReshapeMatrix<double>(Data, rows, columns);
+            // Dimension 0 of Data is the column (x) index, as ReshapeMatrix produces, so it gives
+            // the raster width.
+            int width = Data.GetUpperBound(0) + 1;
+            int height = Data.GetUpperBound(1) + 1;
+            double[] Data2 = this.InvReshapeMatrix<double>(Data, width, height);
             Dataset newinm = null;
             try
             {
                 // Always creates a single Float32 band, whichever overload is called.
-                newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
+                newinm = GDAL_Driver.Create(fileName, width, height, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
-                newinm.WriteRaster(0, 0, rows, columns, Data2, rows, columns, 1, 0, 0, 0);
+                newinm.WriteRaster(0, 0, width, height, Data2, width, height, 1, 0, 0, 0);
                 // Disposing closes the dataset, which flushes the written pixels to disk.
                 newinm.Dispose();
                 return true;
@@ -748,18 +748,18 @@ namespace PRINORIA.DataIO
             string extension = Path.GetExtension(fileName);
             if (extension == ".img") GDAL_Driver = Gdal.GetDriverByName("HFA");
             if (GDAL_Driver == null) throw new Exception("The file type is not supported!");
-            int rows = Data.GetUpperBound(0) + 1;
-            int columns = Data.GetUpperBound(1) + 1;
-            byte[] Data2 = this.InvReshapeMatrix<byte>(Data, rows, columns);
+            int width = Data.GetUpperBound(0) + 1;
+            int height = Data.GetUpperBound(1) + 1;
+            byte[] Data2 = this.InvReshapeMatrix<byte>(Data, width, height);
             Dataset newinm = null;
             try
             {
                 // The byte data is stored in a Float32 band; GDAL converts the values when
                 // writing.
-                newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
+                newinm = GDAL_Driver.Create(fileName, width, height, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
-                newinm.WriteRaster(0, 0, rows, columns, Data2, rows, columns, 1, 0, 0, 0);
+                newinm.WriteRaster(0, 0, width, height, Data2, width, height, 1, 0, 0, 0);
                 newinm.Dispose();
                 return true;
             }
@@ -783,18 +783,18 @@ namespace PRINORIA.DataIO
             string extension = Path.GetExtension(fileName);
             if (extension == ".img") GDAL_Driver = Gdal.GetDriverByName("HFA");
             if (GDAL_Driver == null) throw new Exception("The file type is not supported!");
-            int rows = Data.GetUpperBound(0) + 1;
-            int columns = Data.GetUpperBound(1) + 1;
-            int[] Data2 = this.InvReshapeMatrix<int>(Data, rows, columns);
+            int width = Data.GetUpperBound(0) + 1;
+            int height = Data.GetUpperBound(1) + 1;
+            int[] Data2 = this.InvReshapeMatrix<int>(Data, width, height);
             Dataset newinm = null;
             try
             {
                 // Int values are converted to Float32 on write, so integers above 2^24 in
                 // magnitude can lose precision.
-                newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
+                newinm = GDAL_Driver.Create(fileName, width, height, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
-                newinm.WriteRaster(0, 0, rows, columns, Data2, rows, columns, 1, 0, 0, 0);
+                newinm.WriteRaster(0, 0, width, height, Data2, width, height, 1, 0, 0, 0);
                 newinm.Dispose();
                 return true;
             }
