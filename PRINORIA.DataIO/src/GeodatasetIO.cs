@@ -715,7 +715,7 @@ namespace PRINORIA.DataIO
             // the raster width.
             int width = Data.GetUpperBound(0) + 1;
             int height = Data.GetUpperBound(1) + 1;
-            double[] Data2 = this.InvReshapeMatrix<double>(Data, width, height);
+            double[] flatData = this.InvReshapeMatrix<double>(Data, width, height);
             Dataset newinm = null;
             try
             {
@@ -723,7 +723,7 @@ namespace PRINORIA.DataIO
                 newinm = GDAL_Driver.Create(fileName, width, height, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
-                newinm.WriteRaster(0, 0, width, height, Data2, width, height, 1, 0, 0, 0);
+                newinm.WriteRaster(0, 0, width, height, flatData, width, height, 1, 0, 0, 0);
                 // Disposing closes the dataset, which flushes the written pixels to disk.
                 newinm.Dispose();
                 return true;
@@ -750,7 +750,7 @@ namespace PRINORIA.DataIO
             if (GDAL_Driver == null) throw new Exception("The file type is not supported!");
             int width = Data.GetUpperBound(0) + 1;
             int height = Data.GetUpperBound(1) + 1;
-            byte[] Data2 = this.InvReshapeMatrix<byte>(Data, width, height);
+            byte[] flatData = this.InvReshapeMatrix<byte>(Data, width, height);
             Dataset newinm = null;
             try
             {
@@ -759,7 +759,7 @@ namespace PRINORIA.DataIO
                 newinm = GDAL_Driver.Create(fileName, width, height, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
-                newinm.WriteRaster(0, 0, width, height, Data2, width, height, 1, 0, 0, 0);
+                newinm.WriteRaster(0, 0, width, height, flatData, width, height, 1, 0, 0, 0);
                 newinm.Dispose();
                 return true;
             }
@@ -785,7 +785,7 @@ namespace PRINORIA.DataIO
             if (GDAL_Driver == null) throw new Exception("The file type is not supported!");
             int width = Data.GetUpperBound(0) + 1;
             int height = Data.GetUpperBound(1) + 1;
-            int[] Data2 = this.InvReshapeMatrix<int>(Data, width, height);
+            int[] flatData = this.InvReshapeMatrix<int>(Data, width, height);
             Dataset newinm = null;
             try
             {
@@ -794,7 +794,7 @@ namespace PRINORIA.DataIO
                 newinm = GDAL_Driver.Create(fileName, width, height, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
-                newinm.WriteRaster(0, 0, width, height, Data2, width, height, 1, 0, 0, 0);
+                newinm.WriteRaster(0, 0, width, height, flatData, width, height, 1, 0, 0, 0);
                 newinm.Dispose();
                 return true;
             }
