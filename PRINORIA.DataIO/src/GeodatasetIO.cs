@@ -1136,31 +1136,31 @@ namespace PRINORIA.DataIO
         {
             int rows = imageData.GetUpperBound(0)+1;
             int cols = imageData.GetUpperBound(1)+1;
-            int counter = 0;
+            int validCount = 0;
             for (int i = 0; i < cols; i++)
             {
                 // Only band 0 decides validity: a column is kept or dropped for all bands by its
                 // first-band value.
                 if (Math.Abs(Convert.ToDouble(imageData[0,i])) < Math.Abs(__NoData))
-                    counter++;
+                    validCount++;
             }
-            if (counter == cols)
+            if (validCount == cols)
                 return imageData;
             else
             {
                 // Output keeps every band row; the column count equals the number of valid cells
                 // in band 0.
-                T[,] dataout = new T[rows,counter];
-                int outrow = 0;
+                T[,] dataout = new T[rows,validCount];
+                int outColumn = 0;
                 for (int i = 0; i < cols; i++)
                 {
                     if (Math.Abs(Convert.ToDouble(imageData[0,i])) < Math.Abs(__NoData))
                     { 
                         for (int j = 0; j < rows; j++)
                         {
-                            dataout[j, outrow] = imageData[j, i];
+                            dataout[j, outColumn] = imageData[j, i];
                         }
-                        outrow++;
+                        outColumn++;
                     }
                 }
                 return dataout;
