@@ -303,7 +303,7 @@ namespace PRINORIA.DataIO
             CPLErr err = b.ReadRaster(0, 0, xSize, ySize, bandData, xSize, ySize, 0,0);
             // Any read failure is reported as an invalid band number, even when the cause is
             // different.
-            if (err == 0)
+            if (err == CPLErr.CE_None)
             {
                 // Result is indexed [column, row], so outputData[x, y] is the pixel at column x,
                 // row y.
@@ -333,7 +333,7 @@ namespace PRINORIA.DataIO
             // GDAL converts to byte on read, so values outside 0..255 in wider bands are clamped
             // rather than wrapped.
             CPLErr err = b.ReadRaster(0, 0, xSize, ySize, bandData, xSize, ySize, 0, 0);
-            if (err == 0)
+            if (err == CPLErr.CE_None)
             {
                 outputData = this.ReshapeMatrix<byte>(bandData, xSize, ySize);
             }
@@ -359,7 +359,7 @@ namespace PRINORIA.DataIO
             int ySize = ds.RasterYSize;
             int[] bandData = new int[xSize * ySize];
             CPLErr err = b.ReadRaster(0, 0, xSize, ySize, bandData, xSize, ySize, 0, 0);
-            if (err == 0)
+            if (err == CPLErr.CE_None)
             {
                 outputData = this.ReshapeMatrix<int>(bandData, xSize, ySize);
             }
@@ -396,7 +396,7 @@ namespace PRINORIA.DataIO
                 double max; int has;
                 b.GetMaximum(out max, out has);
                 CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, xSize, ySize, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < xSize * ySize; j++)
                     {
@@ -428,7 +428,7 @@ namespace PRINORIA.DataIO
             {
                 Band b = ds.GetRasterBand(i+1);
                 CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, xSize, ySize, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < xSize * ySize; j++)
                     {
@@ -460,7 +460,7 @@ namespace PRINORIA.DataIO
             {
                 Band b = ds.GetRasterBand(i + 1);
                 CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, xSize, ySize, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < xSize * ySize; j++)
                     {
@@ -504,7 +504,7 @@ namespace PRINORIA.DataIO
                 double max; int has;
                 b.GetMaximum(out max, out has);
                 CPLErr err = b.ReadRaster(leftX, leftY, width, height, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width*height; j++)
                     {
@@ -581,7 +581,7 @@ namespace PRINORIA.DataIO
             {
                 Band b = ds.GetRasterBand(i + 1);
                 CPLErr err = b.ReadRaster(leftX, leftY, width, height, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width * height; j++)
                     {
@@ -621,7 +621,7 @@ namespace PRINORIA.DataIO
             {
                 Band b = ds.GetRasterBand(i + 1);
                 CPLErr err = b.ReadRaster(leftX, leftY, width, height, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width * height; j++)
                     {
@@ -937,7 +937,7 @@ namespace PRINORIA.DataIO
             {
                 Band b = ds.GetRasterBand(i + 1);
                 CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width * height; j++)
                     {
@@ -976,7 +976,7 @@ namespace PRINORIA.DataIO
             {
                 Band b = ds.GetRasterBand(i + 1);
                 CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width * height; j++)
                     {
@@ -1015,7 +1015,7 @@ namespace PRINORIA.DataIO
             {
                 Band b = ds.GetRasterBand(i + 1);
                 CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width * height; j++)
                     {
