@@ -151,8 +151,7 @@ namespace PRINORIA.DataIO
         public DataType GetBandValueType(int band)
         {
             Band b = ds.GetRasterBand(band);
-            DataType dt = b.DataType;
-            return dt;
+            return b.DataType;
         }
 
         /// <summary>
@@ -1114,7 +1113,7 @@ namespace PRINORIA.DataIO
                         }
                     }
                     else
-                        normalizedData[i, j] = Convert.ToDouble(number);
+                        normalizedData[i, j] = number;
                 }
             }
             return normalizedData;
