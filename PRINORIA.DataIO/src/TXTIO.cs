@@ -21,7 +21,7 @@ namespace PRINORIA.DataIO
         /// Defaults to false with the parameterless and delimiter-only constructors, so the first
         /// line is then read as data.
         /// </summary>
-        private bool __headlineExit;
+        private bool __headlineExists;
         /// <summary>
         /// Instatiate a txt reader class.
         /// </summary>
@@ -50,7 +50,7 @@ namespace PRINORIA.DataIO
         public TXTIO(string txtFilePath):base(txtFilePath)
         {
             __deliminator = new char[]{ ',' };
-            __headlineExit = true;
+            __headlineExists = true;
         }
         /// <summary>
         /// Instatiate a txt reader class.
@@ -64,7 +64,7 @@ namespace PRINORIA.DataIO
         public TXTIO(string txtFilePath, char[] deliminator):base(txtFilePath)
         {
             __deliminator = deliminator;
-            __headlineExit = true;
+            __headlineExists = true;
         }
         /// <summary>
         /// Instatiate a txt reader class.
@@ -81,7 +81,7 @@ namespace PRINORIA.DataIO
         public TXTIO(string txtFilePath,char[] deliminator,bool headline):base(txtFilePath)
         {
             __deliminator = deliminator;
-            __headlineExit = headline;
+            __headlineExists = headline;
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace PRINORIA.DataIO
             StreamReader mytxtdata = new StreamReader(this.DataPath);
             string data;
             string[] tempstring;
-            if (__headlineExit)
+            if (__headlineExists)
             {
                 // An empty file makes ReadLine return null, and Split then throws.
                 data = mytxtdata.ReadLine();
