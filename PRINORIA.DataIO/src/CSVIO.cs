@@ -99,7 +99,7 @@ namespace PRINORIA.DataIO
             string data = "";
             for (int j = 0; j < Data.Columns.Count; ++j)
             {
-                data += Data.Columns[j].ColumnName.ToString();
+                data += Data.Columns[j].ColumnName;
                 if (j < Data.Columns.Count - 1)
                     data += ",";
             }

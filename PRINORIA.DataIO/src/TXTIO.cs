@@ -187,7 +187,7 @@ namespace PRINORIA.DataIO
             string strline = "";
             for (int i = 0; i < this.Data.Columns.Count; i++)
             {
-                strline = strline + this.Data.Columns[i].ColumnName.ToString();
+                strline = strline + this.Data.Columns[i].ColumnName;
                 if (i < Data.Columns.Count - 1) strline = strline + separator; 
             }
             mystreamwriter.WriteLine(strline);
