@@ -205,7 +205,7 @@ namespace PRINORIA.DataIO
                     openFile.Filter = "Office Excel comma delimited file|*.csv";
                     break;
                 case ".dbf":
-                    openFile.Filter = "database IV files|*.dbf";
+                    openFile.Filter = "dBASE IV files|*.dbf";
                     break;
                 case ".shp":
                     openFile.Filter = "ESRI Shapefiles|*.shp";
