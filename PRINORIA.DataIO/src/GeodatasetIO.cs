@@ -151,8 +151,7 @@ namespace PRINORIA.DataIO
         public DataType GetBandValueType(int band)
         {
             Band b = ds.GetRasterBand(band);
-            DataType dt = b.DataType;
-            return dt;
+            return b.DataType;
         }
 
         /// <summary>
@@ -303,7 +302,7 @@ namespace PRINORIA.DataIO
             CPLErr err = b.ReadRaster(0, 0, xSize, ySize, bandData, xSize, ySize, 0,0);
             // Any read failure is reported as an invalid band number, even when the cause is
             // different.
-            if (err == 0)
+            if (err == CPLErr.CE_None)
             {
                 // Result is indexed [column, row], so outputData[x, y] is the pixel at column x,
                 // row y.
@@ -333,7 +332,7 @@ namespace PRINORIA.DataIO
             // GDAL converts to byte on read, so values outside 0..255 in wider bands are clamped
             // rather than wrapped.
             CPLErr err = b.ReadRaster(0, 0, xSize, ySize, bandData, xSize, ySize, 0, 0);
-            if (err == 0)
+            if (err == CPLErr.CE_None)
             {
                 outputData = this.ReshapeMatrix<byte>(bandData, xSize, ySize);
             }
@@ -359,7 +358,7 @@ namespace PRINORIA.DataIO
             int ySize = ds.RasterYSize;
             int[] bandData = new int[xSize * ySize];
             CPLErr err = b.ReadRaster(0, 0, xSize, ySize, bandData, xSize, ySize, 0, 0);
-            if (err == 0)
+            if (err == CPLErr.CE_None)
             {
                 outputData = this.ReshapeMatrix<int>(bandData, xSize, ySize);
             }
@@ -396,7 +395,7 @@ namespace PRINORIA.DataIO
                 double max; int has;
                 b.GetMaximum(out max, out has);
                 CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, xSize, ySize, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < xSize * ySize; j++)
                     {
@@ -428,7 +427,7 @@ namespace PRINORIA.DataIO
             {
                 Band b = ds.GetRasterBand(i+1);
                 CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, xSize, ySize, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < xSize * ySize; j++)
                     {
@@ -460,7 +459,7 @@ namespace PRINORIA.DataIO
             {
                 Band b = ds.GetRasterBand(i + 1);
                 CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, xSize, ySize, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < xSize * ySize; j++)
                     {
@@ -504,7 +503,7 @@ namespace PRINORIA.DataIO
                 double max; int has;
                 b.GetMaximum(out max, out has);
                 CPLErr err = b.ReadRaster(leftX, leftY, width, height, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width*height; j++)
                     {
@@ -581,7 +580,7 @@ namespace PRINORIA.DataIO
             {
                 Band b = ds.GetRasterBand(i + 1);
                 CPLErr err = b.ReadRaster(leftX, leftY, width, height, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width * height; j++)
                     {
@@ -621,7 +620,7 @@ namespace PRINORIA.DataIO
             {
                 Band b = ds.GetRasterBand(i + 1);
                 CPLErr err = b.ReadRaster(leftX, leftY, width, height, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width * height; j++)
                     {
@@ -711,19 +710,19 @@ namespace PRINORIA.DataIO
             string extension = Path.GetExtension(fileName);
             if (extension == ".img") GDAL_Driver = Gdal.GetDriverByName("HFA");
             if (GDAL_Driver == null) throw new Exception("The file type is not supported!");
-            // Dimension 0 of Data is the column (x) index, as ReshapeMatrix produces, so "rows"
-            // here is actually the raster width.
-            int rows = Data.GetUpperBound(0) + 1;
-            int columns = Data.GetUpperBound(1) + 1;
-            double[] Data2 = this.InvReshapeMatrix<double>(Data, rows, columns);
+            // Dimension 0 of Data is the column (x) index, as ReshapeMatrix produces, so it gives
+            // the raster width.
+            int width = Data.GetUpperBound(0) + 1;
+            int height = Data.GetUpperBound(1) + 1;
+            double[] flatData = this.InvReshapeMatrix<double>(Data, width, height);
             Dataset newinm = null;
             try
             {
                 // Always creates a single Float32 band, whichever overload is called.
-                newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
+                newinm = GDAL_Driver.Create(fileName, width, height, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
-                newinm.WriteRaster(0, 0, rows, columns, Data2, rows, columns, 1, 0, 0, 0);
+                newinm.WriteRaster(0, 0, width, height, flatData, width, height, 1, 0, 0, 0);
                 // Disposing closes the dataset, which flushes the written pixels to disk.
                 newinm.Dispose();
                 return true;
@@ -748,18 +747,18 @@ namespace PRINORIA.DataIO
             string extension = Path.GetExtension(fileName);
             if (extension == ".img") GDAL_Driver = Gdal.GetDriverByName("HFA");
             if (GDAL_Driver == null) throw new Exception("The file type is not supported!");
-            int rows = Data.GetUpperBound(0) + 1;
-            int columns = Data.GetUpperBound(1) + 1;
-            byte[] Data2 = this.InvReshapeMatrix<byte>(Data, rows, columns);
+            int width = Data.GetUpperBound(0) + 1;
+            int height = Data.GetUpperBound(1) + 1;
+            byte[] flatData = this.InvReshapeMatrix<byte>(Data, width, height);
             Dataset newinm = null;
             try
             {
                 // The byte data is stored in a Float32 band; GDAL converts the values when
                 // writing.
-                newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
+                newinm = GDAL_Driver.Create(fileName, width, height, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
-                newinm.WriteRaster(0, 0, rows, columns, Data2, rows, columns, 1, 0, 0, 0);
+                newinm.WriteRaster(0, 0, width, height, flatData, width, height, 1, 0, 0, 0);
                 newinm.Dispose();
                 return true;
             }
@@ -783,18 +782,18 @@ namespace PRINORIA.DataIO
             string extension = Path.GetExtension(fileName);
             if (extension == ".img") GDAL_Driver = Gdal.GetDriverByName("HFA");
             if (GDAL_Driver == null) throw new Exception("The file type is not supported!");
-            int rows = Data.GetUpperBound(0) + 1;
-            int columns = Data.GetUpperBound(1) + 1;
-            int[] Data2 = this.InvReshapeMatrix<int>(Data, rows, columns);
+            int width = Data.GetUpperBound(0) + 1;
+            int height = Data.GetUpperBound(1) + 1;
+            int[] flatData = this.InvReshapeMatrix<int>(Data, width, height);
             Dataset newinm = null;
             try
             {
                 // Int values are converted to Float32 on write, so integers above 2^24 in
                 // magnitude can lose precision.
-                newinm = GDAL_Driver.Create(fileName, rows, columns, 1, DataType.GDT_Float32, null);
+                newinm = GDAL_Driver.Create(fileName, width, height, 1, DataType.GDT_Float32, null);
                 newinm.SetProjection(Projection);
                 newinm.SetGeoTransform(geotrans);
-                newinm.WriteRaster(0, 0, rows, columns, Data2, rows, columns, 1, 0, 0, 0);
+                newinm.WriteRaster(0, 0, width, height, flatData, width, height, 1, 0, 0, 0);
                 newinm.Dispose();
                 return true;
             }
@@ -920,10 +919,9 @@ namespace PRINORIA.DataIO
         /// <returns></returns>
         public bool GetAllBandsDatabyScale(double ScaleX, double ScaleY, out double[,] outputData)
         {
-            // Named Rows and Columns, but these are the raster width and height used as the full
-            // source window.
-            int Rows = ds.RasterXSize;
-            int Columns = ds.RasterYSize;
+            // The raster width and height, used as the full source window.
+            int xSize = ds.RasterXSize;
+            int ySize = ds.RasterYSize;
             // Output size is the raster size times the scale, rounded. For example, 1000 columns
             // at a scale of 0.25 gives 250; GDAL resamples the full extent into this buffer.
             int width = Convert.ToInt32(Math.Round(ds.RasterXSize * ScaleX));
@@ -937,8 +935,8 @@ namespace PRINORIA.DataIO
             for (int i = 0; i < bandnumber; i++)
             {
                 Band b = ds.GetRasterBand(i + 1);
-                CPLErr err = b.ReadRaster(0, 0, Rows, Columns, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, width, height, 0, 0);
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width * height; j++)
                     {
@@ -965,8 +963,8 @@ namespace PRINORIA.DataIO
         /// <returns></returns>
         public bool GetAllBandsDatabyScale(double ScaleX, double ScaleY, out int[,] outputData)
         {
-            int Rows = ds.RasterXSize;
-            int Columns = ds.RasterYSize;
+            int xSize = ds.RasterXSize;
+            int ySize = ds.RasterYSize;
             int width = Convert.ToInt32(Math.Round(ds.RasterXSize * ScaleX));
             int height = Convert.ToInt32(Math.Round(ds.RasterYSize * ScaleY));
             int bandnumber = ds.RasterCount;
@@ -976,8 +974,8 @@ namespace PRINORIA.DataIO
             for (int i = 0; i < bandnumber; i++)
             {
                 Band b = ds.GetRasterBand(i + 1);
-                CPLErr err = b.ReadRaster(0, 0, Rows, Columns, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, width, height, 0, 0);
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width * height; j++)
                     {
@@ -1004,8 +1002,8 @@ namespace PRINORIA.DataIO
         /// <returns></returns>
         public bool GetAllBandsDatabyScale(double ScaleX, double ScaleY, out byte[,] outputData)
         {
-            int Rows = ds.RasterXSize;
-            int Columns = ds.RasterYSize;
+            int xSize = ds.RasterXSize;
+            int ySize = ds.RasterYSize;
             int width = Convert.ToInt32(Math.Round(ds.RasterXSize * ScaleX));
             int height = Convert.ToInt32(Math.Round(ds.RasterYSize * ScaleY));
             int bandnumber = ds.RasterCount;
@@ -1015,8 +1013,8 @@ namespace PRINORIA.DataIO
             for (int i = 0; i < bandnumber; i++)
             {
                 Band b = ds.GetRasterBand(i + 1);
-                CPLErr err = b.ReadRaster(0, 0, Rows, Columns, outputDatabyband, width, height, 0, 0);
-                if (err == 0)
+                CPLErr err = b.ReadRaster(0, 0, xSize, ySize, outputDatabyband, width, height, 0, 0);
+                if (err == CPLErr.CE_None)
                 {
                     for (int j = 0; j < width * height; j++)
                     {
@@ -1115,7 +1113,7 @@ namespace PRINORIA.DataIO
                         }
                     }
                     else
-                        normalizedData[i, j] = Convert.ToDouble(number);
+                        normalizedData[i, j] = number;
                 }
             }
             return normalizedData;
@@ -1137,31 +1135,31 @@ namespace PRINORIA.DataIO
         {
             int rows = imageData.GetUpperBound(0)+1;
             int cols = imageData.GetUpperBound(1)+1;
-            int counter = 0;
+            int validCount = 0;
             for (int i = 0; i < cols; i++)
             {
                 // Only band 0 decides validity: a column is kept or dropped for all bands by its
                 // first-band value.
                 if (Math.Abs(Convert.ToDouble(imageData[0,i])) < Math.Abs(__NoData))
-                    counter++;
+                    validCount++;
             }
-            if (counter == cols)
+            if (validCount == cols)
                 return imageData;
             else
             {
                 // Output keeps every band row; the column count equals the number of valid cells
                 // in band 0.
-                T[,] dataout = new T[rows,counter];
-                int outrow = 0;
+                T[,] dataout = new T[rows,validCount];
+                int outColumn = 0;
                 for (int i = 0; i < cols; i++)
                 {
                     if (Math.Abs(Convert.ToDouble(imageData[0,i])) < Math.Abs(__NoData))
                     { 
                         for (int j = 0; j < rows; j++)
                         {
-                            dataout[j, outrow] = imageData[j, i];
+                            dataout[j, outColumn] = imageData[j, i];
                         }
-                        outrow++;
+                        outColumn++;
                     }
                 }
                 return dataout;
