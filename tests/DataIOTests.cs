@@ -8,7 +8,7 @@ using Xunit;
 
 namespace PRINORIA.Tests
 {
-    // Raster save, patch and read through TIFFIO, IMGIO and GeodatasetIO (job 22), and the
+    // Raster save, patch and read through TIFFIO, IMGIO and GeodatasetIO, and the
     // no-data rule of the view's min/max scans.
     public class DataIOTests : IDisposable
     {
