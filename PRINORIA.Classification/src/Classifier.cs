@@ -290,9 +290,9 @@ namespace PRINORIA.Classification
                 case DataType.GDT_Byte:
                     byte[,] byteMatrix = new byte[reader.BandCount, xStep * yStep];
                     reader.getAllBandsDatabyRect(xStart, yStart, xStep, yStep, out  byteMatrix);
-                    // The value -9999 passed here is the same no-data marker that the classifiers
+                    // __NoDataValue passed here is the same no-data marker that the classifiers
                     // test against.
-                    normmalizedData = reader.NormalizeImageData(ranges, byteMatrix, -9999);
+                    normmalizedData = reader.NormalizeImageData(ranges, byteMatrix, __NoDataValue);
                     break;
                 //Read Double or Float format data
                 case DataType.GDT_Float32:
@@ -302,7 +302,7 @@ namespace PRINORIA.Classification
                 case DataType.GDT_CFloat64:
                     double[,] doubleMatrix = new double[reader.BandCount, xStep * yStep];
                     reader.getAllBandsDatabyRect(xStart, yStart, xStep, yStep, out doubleMatrix);
-                    normmalizedData = reader.NormalizeImageData(ranges, doubleMatrix, -9999); break;
+                    normmalizedData = reader.NormalizeImageData(ranges, doubleMatrix, __NoDataValue); break;
                 //Read integer format data
                 case DataType.GDT_Int16:
                 case DataType.GDT_Int32:
@@ -312,7 +312,7 @@ namespace PRINORIA.Classification
                 case DataType.GDT_CInt32:
                     int[,] intMatrix = new int[reader.BandCount, xStep * yStep];
                     reader.getAllBandsDatabyRect(xStart, yStart, xStep, yStep, out intMatrix);
-                    normmalizedData = reader.NormalizeImageData(ranges, intMatrix, -9999);
+                    normmalizedData = reader.NormalizeImageData(ranges, intMatrix, __NoDataValue);
                     break;
                 //Unsupported data format
                 default:
