@@ -152,10 +152,10 @@ namespace PRINORIA.Classification
                     break;
                 }
             }
-            // The integer division already truncates, so this count covers only full tiles. The
+            // The integer division truncates, so this count covers only full tiles. The
             // partial tile at the edge is added through xBkOff.
-            int nXblocksize = Convert.ToInt32(nWidth / xStep);
-            int nYblocksize = Convert.ToInt32(nHeight / xStep);
+            int nXblocksize = nWidth / xStep;
+            int nYblocksize = nHeight / xStep;
             int outXblocksize = nWidth % xStep;
             int outYblocksize = nHeight % xStep;
             // The loops below run with inclusive bounds, so the last index is the partial edge
@@ -224,8 +224,8 @@ namespace PRINORIA.Classification
                     break;
                 }
             }
-            int nXblocksize = Convert.ToInt32(nWidth / xStep);
-            int nYblocksize = Convert.ToInt32(nHeight / xStep);
+            int nXblocksize = nWidth / xStep;
+            int nYblocksize = nHeight / xStep;
             int outXblocksize = nWidth % xStep;
             int outYblocksize = nHeight % xStep;
             int xBkOff = nXblocksize;
