@@ -89,8 +89,6 @@ namespace PRINORIA.Classification
             SVM.Node[] tempBand = new SVM.Node[nAttribute];
             byte[] classified_data = new byte[nRows];
 
-            double result;
-
             for (int pi = 0; pi < nRows; pi++)
             {
                 for (int bi = 0; bi < nAttribute; bi++)
@@ -111,10 +109,9 @@ namespace PRINORIA.Classification
                 }
                 if (dataVaildity)
                 {
-                    result = SVM.Prediction.Predict(model, tempBand);
                     // The predicted label is a double and must be an integer from 0 to 255, or
                     // Convert.ToByte throws.
-                    classified_data[pi] = Convert.ToByte(result);
+                    classified_data[pi] = Convert.ToByte(SVM.Prediction.Predict(model, tempBand));
                 }
                 else
                     classified_data[pi] = 0;
