@@ -360,19 +360,19 @@ namespace PRINORIA.Classification
                 {
                     // The subtraction operator between two ClusterCenter values yields the
                     // distance that is compared below.
-                    ClusterCenter temp = new ClusterCenter(featVector);
+                    ClusterCenter pixel = new ClusterCenter(featVector);
                     if (j == 0)
                     {
-                        distance = clusterCenters[j] - temp;
+                        distance = clusterCenters[j] - pixel;
                         // Labels are the center index plus 1, which keeps 0 free for no-data.
                         label = j + 1;
                     }
                     else
                     {
                        // The strict less-than keeps the earlier center on a tie.
-                       if( (clusterCenters[j] - temp) < distance)
+                       if( (clusterCenters[j] - pixel) < distance)
                        {
-                           distance = clusterCenters[j] - temp;
+                           distance = clusterCenters[j] - pixel;
                            label = j + 1;
                        }
                     }
