@@ -123,7 +123,7 @@ namespace RSIMGControl.control
                 Graphics gfx = bufGraphics.Graphics;
 
                 gfx.Clear(this.BackColor);
-                gfx.DrawImage((Image)__BitMap, __DrawRect);
+                gfx.DrawImage(__BitMap, __DrawRect);
                 
                 // Transfer the buffer to the display screen
                 bufGraphics.Render(g);
@@ -340,8 +340,8 @@ namespace RSIMGControl.control
                                 double Minimum = 0;
                                 // -9999 is passed as the no-data value to both the statistics and
                                 // the stretch.
-                                Maximum = (double)GetMaxWithoutNoData(dataset, displayBands[index - 1], -9999);
-                                Minimum = (double)GetMinWithoutNoData(dataset, displayBands[index - 1], -9999);
+                                Maximum = GetMaxWithoutNoData(dataset, displayBands[index - 1], -9999);
+                                Minimum = GetMinWithoutNoData(dataset, displayBands[index - 1], -9999);
 
                                 for (int j = 0; j < h; j++)
                                 {
@@ -360,8 +360,8 @@ namespace RSIMGControl.control
                             {
                                 double Maximum = 0;
                                 double Minimum = 0;
-                                Maximum = (double)GetMaxWithoutNoData(dataset, displayBands[index - 1], -9999);
-                                Minimum = (double)GetMinWithoutNoData(dataset, displayBands[index - 1], -9999);
+                                Maximum = GetMaxWithoutNoData(dataset, displayBands[index - 1], -9999);
+                                Minimum = GetMinWithoutNoData(dataset, displayBands[index - 1], -9999);
                                 for (int j = 0; j < h; j++)
                                 {
                                     byte* pointer = (byte*)bmpData.Scan0 + j * bmpData.Stride;
@@ -448,7 +448,7 @@ namespace RSIMGControl.control
                                 {
                                     // The band is read as bytes, as GetUniqueValues reads it, so
                                     // every value is one of uniqValues.
-                                    byte v = Convert.ToByte(data[counter]);
+                                    byte v = data[counter];
                                     int count = 0;
                                     // Linear search per pixel. The cost is pixels multiplied by
                                     // the number of distinct values.
