@@ -93,9 +93,7 @@ namespace RSIMGControl.control
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			Graphics g = e.Graphics;
-
-            PaintImage(g);		    
+            PaintImage(e.Graphics);		    
 		}
         protected override void OnSizeChanged(EventArgs e)
         {
@@ -220,8 +218,7 @@ namespace RSIMGControl.control
                 w = rect.Height;
             }
 
-            RectangleF rf = new RectangleF((float)(cx - h / 2), (float)(cy - w / 2), (float)h, (float)w);
-            return rf;
+            return new RectangleF((float)(cx - h / 2), (float)(cy - w / 2), (float)h, (float)w);
         }
         #endregion
 
@@ -389,8 +386,7 @@ namespace RSIMGControl.control
                 } // end of unsafe
             }
             #endregion
-            Bitmap bt = bitMap;
-            return bt;
+            return bitMap;
         }
         public Bitmap RSImg2BitMap(Dataset dataset, Rectangle ExtentRect, bool unique)
         {
@@ -490,8 +486,7 @@ namespace RSIMGControl.control
             byte bb = Convert.ToByte(b.Next(256));
             if (bb > 255) bb = Convert.ToByte(255);
 
-            byte[] res = { rr, gg, bb };
-            return res;
+            return new byte[] { rr, gg, bb };
         }
         #endregion
 
@@ -507,8 +502,7 @@ namespace RSIMGControl.control
             double param1 = 255.0 / (Maximum - Minimum);
             double param2 = 255.0 - (255.0 / (Maximum - Minimum)) * Maximum;
             double part1 = Convert.ToDouble(val);
-            byte target = Convert.ToByte(param1 * part1 + param2);
-            return target;
+            return Convert.ToByte(param1 * part1 + param2);
         }
 
         /// <summary>
