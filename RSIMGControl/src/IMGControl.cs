@@ -196,9 +196,9 @@ namespace RSIMGControl.control
         #region 裁切
         /// <summary>
         /// Returns a rectangle with the window's aspect ratio that encloses rect and shares its
-        /// centre. Locals w and h are swapped in meaning: h becomes the width and w the height. For
-        /// an image of 1000x500 in a 400x400 window, the ratio 2 is greater than 1. This gives h =
-        /// 1000 and w = 1000, so the result is 1000x1000 centred at (500, 250).
+        /// centre. Locals w and h are its width and height. For an image of 1000x500 in a 400x400
+        /// window, the ratio 2 is greater than 1. This gives w = 1000 and h = 1000, so the result
+        /// is 1000x1000 centred at (500, 250).
         /// </summary>
         public RectangleF ExtRect(Rectangle rect, float width, float height)
         {
@@ -209,16 +209,16 @@ namespace RSIMGControl.control
 
             if (rect.Width * 1.0 / rect.Height > width / height)
             {
-                w = height * 1.0 / width * rect.Width;
-                h = rect.Width;
+                h = height * 1.0 / width * rect.Width;
+                w = rect.Width;
             }
             else
             {
-                h = width * 1.0 / height * rect.Height;
-                w = rect.Height;
+                w = width * 1.0 / height * rect.Height;
+                h = rect.Height;
             }
 
-            return new RectangleF((float)(cx - h / 2), (float)(cy - w / 2), (float)h, (float)w);
+            return new RectangleF((float)(cx - w / 2), (float)(cy - h / 2), (float)w, (float)h);
         }
         #endregion
 
