@@ -319,19 +319,19 @@ namespace RSIMGControl.control
                         // fills red.
                         for (int index = 1; index <= displayBands.Length; index++)
                         {
-                            Band band1 = dataset.GetRasterBand(displayBands[index - 1]);
-                            int[] buffer1 = new int[w * h];
+                            Band band = dataset.GetRasterBand(displayBands[index - 1]);
+                            int[] buffer = new int[w * h];
                             // The whole raster extent is read and resampled by GDAL into a w x h
                             // buffer, so the buffer holds exactly one value per bitmap pixel.
-                            band1.ReadRaster(0, 0, __Geodataset.RasterXSize, __Geodataset.RasterYSize,
-                                buffer1, w, h, 0, 0);
+                            band.ReadRaster(0, 0, __Geodataset.RasterXSize, __Geodataset.RasterYSize,
+                                buffer, w, h, 0, 0);
                             int counter = 0;
                             // A band tagged blue, green or red goes to its own byte slot,
                             // overriding the running order.
-                            if (band1.GetRasterColorInterpretation() == ColorInterp.GCI_BlueBand) bytePos = 0;
-                            if (band1.GetRasterColorInterpretation() == ColorInterp.GCI_GreenBand) bytePos = 1;
-                            if (band1.GetRasterColorInterpretation() == ColorInterp.GCI_RedBand) bytePos = 2;
-                            if (band1.GetRasterColorInterpretation() != ColorInterp.GCI_PaletteIndex)
+                            if (band.GetRasterColorInterpretation() == ColorInterp.GCI_BlueBand) bytePos = 0;
+                            if (band.GetRasterColorInterpretation() == ColorInterp.GCI_GreenBand) bytePos = 1;
+                            if (band.GetRasterColorInterpretation() == ColorInterp.GCI_RedBand) bytePos = 2;
+                            if (band.GetRasterColorInterpretation() != ColorInterp.GCI_PaletteIndex)
                             {
                                 double Maximum = 0;
                                 double Minimum = 0;
@@ -347,7 +347,7 @@ namespace RSIMGControl.control
                                     byte* pointer = (byte*)bmpData.Scan0 + j * bmpData.Stride;
                                     for (int i = 0; i < w; i++)
                                     {
-                                        byte v = shift2Byte(buffer1[counter], Maximum, Minimum, -9999);
+                                        byte v = shift2Byte(buffer[counter], Maximum, Minimum, -9999);
                                         pointer[i * PixelSize + bytePos] = v;
                                         counter += 1;
                                     } // end of for each ly
@@ -364,7 +364,7 @@ namespace RSIMGControl.control
                                     byte* pointer = (byte*)bmpData.Scan0 + j * bmpData.Stride;
                                     for (int i = 0; i < w; i++)
                                     {
-                                        byte v = shift2Byte(buffer1[counter], Maximum, Minimum, -9999);
+                                        byte v = shift2Byte(buffer[counter], Maximum, Minimum, -9999);
                                         pointer[i * PixelSize] = v;
                                         pointer[i * PixelSize + 1] = v;
                                         pointer[i * PixelSize + 2] = v;
