@@ -552,11 +552,10 @@ namespace RSIMGControl.control
                 Maximum = max1;
             else
             {
-                Band band1 = ds.GetRasterBand(bandNumb);
                 int xsize = ds.RasterXSize;
                 int ysize = ds.RasterYSize;
                 double[] temp = new double[xsize * ysize];
-                CPLErr err = band1.ReadRaster(0, 0, xsize, ysize, temp, xsize, ysize, 0, 0);
+                CPLErr err = band.ReadRaster(0, 0, xsize, ysize, temp, xsize, ysize, 0, 0);
                 // The full raster is held as doubles. For example, 10000x10000 pixels needs 800
                 // MB.
                 for (long x = 0; x < xsize * ysize; x++)
@@ -585,11 +584,10 @@ namespace RSIMGControl.control
                 Minimum = min1;
             else
             {
-                Band band1 = ds.GetRasterBand(bandNumb);
                 int xsize = ds.RasterXSize;
                 int ysize = ds.RasterYSize;
                 double[] temp = new double[xsize * ysize];
-                CPLErr err = band1.ReadRaster(0, 0, xsize, ysize, temp, xsize, ysize, 0, 0);
+                CPLErr err = band.ReadRaster(0, 0, xsize, ysize, temp, xsize, ysize, 0, 0);
                 for (long x = 0; x < xsize * ysize; x++)
                 {
                     if (temp[x] < Minimum)
