@@ -537,18 +537,18 @@ namespace RSIMGControl.control
         #region GDLObject 根据Band枚举描述返回相应的对象
 
         /// <summary>
-        /// Uses the band's stored maximum when its magnitude is below |__NoData|. Otherwise it
+        /// Uses the band's stored maximum when its magnitude is below |noData|. Otherwise it
         /// scans the full raster and skips values at or beyond that magnitude. The scan starts from
-        /// -|__NoData|, so a band of negative values gets its true maximum.
+        /// -|noData|, so a band of negative values gets its true maximum.
         /// </summary>
-        public double GetMaxWithoutNoData(Dataset ds, int bandNumb, double __NoData)
+        public double GetMaxWithoutNoData(Dataset ds, int bandNumb, double noData)
         {
-            double Maximum = -Math.Abs(__NoData);
+            double Maximum = -Math.Abs(noData);
             double max1 = 0;
             int dummy = 0;
             Band band = ds.GetRasterBand(bandNumb);
             band.GetMaximum(out max1, out dummy);
-            if (Math.Abs(max1) < Math.Abs(__NoData))
+            if (Math.Abs(max1) < Math.Abs(noData))
                 Maximum = max1;
             else
             {
@@ -561,7 +561,7 @@ namespace RSIMGControl.control
                 for (long x = 0; x < xsize * ysize; x++)
                 {
                     if (temp[x] > Maximum)
-                        if (Math.Abs(temp[x]) < Math.Abs(__NoData))
+                        if (Math.Abs(temp[x]) < Math.Abs(noData))
                             Maximum = temp[x];
                 }
             }
@@ -570,17 +570,17 @@ namespace RSIMGControl.control
         }
 
         /// <summary>
-        /// The scan starts from |__NoData| (9999 here). If every value is no data, that is the
+        /// The scan starts from |noData| (9999 here). If every value is no data, that is the
         /// result.
         /// </summary>
-        public double GetMinWithoutNoData(Dataset ds, int bandNumb, double __NoData)
+        public double GetMinWithoutNoData(Dataset ds, int bandNumb, double noData)
         {
-            double Minimum = Math.Abs(__NoData);
+            double Minimum = Math.Abs(noData);
             double min1 = 0;
             int dummy = 0;
             Band band = ds.GetRasterBand(bandNumb);
             band.GetMinimum(out min1, out dummy);
-            if (Math.Abs(min1) < Math.Abs(__NoData))
+            if (Math.Abs(min1) < Math.Abs(noData))
                 Minimum = min1;
             else
             {
@@ -591,7 +591,7 @@ namespace RSIMGControl.control
                 for (long x = 0; x < xsize * ysize; x++)
                 {
                     if (temp[x] < Minimum)
-                        if (Math.Abs(temp[x]) < Math.Abs(__NoData))
+                        if (Math.Abs(temp[x]) < Math.Abs(noData))
                             Minimum = temp[x];
                 }
             }
