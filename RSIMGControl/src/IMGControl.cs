@@ -605,28 +605,28 @@ namespace RSIMGControl.control
         public IList<byte> GetUniqueValues(Band band)
         {
             IList<byte> uniqList = new List<byte>();
-            int __xsize = band.XSize;
-            int __ysize = band.YSize;
-            byte[] _data = new byte[__xsize * __ysize];
-            CPLErr err = band.ReadRaster(0, 0, __xsize, __ysize, _data, __xsize, __ysize, 0, 0);
+            int xsize = band.XSize;
+            int ysize = band.YSize;
+            byte[] data = new byte[xsize * ysize];
+            CPLErr err = band.ReadRaster(0, 0, xsize, ysize, data, xsize, ysize, 0, 0);
             if (err == CPLErr.CE_None)
             {
-                for (long x = 0; x < __xsize * __ysize; x++)
+                for (long x = 0; x < xsize * ysize; x++)
                 {
                     if (x == 0)
-                        uniqList.Add(_data[x]);
+                        uniqList.Add(data[x]);
                     else
                     {
-                        bool flag = true;
+                        bool isNew = true;
                         foreach (byte item in uniqList)
                         {
-                            if (_data[x] == item)
+                            if (data[x] == item)
                             {
-                                flag = false;
+                                isNew = false;
                                 break;
                             }
                         }
-                        if (flag) uniqList.Add(_data[x]);
+                        if (isNew) uniqList.Add(data[x]);
                     }
                 }
             }
