@@ -494,39 +494,39 @@ namespace RSIMGControl.control
         #region 二值化转换函数
         /// <summary>
         /// Linear stretch onto the full byte range: Minimum maps to 0 and Maximum to 255. For
-        /// example, with Minimum 100 and Maximum 355, param1 is 1 and param2 is -100, so 228 maps
+        /// example, with Minimum 100 and Maximum 355, scale is 1 and offset is -100, so 228 maps
         /// to 128. A value outside the range makes Convert.ToByte throw OverflowException.
         /// </summary>
         public byte shift2Byte<T>(T val, double Maximum, double Minimum)
         {
-            double param1 = 255.0 / (Maximum - Minimum);
-            double param2 = 255.0 - (255.0 / (Maximum - Minimum)) * Maximum;
-            double part1 = Convert.ToDouble(val);
-            return Convert.ToByte(param1 * part1 + param2);
+            double scale = 255.0 / (Maximum - Minimum);
+            double offset = 255.0 - (255.0 / (Maximum - Minimum)) * Maximum;
+            double value = Convert.ToDouble(val);
+            return Convert.ToByte(scale * value + offset);
         }
 
         /// <summary>
         /// Stretch that keeps 0 for "no value": Minimum maps to 1 and Maximum to 255. For example,
-        /// with Minimum 0 and Maximum 254, param1 is 1 and param2 is 1, so 127 maps to 128. Any
+        /// with Minimum 0 and Maximum 254, scale is 1 and offset is 1, so 127 maps to 128. Any
         /// value whose magnitude is above |noData|, or any result outside 0..255, returns 0. If
         /// Maximum equals Minimum the result is infinite or NaN, Convert.ToByte throws, and the
         /// pixel becomes 0.
         /// </summary>
         public byte shift2Byte<T>(T val, double Maximum, double Minimum, double noData)
         {
-            double param1 = 0;
-            double param2 = 0;
-            double part1 = Convert.ToDouble(val);
-            param1 = 254.0 / (Maximum - Minimum);
-            param2 = 255.0 - (254.0 / (Maximum - Minimum)) * Maximum;
+            double scale = 0;
+            double offset = 0;
+            double value = Convert.ToDouble(val);
+            scale = 254.0 / (Maximum - Minimum);
+            offset = 255.0 - (254.0 / (Maximum - Minimum)) * Maximum;
             // The check is on magnitude, so -9999 and 9999 both count as no data. Values that are
             // not exactly noData but are further from zero count too.
-            if (Math.Abs(part1) > Math.Abs(noData)) return 0;
+            if (Math.Abs(value) > Math.Abs(noData)) return 0;
             try
             {
                 // Convert.ToByte rounds to the nearest integer, with halves going to even, rather
                 // than truncating.
-                return Convert.ToByte(param1 * part1 + param2);
+                return Convert.ToByte(scale * value + offset);
             }
             catch
             {
