@@ -89,8 +89,6 @@ namespace PRINORIA.Classification
             SVM.Node[] tempBand = new SVM.Node[nAttribute];
             byte[] classified_data = new byte[nRows];
 
-            double result;
-
             for (int pi = 0; pi < nRows; pi++)
             {
                 for (int bi = 0; bi < nAttribute; bi++)
@@ -111,10 +109,9 @@ namespace PRINORIA.Classification
                 }
                 if (dataVaildity)
                 {
-                    result = SVM.Prediction.Predict(model, tempBand);
                     // The predicted label is a double and must be an integer from 0 to 255, or
                     // Convert.ToByte throws.
-                    classified_data[pi] = Convert.ToByte(result);
+                    classified_data[pi] = Convert.ToByte(SVM.Prediction.Predict(model, tempBand));
                 }
                 else
                     classified_data[pi] = 0;
@@ -152,10 +149,10 @@ namespace PRINORIA.Classification
                     break;
                 }
             }
-            // The integer division already truncates, so this count covers only full tiles. The
+            // The integer division truncates, so this count covers only full tiles. The
             // partial tile at the edge is added through xBkOff.
-            int nXblocksize = Convert.ToInt32(nWidth / xStep);
-            int nYblocksize = Convert.ToInt32(nHeight / xStep);
+            int nXblocksize = nWidth / xStep;
+            int nYblocksize = nHeight / xStep;
             int outXblocksize = nWidth % xStep;
             int outYblocksize = nHeight % xStep;
             // The loops below run with inclusive bounds, so the last index is the partial edge
@@ -224,8 +221,8 @@ namespace PRINORIA.Classification
                     break;
                 }
             }
-            int nXblocksize = Convert.ToInt32(nWidth / xStep);
-            int nYblocksize = Convert.ToInt32(nHeight / xStep);
+            int nXblocksize = nWidth / xStep;
+            int nYblocksize = nHeight / xStep;
             int outXblocksize = nWidth % xStep;
             int outYblocksize = nHeight % xStep;
             int xBkOff = nXblocksize;
@@ -290,9 +287,9 @@ namespace PRINORIA.Classification
                 case DataType.GDT_Byte:
                     byte[,] byteMatrix = new byte[reader.BandCount, xStep * yStep];
                     reader.getAllBandsDatabyRect(xStart, yStart, xStep, yStep, out  byteMatrix);
-                    // The value -9999 passed here is the same no-data marker that the classifiers
+                    // __NoDataValue passed here is the same no-data marker that the classifiers
                     // test against.
-                    normmalizedData = reader.NormalizeImageData(ranges, byteMatrix, -9999);
+                    normmalizedData = reader.NormalizeImageData(ranges, byteMatrix, __NoDataValue);
                     break;
                 //Read Double or Float format data
                 case DataType.GDT_Float32:
@@ -302,7 +299,7 @@ namespace PRINORIA.Classification
                 case DataType.GDT_CFloat64:
                     double[,] doubleMatrix = new double[reader.BandCount, xStep * yStep];
                     reader.getAllBandsDatabyRect(xStart, yStart, xStep, yStep, out doubleMatrix);
-                    normmalizedData = reader.NormalizeImageData(ranges, doubleMatrix, -9999); break;
+                    normmalizedData = reader.NormalizeImageData(ranges, doubleMatrix, __NoDataValue); break;
                 //Read integer format data
                 case DataType.GDT_Int16:
                 case DataType.GDT_Int32:
@@ -312,7 +309,7 @@ namespace PRINORIA.Classification
                 case DataType.GDT_CInt32:
                     int[,] intMatrix = new int[reader.BandCount, xStep * yStep];
                     reader.getAllBandsDatabyRect(xStart, yStart, xStep, yStep, out intMatrix);
-                    normmalizedData = reader.NormalizeImageData(ranges, intMatrix, -9999);
+                    normmalizedData = reader.NormalizeImageData(ranges, intMatrix, __NoDataValue);
                     break;
                 //Unsupported data format
                 default:
@@ -363,19 +360,19 @@ namespace PRINORIA.Classification
                 {
                     // The subtraction operator between two ClusterCenter values yields the
                     // distance that is compared below.
-                    ClusterCenter temp = new ClusterCenter(featVector);
+                    ClusterCenter pixel = new ClusterCenter(featVector);
                     if (j == 0)
                     {
-                        distance = clusterCenters[j] - temp;
+                        distance = clusterCenters[j] - pixel;
                         // Labels are the center index plus 1, which keeps 0 free for no-data.
                         label = j + 1;
                     }
                     else
                     {
                        // The strict less-than keeps the earlier center on a tie.
-                       if( (clusterCenters[j] - temp) < distance)
+                       if( (clusterCenters[j] - pixel) < distance)
                        {
-                           distance = clusterCenters[j] - temp;
+                           distance = clusterCenters[j] - pixel;
                            label = j + 1;
                        }
                     }

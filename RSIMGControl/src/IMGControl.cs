@@ -93,9 +93,7 @@ namespace RSIMGControl.control
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			Graphics g = e.Graphics;
-
-            PaintImage(g);		    
+            PaintImage(e.Graphics);		    
 		}
         protected override void OnSizeChanged(EventArgs e)
         {
@@ -123,7 +121,7 @@ namespace RSIMGControl.control
                 Graphics gfx = bufGraphics.Graphics;
 
                 gfx.Clear(this.BackColor);
-                gfx.DrawImage((Image)__BitMap, __DrawRect);
+                gfx.DrawImage(__BitMap, __DrawRect);
                 
                 // Transfer the buffer to the display screen
                 bufGraphics.Render(g);
@@ -198,9 +196,9 @@ namespace RSIMGControl.control
         #region 裁切
         /// <summary>
         /// Returns a rectangle with the window's aspect ratio that encloses rect and shares its
-        /// centre. Locals w and h are swapped in meaning: h becomes the width and w the height. For
-        /// an image of 1000x500 in a 400x400 window, the ratio 2 is greater than 1. This gives h =
-        /// 1000 and w = 1000, so the result is 1000x1000 centred at (500, 250).
+        /// centre. Locals w and h are its width and height. For an image of 1000x500 in a 400x400
+        /// window, the ratio 2 is greater than 1. This gives w = 1000 and h = 1000, so the result
+        /// is 1000x1000 centred at (500, 250).
         /// </summary>
         public RectangleF ExtRect(Rectangle rect, float width, float height)
         {
@@ -211,17 +209,16 @@ namespace RSIMGControl.control
 
             if (rect.Width * 1.0 / rect.Height > width / height)
             {
-                w = height * 1.0 / width * rect.Width;
-                h = rect.Width;
+                h = height * 1.0 / width * rect.Width;
+                w = rect.Width;
             }
             else
             {
-                h = width * 1.0 / height * rect.Height;
-                w = rect.Height;
+                w = width * 1.0 / height * rect.Height;
+                h = rect.Height;
             }
 
-            RectangleF rf = new RectangleF((float)(cx - h / 2), (float)(cy - w / 2), (float)h, (float)w);
-            return rf;
+            return new RectangleF((float)(cx - w / 2), (float)(cy - h / 2), (float)w, (float)h);
         }
         #endregion
 
@@ -322,26 +319,26 @@ namespace RSIMGControl.control
                         // fills red.
                         for (int index = 1; index <= displayBands.Length; index++)
                         {
-                            Band band1 = dataset.GetRasterBand(displayBands[index - 1]);
-                            int[] buffer1 = new int[w * h];
+                            Band band = dataset.GetRasterBand(displayBands[index - 1]);
+                            int[] buffer = new int[w * h];
                             // The whole raster extent is read and resampled by GDAL into a w x h
                             // buffer, so the buffer holds exactly one value per bitmap pixel.
-                            band1.ReadRaster(0, 0, __Geodataset.RasterXSize, __Geodataset.RasterYSize,
-                                buffer1, w, h, 0, 0);
+                            band.ReadRaster(0, 0, __Geodataset.RasterXSize, __Geodataset.RasterYSize,
+                                buffer, w, h, 0, 0);
                             int counter = 0;
                             // A band tagged blue, green or red goes to its own byte slot,
                             // overriding the running order.
-                            if (band1.GetRasterColorInterpretation() == ColorInterp.GCI_BlueBand) bytePos = 0;
-                            if (band1.GetRasterColorInterpretation() == ColorInterp.GCI_GreenBand) bytePos = 1;
-                            if (band1.GetRasterColorInterpretation() == ColorInterp.GCI_RedBand) bytePos = 2;
-                            if (band1.GetRasterColorInterpretation() != ColorInterp.GCI_PaletteIndex)
+                            if (band.GetRasterColorInterpretation() == ColorInterp.GCI_BlueBand) bytePos = 0;
+                            if (band.GetRasterColorInterpretation() == ColorInterp.GCI_GreenBand) bytePos = 1;
+                            if (band.GetRasterColorInterpretation() == ColorInterp.GCI_RedBand) bytePos = 2;
+                            if (band.GetRasterColorInterpretation() != ColorInterp.GCI_PaletteIndex)
                             {
                                 double Maximum = 0;
                                 double Minimum = 0;
                                 // -9999 is passed as the no-data value to both the statistics and
                                 // the stretch.
-                                Maximum = (double)GetMaxWithoutNoData(dataset, displayBands[index - 1], -9999);
-                                Minimum = (double)GetMinWithoutNoData(dataset, displayBands[index - 1], -9999);
+                                Maximum = GetMaxWithoutNoData(dataset, displayBands[index - 1], -9999);
+                                Minimum = GetMinWithoutNoData(dataset, displayBands[index - 1], -9999);
 
                                 for (int j = 0; j < h; j++)
                                 {
@@ -350,7 +347,7 @@ namespace RSIMGControl.control
                                     byte* pointer = (byte*)bmpData.Scan0 + j * bmpData.Stride;
                                     for (int i = 0; i < w; i++)
                                     {
-                                        byte v = shift2Byte(buffer1[counter], Maximum, Minimum, -9999);
+                                        byte v = shift2Byte(buffer[counter], Maximum, Minimum, -9999);
                                         pointer[i * PixelSize + bytePos] = v;
                                         counter += 1;
                                     } // end of for each ly
@@ -360,14 +357,14 @@ namespace RSIMGControl.control
                             {
                                 double Maximum = 0;
                                 double Minimum = 0;
-                                Maximum = (double)GetMaxWithoutNoData(dataset, displayBands[index - 1], -9999);
-                                Minimum = (double)GetMinWithoutNoData(dataset, displayBands[index - 1], -9999);
+                                Maximum = GetMaxWithoutNoData(dataset, displayBands[index - 1], -9999);
+                                Minimum = GetMinWithoutNoData(dataset, displayBands[index - 1], -9999);
                                 for (int j = 0; j < h; j++)
                                 {
                                     byte* pointer = (byte*)bmpData.Scan0 + j * bmpData.Stride;
                                     for (int i = 0; i < w; i++)
                                     {
-                                        byte v = shift2Byte(buffer1[counter], Maximum, Minimum, -9999);
+                                        byte v = shift2Byte(buffer[counter], Maximum, Minimum, -9999);
                                         pointer[i * PixelSize] = v;
                                         pointer[i * PixelSize + 1] = v;
                                         pointer[i * PixelSize + 2] = v;
@@ -389,8 +386,7 @@ namespace RSIMGControl.control
                 } // end of unsafe
             }
             #endregion
-            Bitmap bt = bitMap;
-            return bt;
+            return bitMap;
         }
         public Bitmap RSImg2BitMap(Dataset dataset, Rectangle ExtentRect, bool unique)
         {
@@ -448,7 +444,7 @@ namespace RSIMGControl.control
                                 {
                                     // The band is read as bytes, as GetUniqueValues reads it, so
                                     // every value is one of uniqValues.
-                                    byte v = Convert.ToByte(data[counter]);
+                                    byte v = data[counter];
                                     int count = 0;
                                     // Linear search per pixel. The cost is pixels multiplied by
                                     // the number of distinct values.
@@ -490,8 +486,7 @@ namespace RSIMGControl.control
             byte bb = Convert.ToByte(b.Next(256));
             if (bb > 255) bb = Convert.ToByte(255);
 
-            byte[] res = { rr, gg, bb };
-            return res;
+            return new byte[] { rr, gg, bb };
         }
         #endregion
 
@@ -499,40 +494,39 @@ namespace RSIMGControl.control
         #region 二值化转换函数
         /// <summary>
         /// Linear stretch onto the full byte range: Minimum maps to 0 and Maximum to 255. For
-        /// example, with Minimum 100 and Maximum 355, param1 is 1 and param2 is -100, so 228 maps
+        /// example, with Minimum 100 and Maximum 355, scale is 1 and offset is -100, so 228 maps
         /// to 128. A value outside the range makes Convert.ToByte throw OverflowException.
         /// </summary>
         public byte shift2Byte<T>(T val, double Maximum, double Minimum)
         {
-            double param1 = 255.0 / (Maximum - Minimum);
-            double param2 = 255.0 - (255.0 / (Maximum - Minimum)) * Maximum;
-            double part1 = Convert.ToDouble(val);
-            byte target = Convert.ToByte(param1 * part1 + param2);
-            return target;
+            double scale = 255.0 / (Maximum - Minimum);
+            double offset = 255.0 - (255.0 / (Maximum - Minimum)) * Maximum;
+            double value = Convert.ToDouble(val);
+            return Convert.ToByte(scale * value + offset);
         }
 
         /// <summary>
         /// Stretch that keeps 0 for "no value": Minimum maps to 1 and Maximum to 255. For example,
-        /// with Minimum 0 and Maximum 254, param1 is 1 and param2 is 1, so 127 maps to 128. Any
+        /// with Minimum 0 and Maximum 254, scale is 1 and offset is 1, so 127 maps to 128. Any
         /// value whose magnitude is above |noData|, or any result outside 0..255, returns 0. If
         /// Maximum equals Minimum the result is infinite or NaN, Convert.ToByte throws, and the
         /// pixel becomes 0.
         /// </summary>
         public byte shift2Byte<T>(T val, double Maximum, double Minimum, double noData)
         {
-            double param1 = 0;
-            double param2 = 0;
-            double part1 = Convert.ToDouble(val);
-            param1 = 254.0 / (Maximum - Minimum);
-            param2 = 255.0 - (254.0 / (Maximum - Minimum)) * Maximum;
+            double scale = 0;
+            double offset = 0;
+            double value = Convert.ToDouble(val);
+            scale = 254.0 / (Maximum - Minimum);
+            offset = 255.0 - (254.0 / (Maximum - Minimum)) * Maximum;
             // The check is on magnitude, so -9999 and 9999 both count as no data. Values that are
             // not exactly noData but are further from zero count too.
-            if (Math.Abs(part1) > Math.Abs(noData)) return 0;
+            if (Math.Abs(value) > Math.Abs(noData)) return 0;
             try
             {
                 // Convert.ToByte rounds to the nearest integer, with halves going to even, rather
                 // than truncating.
-                return Convert.ToByte(param1 * part1 + param2);
+                return Convert.ToByte(scale * value + offset);
             }
             catch
             {
@@ -543,32 +537,31 @@ namespace RSIMGControl.control
         #region GDLObject 根据Band枚举描述返回相应的对象
 
         /// <summary>
-        /// Uses the band's stored maximum when its magnitude is below |__NoData|. Otherwise it
+        /// Uses the band's stored maximum when its magnitude is below |noData|. Otherwise it
         /// scans the full raster and skips values at or beyond that magnitude. The scan starts from
-        /// -|__NoData|, so a band of negative values gets its true maximum.
+        /// -|noData|, so a band of negative values gets its true maximum.
         /// </summary>
-        public double GetMaxWithoutNoData(Dataset ds, int bandNumb, double __NoData)
+        public double GetMaxWithoutNoData(Dataset ds, int bandNumb, double noData)
         {
-            double Maximum = -Math.Abs(__NoData);
+            double Maximum = -Math.Abs(noData);
             double max1 = 0;
             int dummy = 0;
             Band band = ds.GetRasterBand(bandNumb);
             band.GetMaximum(out max1, out dummy);
-            if (Math.Abs(max1) < Math.Abs(__NoData))
+            if (Math.Abs(max1) < Math.Abs(noData))
                 Maximum = max1;
             else
             {
-                Band band1 = ds.GetRasterBand(bandNumb);
                 int xsize = ds.RasterXSize;
                 int ysize = ds.RasterYSize;
                 double[] temp = new double[xsize * ysize];
-                CPLErr err = band1.ReadRaster(0, 0, xsize, ysize, temp, xsize, ysize, 0, 0);
+                CPLErr err = band.ReadRaster(0, 0, xsize, ysize, temp, xsize, ysize, 0, 0);
                 // The full raster is held as doubles. For example, 10000x10000 pixels needs 800
                 // MB.
                 for (long x = 0; x < xsize * ysize; x++)
                 {
                     if (temp[x] > Maximum)
-                        if (Math.Abs(temp[x]) < Math.Abs(__NoData))
+                        if (Math.Abs(temp[x]) < Math.Abs(noData))
                             Maximum = temp[x];
                 }
             }
@@ -577,29 +570,28 @@ namespace RSIMGControl.control
         }
 
         /// <summary>
-        /// The scan starts from |__NoData| (9999 here). If every value is no data, that is the
+        /// The scan starts from |noData| (9999 here). If every value is no data, that is the
         /// result.
         /// </summary>
-        public double GetMinWithoutNoData(Dataset ds, int bandNumb, double __NoData)
+        public double GetMinWithoutNoData(Dataset ds, int bandNumb, double noData)
         {
-            double Minimum = Math.Abs(__NoData);
+            double Minimum = Math.Abs(noData);
             double min1 = 0;
             int dummy = 0;
             Band band = ds.GetRasterBand(bandNumb);
             band.GetMinimum(out min1, out dummy);
-            if (Math.Abs(min1) < Math.Abs(__NoData))
+            if (Math.Abs(min1) < Math.Abs(noData))
                 Minimum = min1;
             else
             {
-                Band band1 = ds.GetRasterBand(bandNumb);
                 int xsize = ds.RasterXSize;
                 int ysize = ds.RasterYSize;
                 double[] temp = new double[xsize * ysize];
-                CPLErr err = band1.ReadRaster(0, 0, xsize, ysize, temp, xsize, ysize, 0, 0);
+                CPLErr err = band.ReadRaster(0, 0, xsize, ysize, temp, xsize, ysize, 0, 0);
                 for (long x = 0; x < xsize * ysize; x++)
                 {
                     if (temp[x] < Minimum)
-                        if (Math.Abs(temp[x]) < Math.Abs(__NoData))
+                        if (Math.Abs(temp[x]) < Math.Abs(noData))
                             Minimum = temp[x];
                 }
             }
@@ -613,28 +605,28 @@ namespace RSIMGControl.control
         public IList<byte> GetUniqueValues(Band band)
         {
             IList<byte> uniqList = new List<byte>();
-            int __xsize = band.XSize;
-            int __ysize = band.YSize;
-            byte[] _data = new byte[__xsize * __ysize];
-            CPLErr err = band.ReadRaster(0, 0, __xsize, __ysize, _data, __xsize, __ysize, 0, 0);
+            int xsize = band.XSize;
+            int ysize = band.YSize;
+            byte[] data = new byte[xsize * ysize];
+            CPLErr err = band.ReadRaster(0, 0, xsize, ysize, data, xsize, ysize, 0, 0);
             if (err == CPLErr.CE_None)
             {
-                for (long x = 0; x < __xsize * __ysize; x++)
+                for (long x = 0; x < xsize * ysize; x++)
                 {
                     if (x == 0)
-                        uniqList.Add(_data[x]);
+                        uniqList.Add(data[x]);
                     else
                     {
-                        bool flag = true;
+                        bool isNew = true;
                         foreach (byte item in uniqList)
                         {
-                            if (_data[x] == item)
+                            if (data[x] == item)
                             {
-                                flag = false;
+                                isNew = false;
                                 break;
                             }
                         }
-                        if (flag) uniqList.Add(_data[x]);
+                        if (isNew) uniqList.Add(data[x]);
                     }
                 }
             }
